@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DDZ_Enum
+{
+    public enum ChuPaiPlayer
+    {
+        LeftPlayer,
+        RightPlayer,
+        Self
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 掼蛋牌型
+/// </summary>
+public class YbhsCardTypeEnum
+{
+}
