@@ -1,0 +1,91 @@
+// Stand-in for UnityEngine's Animation, AnimationState, AnimationClip, WrapMode, PlayMode: clip playback by simulated time.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
+    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+
+    public class AnimationClip : Object
+    {
+        internal AnimationClip() { }
+        /// <summary>Blank clips last one second.</summary>
+        public float length { get; internal set; } = 1f;
+        public WrapMode wrapMode { get; set; }
+    }
+
+    public class AnimationState
+    {
+        internal AnimationClip clip;
+        internal float startTime;
+        internal bool playing;
+        public string name { get; internal set; }
+        public float speed { get; set; } = 1f;
+        public WrapMode wrapMode { get; set; }
+        public float length => clip.length;
+        internal bool IsPlaying(WrapMode animWrap)
+        {
+            if (!playing) return false;
+            WrapMode m = wrapMode != WrapMode.Default ? wrapMode : clip.wrapMode != WrapMode.Default ? clip.wrapMode : animWrap;
+            if (m == WrapMode.Loop || m == WrapMode.PingPong || m == WrapMode.ClampForever) return true;
+            return speed == 0 || (Time.time - startTime) * System.Math.Abs(speed) < clip.length;
+        }
+    }
+
+    public class Animation : Behaviour
+    {
+        List<AnimationState> states = new List<AnimationState>();
+
+        public AnimationClip clip { get; set; }
+        public bool playAutomatically { get; set; } = true;
+        public WrapMode wrapMode { get; set; }
+
+        public AnimationState this[string name] => State(name, false);
+        public bool isPlaying => states.Exists(s => s.IsPlaying(wrapMode));
+        public bool IsPlaying(string name) { var s = State(name, false); return s != null && s.IsPlaying(wrapMode); }
+
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            if (clip == null) { Debug.LogError("AddClip: clip is null"); return; }
+            states.RemoveAll(s => s.name == newName);
+            states.Add(new AnimationState { clip = clip, name = newName });
+        }
+        public AnimationClip GetClip(string name) => State(name, false)?.clip;
+
+        public bool Play() => clip != null && Play(clip.name);
+        public bool Play(string name) => Play(name, PlayMode.StopSameLayer);
+        public bool Play(string name, PlayMode mode)
+        {
+            AnimationState st = State(name, true);
+            if (st == null) { Debug.LogWarning($"The animation state {name} could not be played because it couldn't be found!"); return false; }
+            foreach (var s in states) s.playing = false;
+            st.playing = true; st.startTime = Time.time;
+            return true;
+        }
+        public void Stop() { foreach (var s in states) s.playing = false; }
+        public void Stop(string name) { var s = State(name, false); if (s != null) s.playing = false; }
+        public void Rewind() { foreach (var s in states) s.startTime = Time.time; }
+        public void Rewind(string name) { var s = State(name, false); if (s != null) s.startTime = Time.time; }
+
+        /// <summary>The state named `name`; the default clip counts as one; on placeholder art a missing clip is made blank.</summary>
+        AnimationState State(string name, bool forPlay)
+        {
+            var st = states.Find(s => s.name == name);
+            if (st != null) return st;
+            if (clip != null && clip.name == name) { AddClip(clip, name); return states[states.Count - 1]; }
+            if (owner != null && owner.placeholder)
+            {
+                AddClip((AnimationClip)EngineHost.Blank(typeof(AnimationClip), name), name);
+                return states[states.Count - 1];
+            }
+            return null;
+        }
+
+        internal override void ResetForCopy(GameObject go)
+        {
+            base.ResetForCopy(go);
+            var old = states; states = new List<AnimationState>();
+            foreach (var s in old) states.Add(new AnimationState { clip = s.clip, name = s.name, speed = s.speed, wrapMode = s.wrapMode });
+        }
+    }
+}

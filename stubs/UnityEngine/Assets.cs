@@ -1,0 +1,96 @@
+// Stand-in for UnityEngine's WWW, AssetBundle and Resources: files and http read at once; placeholder bundles list asset names.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+
+namespace UnityEngine
+{
+    /// <summary>file:// urls (or plain paths) read from disk, http(s):// urls do a GET; both finish before the constructor returns.</summary>
+    public class WWW
+    {
+        byte[] data;
+        AssetBundle bundle;
+        readonly string url;
+
+        public WWW(string url)
+        {
+            this.url = url;
+            try
+            {
+                if (url.StartsWith("http://") || url.StartsWith("https://"))
+                    using (var wc = new WebClient()) data = wc.DownloadData(url);
+                else
+                    data = File.ReadAllBytes(LocalPath(url));
+            }
+            catch (Exception e) { error = e.Message; data = new byte[0]; Debug.LogWarning($"WWW {url}: {e.Message}"); }
+        }
+
+        internal static string LocalPath(string url)
+        {
+            string p = url.StartsWith("file://") ? Uri.UnescapeDataString(url.Substring(7)) : url;
+            if (p.Length > 2 && p[0] == '/' && p[2] == ':') p = p.Substring(1);   // file:///C:/...
+            return Path.GetFullPath(p);
+        }
+
+        public bool isDone => true;
+        public float progress => 1f;
+        public string error { get; }
+        public byte[] bytes => data;
+        public string text => System.Text.Encoding.UTF8.GetString(data);
+        public AssetBundle assetBundle => error != null ? null : bundle ?? (bundle = new AssetBundle(url, text));
+    }
+
+    /// <summary>A placeholder bundle: a text file listing one asset a line, "name" or "name Type" (Type: an engine type name).</summary>
+    public class AssetBundle : Object
+    {
+        readonly Dictionary<string, Type> assets = new Dictionary<string, Type>();
+        readonly Dictionary<string, object> loaded = new Dictionary<string, object>();
+        readonly Type defaultType;
+
+        internal AssetBundle(string url, string listing)
+        {
+            name = Path.GetFileNameWithoutExtension(url.TrimEnd('/'));
+            defaultType = TypeFromBundleName(name.ToLowerInvariant());
+            foreach (var raw in listing.Split('\n'))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                int sp = line.LastIndexOf(' ');
+                Type t = sp > 0 ? EngineType(line.Substring(sp + 1)) : null;
+                assets[t != null ? line.Substring(0, sp).Trim() : line] = t;
+            }
+        }
+
+        // A listing line without a type: the kind of asset the bundle's name says it holds.
+        static Type TypeFromBundleName(string n) =>
+            n.Contains("sound") ? typeof(AudioClip) : n.Contains("image") || n.Contains("texture") ? typeof(Texture2D)
+            : n.Contains("material") ? typeof(Material) : n.Contains("animation") ? typeof(AnimationClip)
+            : n.Contains("skin") ? GameObject.FindType("GUISkin") ?? AnyType("GUISkin") : typeof(GameObject);
+
+        static Type EngineType(string n) => typeof(Object).Assembly.GetType("UnityEngine." + n) ?? AnyType(n);
+        static Type AnyType(string n) => AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("UnityEngine." + n) ?? a.GetType(n))
+            .FirstOrDefault(t => t != null && typeof(Object).IsAssignableFrom(t));
+
+        public bool Contains(string name) => name != null && assets.ContainsKey(name);
+        public Object mainAsset => null;
+
+        public Object Load(string name) => Load(name, null);
+        public Object Load(string name, Type type)
+        {
+            if (!Contains(name)) return null;
+            Type t = type != null && type != typeof(Object) ? type : assets[name] ?? defaultType;
+            string key = name + "|" + t.FullName;
+            if (!loaded.TryGetValue(key, out var o)) loaded[key] = o = EngineHost.Blank(t, name);
+            return o as Object;
+        }
+        public void Unload(bool unloadAllLoadedObjects) { loaded.Clear(); }
+    }
+
+    public static class Resources
+    {
+        /// <summary>Everything is there: a blank texture named after the path's last part.</summary>
+        public static Object Load(string path) => (Object)EngineHost.Blank(typeof(Texture2D), path.Substring(path.LastIndexOf('/') + 1));
+    }
+}
