@@ -8,6 +8,7 @@ public class TweenRotation : UITweener
 
     protected override void OnUpdate(float factor, bool isFinished)
     {
-        transform.localRotation = Quaternion.Euler(Vector3.Lerp(from, to, factor));
+        Vector3 e = Vector3.Lerp(from, to, factor);
+        transform.localRotation = Quaternion.Euler(e.x, e.y, e.z);
     }
 }

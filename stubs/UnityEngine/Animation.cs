@@ -23,6 +23,13 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public WrapMode wrapMode { get; set; }
         public float length => clip.length;
+        /// <summary>Seconds into the clip (setting it moves the start back).</summary>
+        public float time
+        {
+            get => playing ? (Time.time - startTime) * speed : pendingTime;
+            set { if (playing) startTime = Time.time - (speed == 0 ? 0 : value / speed); else pendingTime = value; }
+        }
+        internal float pendingTime;
         internal bool IsPlaying(WrapMode animWrap)
         {
             if (!playing) return false;
@@ -59,7 +66,7 @@ namespace UnityEngine
             AnimationState st = State(name, true);
             if (st == null) { Debug.LogWarning($"The animation state {name} could not be played because it couldn't be found!"); return false; }
             foreach (var s in states) s.playing = false;
-            st.playing = true; st.startTime = Time.time;
+            st.playing = true; st.startTime = Time.time - (st.speed == 0 ? 0 : st.pendingTime / st.speed); st.pendingTime = 0;
             return true;
         }
         public void Stop() { foreach (var s in states) s.playing = false; }

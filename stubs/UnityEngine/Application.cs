@@ -7,31 +7,23 @@ namespace UnityEngine
     public static class Application
     {
         public static string loadedLevelName { get; internal set; } = "";
-        public static int loadedLevel { get; internal set; }
-        public static bool isLoadingLevel => EngineHost.LoadPending;
         public static bool isEditor => false;
-        public static bool isPlaying => true;
-        public static string dataPath => Environment.CurrentDirectory.Replace('\\', '/');
+        /// <summary>As in a built player, the data folder inside the game folder (the working directory), so the
+        /// scripts' "dataPath/../AssetsBundle" is ./AssetsBundle. The folder itself need not exist.</summary>
+        public static string dataPath => Environment.CurrentDirectory.Replace('\\', '/').TrimEnd('/') + "/Game_Data";
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
         /// <summary>Set by Quit() (the host decides what to do with it).</summary>
         public static bool quitRequested { get; internal set; }
 
         /// <summary>Switches to the scene at the end of the current frame, as the engine does.</summary>
-        public static void LoadLevel(string name) => EngineHost.RequestLoad(name, false);
-        public static void LoadLevel(int index) => LoadLevel(LevelName(index));
+        public static void LoadLevel(string name) => EngineHost.RequestLoad(name);
         public static AsyncOperation LoadLevelAsync(string name)
         {
             LoadLevel(name);
             var op = new AsyncOperation();
             EngineHost.pendingOps.Add(op);
             return op;
-        }
-        static string LevelName(int index)
-        {
-            int i = 0;
-            foreach (var k in EngineHost.Scenes.Keys) if (i++ == index) return k;
-            return "#" + index;
         }
 
         public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 
 namespace UnityEngine
 {
@@ -20,7 +19,7 @@ namespace UnityEngine
             try
             {
                 if (url.StartsWith("http://") || url.StartsWith("https://"))
-                    using (var wc = new WebClient()) data = wc.DownloadData(url);
+                    data = new System.Net.WebClient().DownloadData(url);
                 else
                     data = File.ReadAllBytes(LocalPath(url));
             }
@@ -37,8 +36,7 @@ namespace UnityEngine
         public bool isDone => true;
         public float progress => 1f;
         public string error { get; }
-        public byte[] bytes => data;
-        public string text => System.Text.Encoding.UTF8.GetString(data);
+        internal string text => System.Text.Encoding.UTF8.GetString(data);
         public AssetBundle assetBundle => error != null ? null : bundle ?? (bundle = new AssetBundle(url, text));
     }
 
@@ -74,7 +72,6 @@ namespace UnityEngine
             .FirstOrDefault(t => t != null && typeof(Object).IsAssignableFrom(t));
 
         public bool Contains(string name) => name != null && assets.ContainsKey(name);
-        public Object mainAsset => null;
 
         public Object Load(string name) => Load(name, null);
         public Object Load(string name, Type type)
@@ -85,7 +82,6 @@ namespace UnityEngine
             if (!loaded.TryGetValue(key, out var o)) loaded[key] = o = EngineHost.Blank(t, name);
             return o as Object;
         }
-        public void Unload(bool unloadAllLoadedObjects) { loaded.Clear(); }
     }
 
     public static class Resources

@@ -15,11 +15,11 @@ namespace UnityEngine
         public Transform transform => owner?.transform;
         public override string name { get => owner != null ? owner.name : base.name; set { if (owner != null) owner.name = value; else base.name = value; } }
         public string tag { get => owner.tag; set => owner.tag = value; }
+        public bool active { get => owner.active; set => owner.active = value; }
 
         public T GetComponent<T>() where T : Component => owner.GetComponent<T>();
         public Component GetComponent(Type type) => owner.GetComponent(type);
         public Component GetComponent(string type) => owner.GetComponent(type);
-        public T[] GetComponents<T>() where T : Component => owner.GetComponents<T>();
         public T GetComponentInChildren<T>() where T : Component => owner.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() where T : Component => owner.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component => owner.GetComponentsInChildren<T>(includeInactive);
@@ -60,6 +60,6 @@ namespace UnityEngine
             }
         }
         internal bool enabledRaw { get => _enabled; set => _enabled = value; }
-        public bool isActiveAndEnabled => _enabled && owner != null && owner.activeInHierarchy;
+        internal bool isActiveAndEnabled => _enabled && owner != null && owner.activeInHierarchy;
     }
 }

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class EngineHost
     {
-        /// <summary>Seconds one Frame() advances Time.time by (before Time.timeScale).</summary>
+        /// <summary>Seconds one Frame() advances Time.time by.</summary>
         public static float DeltaTime = 0.05f;
         /// <summary>Scene table: scene name -> builds the scene's objects. Filled by the player.</summary>
         public static Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
@@ -17,13 +17,12 @@ namespace UnityEngine
         /// <summary>File PlayerPrefs are kept in.</summary>
         public static string PlayerPrefsPath = "PlayerPrefs.txt";
 
-        static readonly List<GameObject> objects = new List<GameObject>();
+        internal static readonly List<GameObject> objects = new List<GameObject>();   // the scene, in creation order
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<(MonoBehaviour mb, string method, float due, int frame)> invokes = new List<(MonoBehaviour, string, float, int)>();
         static readonly List<(Object obj, float due)> destroys = new List<(Object, float)>();
         static string pendingLoad;
-        static bool pendingAdditive;
         internal static readonly List<AsyncOperation> pendingOps = new List<AsyncOperation>();
 
         // ------------------------------------------------------------------ frame
@@ -54,8 +53,8 @@ namespace UnityEngine
                 if (d.due <= Time.time) { destroys.Remove(d); DestroyNow(d.obj); }
             if (pendingLoad != null)
             {
-                string name = pendingLoad; bool additive = pendingAdditive; pendingLoad = null;
-                Load(name, additive);
+                string name = pendingLoad; pendingLoad = null;
+                LoadScene(name);
                 foreach (var op in pendingOps) op.isDone = true;
                 pendingOps.Clear();
             }
@@ -79,38 +78,30 @@ namespace UnityEngine
 
         // ------------------------------------------------------------------ scenes
         /// <summary>Loads a scene at once: destroys every object not kept by DontDestroyOnLoad, then builds the scene.</summary>
-        public static void LoadScene(string name) => Load(name, false);
-
-        static void Load(string name, bool additive)
+        public static void LoadScene(string name)
         {
             if (name == null || !Scenes.TryGetValue(name, out var build))
             {
                 Debug.LogError($"Level '{name}' (-1) couldn't be loaded because it has not been added to the build settings.");
                 return;
             }
-            if (!additive)
-                foreach (var go in objects.ToArray())
-                    if (!go.destroyed && go.transform.parent == null && !go.dontDestroyOnLoad) DestroyNow(go);
+            foreach (var go in objects.ToArray())
+                if (!go.destroyed && go.transform.parent == null && !go.dontDestroyOnLoad) DestroyNow(go);
             CurrentScene = name;
             Application.loadedLevelName = name;
-            Application.loadedLevel = Scenes.Keys.ToList().IndexOf(name);
             build?.Invoke();
-            foreach (var b in behaviours.ToArray())
-                if (Live(b)) CallMessage(b, "OnLevelWasLoaded", Application.loadedLevel);
         }
 
-        internal static void RequestLoad(string name, bool additive) { pendingLoad = name; pendingAdditive = additive; }
-        internal static bool LoadPending => pendingLoad != null;
+        internal static void RequestLoad(string name) => pendingLoad = name;
 
         /// <summary>Clears every object, time, input, pending loads/destroys and the scene (for tests).</summary>
         public static void Reset()
         {
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); pendingOps.Clear();
             pendingLoad = null; CurrentScene = "";
-            Application.loadedLevelName = ""; Application.loadedLevel = 0; Application.quitRequested = false;
+            Application.loadedLevelName = ""; Application.quitRequested = false;
             Time.Reset(); Input.Reset(); Screen.Reset();
-            // The GUI helper's recorder state is reset through its own Reset(), when it has one.
-            typeof(GuiRecorder).GetMethod("Reset", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static, null, Type.EmptyTypes, null)?.Invoke(null, null);
+            GuiRecorder.Reset();
         }
 
         // ------------------------------------------------------------------ input

@@ -39,27 +39,22 @@ namespace UnityEngine
         // ---------------------------------------------------------------- Label / Box / DrawTexture
         public static void Label(Rect position, string text) => Label(position, GUIContent.Of(text), null);
         public static void Label(Rect position, Texture image) => Label(position, GUIContent.Of(image), null);
-        public static void Label(Rect position, GUIContent content) => Label(position, content, null);
         public static void Label(Rect position, string text, GUIStyle style) => Label(position, GUIContent.Of(text), style);
         public static void Label(Rect position, Texture image, GUIStyle style) => Label(position, GUIContent.Of(image), style);
-        public static void Label(Rect position, GUIContent content, GUIStyle style) => GuiRecorder.Add("Label", position, content, style);
+        internal static void Label(Rect position, GUIContent content, GUIStyle style) => GuiRecorder.Add("Label", position, content, style);
 
         public static void Box(Rect position, string text) => Box(position, GUIContent.Of(text), null);
-        public static void Box(Rect position, Texture image) => Box(position, GUIContent.Of(image), null);
-        public static void Box(Rect position, GUIContent content) => Box(position, content, null);
         public static void Box(Rect position, string text, GUIStyle style) => Box(position, GUIContent.Of(text), style);
-        public static void Box(Rect position, Texture image, GUIStyle style) => Box(position, GUIContent.Of(image), style);
-        public static void Box(Rect position, GUIContent content, GUIStyle style) => GuiRecorder.Add("Box", position, content, style);
+        static void Box(Rect position, GUIContent content, GUIStyle style) => GuiRecorder.Add("Box", position, content, style);
 
         public static void DrawTexture(Rect position, Texture image) => GuiRecorder.Add("Texture", position, GUIContent.Of(image), null);
 
         // ---------------------------------------------------------------- Button / Toggle
         public static bool Button(Rect position, string text) => Button(position, GUIContent.Of(text), null);
         public static bool Button(Rect position, Texture image) => Button(position, GUIContent.Of(image), null);
-        public static bool Button(Rect position, GUIContent content) => Button(position, content, null);
         public static bool Button(Rect position, string text, GUIStyle style) => Button(position, GUIContent.Of(text), style);
         public static bool Button(Rect position, Texture image, GUIStyle style) => Button(position, GUIContent.Of(image), style);
-        public static bool Button(Rect position, GUIContent content, GUIStyle style)
+        internal static bool Button(Rect position, GUIContent content, GUIStyle style)
         {
             var item = GuiRecorder.Add("Button", position, content, style);
             if (!GuiRecorder.TakeClick(item)) return false;
@@ -67,12 +62,8 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool Toggle(Rect position, bool value, string text) => Toggle(position, value, GUIContent.Of(text), null);
-        public static bool Toggle(Rect position, bool value, Texture image) => Toggle(position, value, GUIContent.Of(image), null);
-        public static bool Toggle(Rect position, bool value, GUIContent content) => Toggle(position, value, content, null);
         public static bool Toggle(Rect position, bool value, string text, GUIStyle style) => Toggle(position, value, GUIContent.Of(text), style);
-        public static bool Toggle(Rect position, bool value, Texture image, GUIStyle style) => Toggle(position, value, GUIContent.Of(image), style);
-        public static bool Toggle(Rect position, bool value, GUIContent content, GUIStyle style)
+        static bool Toggle(Rect position, bool value, GUIContent content, GUIStyle style)
         {
             var item = GuiRecorder.Add("Toggle", position, content, style);
             item.On = value;
@@ -87,10 +78,7 @@ namespace UnityEngine
         public static string TextField(Rect position, string text, GUIStyle style) => Field("Field", position, text, -1, style);
         public static string TextField(Rect position, string text, int maxLength, GUIStyle style) => Field("Field", position, text, maxLength, style);
 
-        public static string PasswordField(Rect position, string password, char maskChar) => Field("Password", position, password, -1, null);
         public static string PasswordField(Rect position, string password, char maskChar, int maxLength) => Field("Password", position, password, maxLength, null);
-        public static string PasswordField(Rect position, string password, char maskChar, GUIStyle style) => Field("Password", position, password, -1, style);
-        public static string PasswordField(Rect position, string password, char maskChar, int maxLength, GUIStyle style) => Field("Password", position, password, maxLength, style);
 
         internal static string Field(string kind, Rect position, string text, int maxLength, GUIStyle style)
         {
@@ -115,10 +103,8 @@ namespace UnityEngine
         }
 
         // ---------------------------------------------------------------- groups and scroll views
-        public static void BeginGroup(Rect position) => BeginGroup(position, GUIContent.Of(""), null);
-        public static void BeginGroup(Rect position, GUIStyle style) => BeginGroup(position, GUIContent.Of(""), style);
         public static void BeginGroup(Rect position, string text, GUIStyle style) => BeginGroup(position, GUIContent.Of(text), style);
-        public static void BeginGroup(Rect position, GUIContent content, GUIStyle style)
+        static void BeginGroup(Rect position, GUIContent content, GUIStyle style)
         {
             GuiRecorder.Add("Group", position, content, style);
             Push(position, Vector2.zero);

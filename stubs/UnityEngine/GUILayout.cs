@@ -20,19 +20,13 @@ namespace UnityEngine
         public static GUILayoutOption ExpandWidth(bool expand) => new GUILayoutOption(GUILayoutOption.Kind.ExpandWidth, expand ? 1 : 0);
 
         public static void Label(string text, params GUILayoutOption[] options) => Label(GUIContent.Of(text), null, options);
-        public static void Label(Texture image, params GUILayoutOption[] options) => Label(GUIContent.Of(image), null, options);
-        public static void Label(GUIContent content, params GUILayoutOption[] options) => Label(content, null, options);
         public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) => Label(GUIContent.Of(text), style, options);
-        public static void Label(Texture image, GUIStyle style, params GUILayoutOption[] options) => Label(GUIContent.Of(image), style, options);
-        public static void Label(GUIContent content, GUIStyle style, params GUILayoutOption[] options) =>
+        static void Label(GUIContent content, GUIStyle style, params GUILayoutOption[] options) =>
             GUI.Label(GUILayoutUtility.Place(content, style, options), content, style);
 
         public static bool Button(string text, params GUILayoutOption[] options) => Button(GUIContent.Of(text), null, options);
-        public static bool Button(Texture image, params GUILayoutOption[] options) => Button(GUIContent.Of(image), null, options);
-        public static bool Button(GUIContent content, params GUILayoutOption[] options) => Button(content, null, options);
         public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) => Button(GUIContent.Of(text), style, options);
-        public static bool Button(Texture image, GUIStyle style, params GUILayoutOption[] options) => Button(GUIContent.Of(image), style, options);
-        public static bool Button(GUIContent content, GUIStyle style, params GUILayoutOption[] options) =>
+        static bool Button(GUIContent content, GUIStyle style, params GUILayoutOption[] options) =>
             GUI.Button(GUILayoutUtility.Place(content, style, options), content, style);
 
         public static void Space(float pixels) => GUILayoutUtility.Space(pixels);

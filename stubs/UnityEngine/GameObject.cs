@@ -18,10 +18,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { EngineHost.Register(this); }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool unregistered)
         {
             this.name = name;
@@ -70,8 +66,8 @@ namespace UnityEngine
             Type t = FindType(type);
             return t == null ? null : GetComponent(t);
         }
-        public T[] GetComponents<T>() where T : Component => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-        public Component[] GetComponents(Type type) => components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
+        internal T[] GetComponents<T>() where T : Component => components.Where(c => !c.destroyed).OfType<T>().ToArray();
+        internal Component[] GetComponents(Type type) => components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
         public T GetComponentInChildren<T>() where T : Component => (T)GetComponentInChildren(typeof(T));
         public Component GetComponentInChildren(Type type)
         {
@@ -147,15 +143,6 @@ namespace UnityEngine
             if (!any && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError($"SendMessage {methodName} has no receiver!");
         }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool any = false;
-            foreach (var go in SelfAndDescendants(false).ToArray())
-                foreach (var c in go.components.ToArray())
-                    if (c is MonoBehaviour mb && !mb.destroyed && EngineHost.CallMessage(mb, methodName, value)) any = true;
-            if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError($"BroadcastMessage {methodName} has no receiver!");
-        }
 
         // ---- finding ----
         public static GameObject Find(string name)
@@ -165,18 +152,18 @@ namespace UnityEngine
             bool rooted = name.StartsWith("/");
             string first = path.Split('/')[0];
             string rest = path.Length > first.Length ? path.Substring(first.Length + 1) : null;
-            foreach (var go in EngineHost.SceneObjects())
+            var objects = EngineHost.objects;
+            for (int i = 0; i < objects.Count; i++)
             {
-                if (go.name != first || !go.activeInHierarchy) continue;
+                GameObject go = objects[i];
+                if (go.destroyed || go.name != first || !go.activeInHierarchy) continue;
                 if (rooted && go._transform.parent != null) continue;
                 if (rest == null) return go;
-                Transform t = go._transform.FindRaw(rest);
+                Transform t = go.placeholder ? go._transform.Find(rest) : go._transform.FindRaw(rest);
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             EngineHost.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 

@@ -34,7 +34,6 @@ namespace UnityEngine
         // ---- Instantiate ----
         public static Object Instantiate(Object original) => Clone.Of(original, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone.Of(original, position, rotation);
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone.Of(original, null, null);
 
         // ---- Destroy ----
         public static void Destroy(Object obj) => Destroy(obj, 0f);
@@ -55,21 +54,6 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.dontDestroyOnLoad = true;
         }
 
-        public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            var list = new List<Object>();
-            foreach (var go in EngineHost.SceneObjects())
-            {
-                if (!go.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(go)) list.Add(go);
-                foreach (var c in go.components) if (!c.destroyed && type.IsInstanceOfType(c)) list.Add(c);
-            }
-            return list.ToArray();
-        }
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
-
         /// <summary>Called (by EngineHost) when the object really goes away.</summary>
         internal virtual void DoDestroy() { destroyed = true; }
 
@@ -77,7 +61,9 @@ namespace UnityEngine
         internal virtual Object ShallowCopy() => (Object)MemberwiseClone();
     }
 
-    /// <summary>Instantiate: copies a GameObject hierarchy and remaps references into it, as the engine does.</summary>
+    /// <summary>Instantiate: copies a GameObject hierarchy and remaps references into it, as the engine does.
+    /// Project scripts are made afresh (field initialisers run) and get the original's public fields the engine
+    /// would serialise (values, strings, object references, arrays and lists of those); engine components are copied whole.</summary>
     static class Clone
     {
         internal static Object Of(Object original, Vector3? position, Quaternion? rotation)
@@ -97,7 +83,8 @@ namespace UnityEngine
             root.name = srcGo.name + "(Clone)";
             if (position.HasValue) root.transform.position = position.Value;
             if (rotation.HasValue) root.transform.rotation = rotation.Value;
-            foreach (var kv in map) if (kv.Value is Component c && !(c is Transform)) Remap(c, map);
+            foreach (var kv in map)
+                if (kv.Value is Component c && !(c is Transform)) CopyFields((Component)kv.Key, c, map);
             // The copy joins the scene: behaviours wake up as after AddComponent.
             var all = new List<GameObject>();
             Collect(root, all);
@@ -106,6 +93,8 @@ namespace UnityEngine
                 foreach (var c in go.components.ToArray()) if (c is MonoBehaviour mb) EngineHost.RegisterBehaviour(mb);
             return original is GameObject ? root : map[original];
         }
+
+        static bool IsEngineType(Type t) => t.Assembly == typeof(Object).Assembly;
 
         static void Collect(GameObject go, List<GameObject> all)
         {
@@ -127,8 +116,10 @@ namespace UnityEngine
                     map[t] = go.transform;
                     continue;
                 }
-                var copy = (Component)c.ShallowCopy();
-                copy.ResetForCopy(go);
+                Component copy;
+                if (IsEngineType(c.GetType())) { copy = (Component)c.ShallowCopy(); copy.ResetForCopy(go); }
+                else { copy = (Component)Activator.CreateInstance(c.GetType(), true); copy.Attach(go); }
+                if (c is Behaviour b) ((Behaviour)copy).enabledRaw = b.enabledRaw;
                 go.components.Add(copy);
                 map[c] = copy;
             }
@@ -141,27 +132,72 @@ namespace UnityEngine
             return go;
         }
 
-        static void Remap(Component c, Dictionary<Object, Object> map)
+        static readonly object Skip = new object();
+
+        static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
         {
-            for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+            bool engine = IsEngineType(src.GetType());
+            for (Type t = src.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    object v = f.GetValue(c);
-                    if (v is Object o) { if (map.TryGetValue(o, out var n)) f.SetValue(c, n); }
-                    else if (v is Array arr && typeof(Object).IsAssignableFrom(arr.GetType().GetElementType()))
-                    {
-                        var copy = (Array)arr.Clone();
-                        for (int i = 0; i < copy.Length; i++)
-                            if (copy.GetValue(i) is Object e && map.TryGetValue(e, out var n2)) copy.SetValue(n2, i);
-                        f.SetValue(c, copy);
+                    if (engine)
+                    {   // already copied whole: point references into the copy, give it its own arrays and lists
+                        object v = f.GetValue(dst);
+                        if (v is Object o && map.TryGetValue(o, out var n)) f.SetValue(dst, n);
+                        else if (v is Array a) f.SetValue(dst, ShallowList(a, Array.CreateInstance(a.GetType().GetElementType(), a.Length), map));
+                        else if (v is IList l && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
+                            f.SetValue(dst, ShallowList(l, (IList)Activator.CreateInstance(v.GetType()), map));
+                        continue;
                     }
-                    else if (v is IList list && !(v is Array) && v.GetType().IsGenericType && list.GetType().GetConstructor(Type.EmptyTypes) != null)
-                    {
-                        var copy = (IList)Activator.CreateInstance(list.GetType());
-                        foreach (var e in list) copy.Add(e is Object eo && map.TryGetValue(eo, out var n3) ? n3 : e);
-                        f.SetValue(c, copy);
-                    }
+                    if (!f.IsPublic || f.IsInitOnly || f.IsNotSerialized) continue;
+                    object c = Copy(f.GetValue(src), f.FieldType, map);
+                    if (c != Skip) f.SetValue(dst, c);
                 }
+        }
+
+        static IList ShallowList(IList src, IList dst, Dictionary<Object, Object> map)
+        {
+            for (int i = 0; i < src.Count; i++)
+            {
+                object e = src[i] is Object o && map.TryGetValue(o, out var n) ? n : src[i];
+                if (dst is Array) dst[i] = e; else dst.Add(e);
+            }
+            return dst;
+        }
+
+        static object Copy(object value, Type type, Dictionary<Object, Object> map)
+        {
+            if (type.IsValueType || type == typeof(string)) return value;
+            if (typeof(Object).IsAssignableFrom(type))
+                return value is Object o && map.TryGetValue(o, out var n) ? n : value;
+            if (type.IsArray && type.GetArrayRank() == 1)
+            {
+                if (value == null) return null;
+                Type et = type.GetElementType();
+                var src = (Array)value;
+                var arr = Array.CreateInstance(et, src.Length);
+                for (int i = 0; i < src.Length; i++)
+                {
+                    object e = Copy(src.GetValue(i), et, map);
+                    if (e == Skip) return Skip;
+                    arr.SetValue(e, i);
+                }
+                return arr;
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                if (value == null) return null;
+                Type et = type.GetGenericArguments()[0];
+                var list = (IList)Activator.CreateInstance(type);
+                foreach (var e in (IList)value)
+                {
+                    object c = Copy(e, et, map);
+                    if (c == Skip) return Skip;
+                    list.Add(c);
+                }
+                return list;
+            }
+            return Skip;   // other classes are not serialised: the copy keeps what its initialiser made
         }
     }
 }

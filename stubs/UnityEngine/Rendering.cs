@@ -41,7 +41,7 @@ namespace UnityEngine
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
 
         public void SetColor(string name, Color value) => props[name] = value;
-        public Color GetColor(string name) => props.TryGetValue(name, out var v) && v is Color c ? c : Color.white;
+        internal Color GetColor(string name) => props.TryGetValue(name, out var v) && v is Color c ? c : Color.white;
         public void SetTexture(string name, Texture value) => props[name] = value;
         public Texture GetTexture(string name) => props.TryGetValue(name, out var v) ? v as Texture : null;
         public void SetFloat(string name, float value) => props[name] = value;
@@ -64,7 +64,8 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize { get; set; } = 5f;
-        /// <summary>The first enabled camera tagged MainCamera.</summary>
+        /// <summary>The first enabled camera tagged MainCamera. Every scene had one: when the scene built by the
+        /// host has none, a placeholder "Main Camera" is put in it.</summary>
         public static Camera mainCamera
         {
             get
@@ -72,7 +73,8 @@ namespace UnityEngine
                 foreach (var go in EngineHost.SceneObjects())
                     if (go.tag == "MainCamera" && go.activeInHierarchy)
                         foreach (var c in go.GetComponents<Camera>()) if (c.enabled) return c;
-                return null;
+                var cam = new GameObject("Main Camera") { tag = "MainCamera", placeholder = true };
+                return cam.AddComponent<Camera>();
             }
         }
     }

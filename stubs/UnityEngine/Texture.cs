@@ -23,8 +23,8 @@ namespace UnityEngine
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 
         Color[] Pixels => pixels ?? (pixels = new Color[w * h]);
-        public Color[] GetPixels() => (Color[])Pixels.Clone();
-        public void SetPixels(Color[] colors)
+        public Color[] GetPixels(int miplevel) => (Color[])Pixels.Clone();
+        public void SetPixels(Color[] colors, int miplevel)
         {
             if (colors == null || colors.Length != w * h) throw new ArgumentException("SetPixels: wrong number of colours");
             pixels = (Color[])colors.Clone();
@@ -63,7 +63,7 @@ namespace UnityEngine
             for (int y = h - 1; y >= 0; y--)
             {
                 raw.WriteByte(0);
-                for (int x = 0; x < w; x++) { Color32 c = px[y * w + x]; raw.WriteByte(c.r); raw.WriteByte(c.g); raw.WriteByte(c.b); raw.WriteByte(c.a); }
+                for (int x = 0; x < w; x++) { Color c = px[y * w + x]; raw.WriteByte(B(c.r)); raw.WriteByte(B(c.g)); raw.WriteByte(B(c.b)); raw.WriteByte(B(c.a)); }
             }
             byte[] data = raw.ToArray();
             var z = new MemoryStream();
@@ -80,6 +80,7 @@ namespace UnityEngine
             Chunk(png, "IHDR", ihdr.ToArray()); Chunk(png, "IDAT", z.ToArray()); Chunk(png, "IEND", new byte[0]);
             return png.ToArray();
         }
+        static byte B(float f) => (byte)Math.Round(Mathf.Clamp(f, 0, 1) * 255f);
         static void WriteBE(Stream s, uint v) { s.WriteByte((byte)(v >> 24)); s.WriteByte((byte)(v >> 16)); s.WriteByte((byte)(v >> 8)); s.WriteByte((byte)v); }
         static void Chunk(Stream s, string type, byte[] body)
         {

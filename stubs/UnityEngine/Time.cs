@@ -3,20 +3,21 @@ namespace UnityEngine
 {
     public static class Time
     {
+        static double t;   // summed in double so many small steps stay exact enough to print
+
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        /// <summary>Simulated too (unscaled frame time), so runs are repeatable.</summary>
-        public static float realtimeSinceStartup { get; private set; }
+        /// <summary>Simulated too, so runs are repeatable.</summary>
+        public static float realtimeSinceStartup => time;
         public static int frameCount { get; private set; }
-        public static float timeScale { get; set; } = 1f;
 
         internal static void Advance(float dt)
         {
             frameCount++;
-            deltaTime = dt * timeScale;
-            time += deltaTime;
-            realtimeSinceStartup += dt;
+            deltaTime = dt;
+            t += dt;
+            time = (float)t;
         }
-        internal static void Reset() { time = deltaTime = realtimeSinceStartup = 0; frameCount = 0; timeScale = 1f; }
+        internal static void Reset() { t = 0; time = deltaTime = 0; frameCount = 0; }
     }
 }

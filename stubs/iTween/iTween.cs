@@ -182,7 +182,8 @@ public class iTween : MonoBehaviour
                 if (isLocal) t.localPosition = value; else t.position = value;
                 break;
             case "rotate":
-                if (isLocal) t.localRotation = Quaternion.Euler(value); else t.rotation = Quaternion.Euler(value);
+                Quaternion q = Quaternion.Euler(value.x, value.y, value.z);
+                if (isLocal) t.localRotation = q; else t.rotation = q;
                 break;
             default:
                 t.localScale = value;
