@@ -1,5 +1,335 @@
-// The player: does what the Unity player does for these scripts (written in the build issue).
+// The player: does what the Unity player does for these scripts. It holds the scene table (scenes.txt), runs frames
+// and reads a script of commands (see Usage), printing the log, each request the client sends and the GUI when asked.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using Player;
+using SmartFoxServerStandIn;
+using UnityEngine;
+
 public static class Program
 {
-    public static int Main(string[] args) { return 0; }
+    const string Usage = @"usage: player SCRIPT
+Script commands, one a line (# starts a comment):
+  scene NAME                 load a scene of the scene table (scenes.txt) at once
+  scenes PATH                use another scene table
+  frames N                   run N frames
+  wait SECONDS               run frames until that much game time has passed
+  click TEXT                 the next GUI pass's first button/toggle whose text, image or style name is TEXT is clicked; one frame
+  type N TEXT                the next pass's N-th text/password field (0-based; or the name given by SetNextControlName) gets TEXT; one frame
+  key KEYNAME                a KeyCode (Return, Escape, A...) is pressed: Event.current KeyDown in the GUI pass, Input.GetKeyDown; one frame
+  clickobj NAME              an active GameObject gets OnPress(true), OnMouseDown, OnPress(false), OnMouseUp, OnMouseUpAsButton, OnClick
+  gui                        print the last GUI pass (and the text of active NGUI labels)
+  prefs PATH                 the PlayerPrefs file
+  server listen HOST PORT    the game server accepts connections there
+  server login ok [NAME]     | server login fail MESSAGE
+  server rooms NAME...       | server join ROOM | server logout | server lost
+  server MAIN ASSIST [Type [JSON]]   a hall packet: the struct Type filled from a JSON object (or [ {...}, ... ] back to back)
+  server json {...}          an extension response in json format
+  server raw METHOD ARGS...  any public GameServer method
+  expect TEXT                stop with exit code 1 unless TEXT was printed by the program or shows in the last GUI pass
+  echo TEXT                  print TEXT";
+
+    static string scriptDir = ".";
+
+    public static int Main(string[] args)
+    {
+        Output.Install();
+        if (args.Length < 1 || !File.Exists(args[0]))
+        {
+            Output.Say(args.Length < 1 ? Usage : "[player] no script file " + args[0]);
+            return 2;
+        }
+        scriptDir = Path.GetDirectoryName(Path.GetFullPath(args[0]));
+        string table = FindSceneTable();
+        if (table != null) Scenes.Load(table);
+        else Output.Say("[player] no scenes.txt found next to the script or the player");
+        GameServer.RequestSent += OnRequest;
+
+        var lines = File.ReadAllLines(args[0]);
+        for (int i = 0; i < lines.Length; i++)
+        {
+            string line = lines[i].Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            Output.Say("> " + line);
+            int rc;
+            try { rc = Run(line); }
+            catch (Exception e)
+            {
+                if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+                Output.Say($"[player] line {i + 1}: {e.GetType().Name}: {e.Message}");
+                rc = 2;
+            }
+            if (rc >= 0) return rc;
+        }
+        return 0;
+    }
+
+    static string FindSceneTable()
+    {
+        string exeDir = Path.GetDirectoryName(typeof(Program).Assembly.Location);
+        foreach (var dir in new[] { scriptDir, exeDir, Path.Combine(Environment.CurrentDirectory, "player") })
+        {
+            string p = Path.Combine(dir, "scenes.txt");
+            if (File.Exists(p)) return p;
+        }
+        return null;
+    }
+
+    /// <summary>Runs one command; a result >= 0 ends the run with that exit code.</summary>
+    static int Run(string line)
+    {
+        string cmd = Word(line, out string rest);
+        switch (cmd)
+        {
+            case "echo":
+                Output.Say(rest);
+                return -1;
+            case "scene":
+                EngineHost.LoadScene(rest);
+                return -1;
+            case "scenes":
+                EngineHost.Scenes.Clear();
+                Scenes.Load(rest);
+                return -1;
+            case "frames":
+                return Frames(int.Parse(rest));
+            case "wait":
+            {
+                float until = Time.time + float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture);
+                while (Time.time < until - 1e-4f)
+                {
+                    int rc = Frames(1);
+                    if (rc >= 0) return rc;
+                }
+                return -1;
+            }
+            case "click":
+            {
+                GuiRecorder.Click(rest);
+                int rc = Frames(1);
+                if (GuiRecorder.LastClickHit == false) Output.Say($"[player] click: nothing named \"{rest}\" to click in the GUI pass");
+                return rc;
+            }
+            case "type":
+            {
+                string field = Word(rest, out string text);
+                if (int.TryParse(field, out int n)) GuiRecorder.Type(n, text);
+                else GuiRecorder.Type(field, text);
+                int rc = Frames(1);
+                if (GuiRecorder.LastTypesMissed.Count > 0) Output.Say($"[player] type: no field {field} in the GUI pass");
+                return rc;
+            }
+            case "key":
+            {
+                KeyCode k = ParseKey(rest);
+                GuiRecorder.PressKey(k);
+                EngineHost.PressKey(k);
+                return Frames(1);
+            }
+            case "clickobj":
+                ClickObject(rest);
+                return -1;
+            case "gui":
+                foreach (var l in GuiLines()) Output.Say(l);
+                return -1;
+            case "prefs":
+                EngineHost.PlayerPrefsPath = rest;
+                return -1;
+            case "server":
+                Server(rest);
+                return -1;
+            case "expect":
+                if (Output.Seen(rest) || GuiLines().Any(l => l.Contains(rest)))
+                {
+                    Output.Say($"[expect] ok: {rest}");
+                    return -1;
+                }
+                Output.Say($"[expect] FAILED: \"{rest}\" was neither printed nor shown in the last GUI pass");
+                return 1;
+            default:
+                throw new ArgumentException("unknown command: " + cmd);
+        }
+    }
+
+    static string Word(string s, out string rest)
+    {
+        s = s.Trim();
+        int sp = s.IndexOfAny(new[] { ' ', '\t' });
+        if (sp < 0) { rest = ""; return s; }
+        rest = s.Substring(sp + 1).Trim();
+        return s.Substring(0, sp);
+    }
+
+    static int Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            try { EngineHost.Frame(); }
+            catch (Exception e)
+            {
+                if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+                Output.Program($"[exception] frame {Time.frameCount}: {e.GetType().Name}: {e.Message}");
+                Console.Error.WriteLine(e);
+            }
+            if (Application.quitRequested)
+            {
+                Output.Say("[player] the program asked to quit (Application.Quit)");
+                return 0;
+            }
+        }
+        return -1;
+    }
+
+    static KeyCode ParseKey(string name)
+    {
+        var aliases = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { { "Enter", "Return" }, { "Esc", "Escape" } };
+        if (aliases.TryGetValue(name, out var a)) name = a;
+        if (name.Length == 1 && char.IsDigit(name[0])) name = "Alpha" + name;
+        return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
+    }
+
+    // ------------------------------------------------------------------ objects
+    static void ClickObject(string name)
+    {
+        var go = GameObject.Find(name);
+        if (go == null) { Output.Say($"[player] clickobj: no active object named {name}"); return; }
+        // What the engine (OnMouse*) and NGUI's camera (OnPress/OnClick, which also runs UIEventListener.onClick) send.
+        go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+    }
+
+    // ------------------------------------------------------------------ GUI
+    static List<string> GuiLines()
+    {
+        var lines = new List<string>();
+        var pass = GuiRecorder.LastPass;
+        lines.Add($"[gui] frame {Time.frameCount}, scene {EngineHost.CurrentScene}: {pass.Count} item(s)");
+        lines.AddRange(pass.Select(item => item.ToString()));
+        foreach (var root in SceneObjects())
+            if (root.transform.parent == null && root.activeInHierarchy)
+                foreach (UILabel label in root.GetComponentsInChildren<UILabel>())
+                    if (label.enabled && !string.IsNullOrEmpty(label.text))
+                        lines.Add($"  [UILabel {label.gameObject.name}] {label.text.Replace("\n", "\\n")}");
+        return lines;
+    }
+
+    /// <summary>The scene's objects (the engine stand-in keeps the list internal; read by reflection).</summary>
+    static IEnumerable<GameObject> SceneObjects()
+    {
+        var m = typeof(EngineHost).GetMethod("SceneObjects", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+        return m?.Invoke(null, null) as IEnumerable<GameObject> ?? Enumerable.Empty<GameObject>();
+    }
+
+    // ------------------------------------------------------------------ server
+    static readonly Regex CmdRe = new Regex(@"\bcmd=(\S+)");
+
+    static void OnRequest(string line)
+    {
+        string note = null;
+        if (line.StartsWith("xt ") && line.Contains(" type=str"))
+        {
+            var m = CmdRe.Match(line);
+            if (m.Success) note = Packets.Describe(m.Groups[1].Value);
+        }
+        Output.Program("[sent] " + line + (note != null ? "  => " + note : ""));
+    }
+
+    static void Server(string args)
+    {
+        string sub = Word(args, out string rest);
+        bool ok;
+        switch (sub)
+        {
+            case "listen":
+            {
+                string host = Word(rest, out string port);
+                GameServer.Listen(host, int.Parse(port));
+                return;
+            }
+            case "login":
+            {
+                string result = Word(rest, out string more);
+                if (result == "ok") ok = GameServer.SendLogin(true, "", more.Length > 0 ? more : null);
+                else if (result == "fail") ok = GameServer.SendLogin(false, more);
+                else throw new ArgumentException("server login ok [NAME] | server login fail MESSAGE");
+                break;
+            }
+            case "rooms": ok = GameServer.SendRoomList(rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)); break;
+            case "join": ok = GameServer.SendJoinRoom(rest); break;
+            case "logout": ok = GameServer.SendLogout(); break;
+            case "lost": ok = GameServer.SendConnectionLost(); break;
+            case "json": ok = GameServer.SendExtension(rest, "json"); break;
+            case "raw": Raw(rest); return;
+            default:
+            {
+                int main = ResolveInt(sub);
+                string assistText = Word(rest, out string typeAndJson);
+                int assistant = ResolveInt(assistText);
+                string typeName = Word(typeAndJson, out string json);
+                Type type = typeName.Length > 0 ? Packets.StructType(typeName) : null;
+                ok = GameServer.SendPacket(Packets.Build(main, assistant, type, json));
+                break;
+            }
+        }
+        if (!ok) Output.Say("[player] server: nothing delivered (no connected client)");
+    }
+
+    /// <summary>A number, or a constant of the Game assembly written Type.Name (enum member, const or static field).</summary>
+    static int ResolveInt(string s)
+    {
+        if (int.TryParse(s, out int n)) return n;
+        int dot = s.LastIndexOf('.');
+        if (dot > 0)
+            foreach (var t in GameTypes.Named(s.Substring(0, dot)))
+            {
+                var f = t.GetField(s.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
+                if (f != null) return Convert.ToInt32(f.GetValue(null));
+            }
+        throw new ArgumentException($"{s} is neither a number nor a constant of the Game assembly");
+    }
+
+    static void Raw(string rest)
+    {
+        string name = Word(rest, out string argText);
+        string[] words = argText.Length == 0 ? new string[0] : argText.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        var methods = typeof(GameServer).GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.Name == name).ToList();
+        if (methods.Count == 0)
+            throw new ArgumentException("GameServer has no method " + name + "; it has: " +
+                string.Join(", ", typeof(GameServer).GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => !m.IsSpecialName).Select(m => m.Name).Distinct()));
+        foreach (var m in methods)
+        {
+            var ps = m.GetParameters();
+            bool isParams = ps.Length > 0 && ps[ps.Length - 1].IsDefined(typeof(ParamArrayAttribute), false);
+            int required = ps.Count(p => !p.IsOptional && !p.IsDefined(typeof(ParamArrayAttribute), false));
+            if (words.Length < required || (!isParams && words.Length > ps.Length)) continue;
+            var call = new object[ps.Length];
+            for (int i = 0; i < ps.Length; i++)
+            {
+                if (isParams && i == ps.Length - 1)
+                {
+                    var et = ps[i].ParameterType.GetElementType();
+                    var arr = Array.CreateInstance(et, Math.Max(0, words.Length - i));
+                    for (int k = i; k < words.Length; k++) arr.SetValue(Convert.ChangeType(words[k], et), k - i);
+                    call[i] = arr;
+                }
+                else if (i < words.Length)
+                    call[i] = ps[i].ParameterType == typeof(object) ? words[i] : Convert.ChangeType(words[i], ps[i].ParameterType);
+                else call[i] = ps[i].DefaultValue;
+            }
+            object r = m.Invoke(null, call);
+            if (r != null) Output.Say($"[player] {name} -> {r}");
+            GameServer.RequestSent -= OnRequest;   // Reset drops the handlers: keep exactly one
+            GameServer.RequestSent += OnRequest;
+            return;
+        }
+        throw new ArgumentException($"GameServer.{name} takes other arguments");
+    }
 }

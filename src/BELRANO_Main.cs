@@ -2,8 +2,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+// This file is the card-layout part of YBHT_Main (its callers are all in YBHT_Main*.cs) under other names.
+using BELRANOCard = YBHTCard;
+using BELRANOCardStructure = YBHTCardStructure;
+using BELRANODeskDircetion = YBHTDeskDircetion;
 
-public partial class BELRANO_Main : GameParent
+public partial class YBHT_Main : GameParent
 {
     /// <summary>
     /// Lays out the shared table cards in groups after a delay. Each entry of GGPstring is
@@ -225,7 +229,7 @@ public partial class BELRANO_Main : GameParent
     private void InitShouPai(byte stations, GameObject parent)
     {
         
-        BELRANODeskDircetion dir = GetBELRANODirection(stations);
+        BELRANODeskDircetion dir = GetYBHTDirection(stations);
         ShouPaiObject.Add(dir, MyShouPai);
         Debug.Log("===ShouPaiObject.Count======"+ShouPaiObject.Count);
     }

@@ -4,7 +4,6 @@ using SmartFoxClientAPI;
 using SmartFoxClientAPI.Data;
 using System;
 using System.Threading;
-using WinformTools;
 using System.Net.Sockets;
 using System.Linq;
 using System.Collections.Generic;
@@ -20,7 +19,7 @@ public class CommonParent : MonoBehaviour
 	private const string UV_USER_STATE = "uus";
 
 	#region publicValue
-	public GameStatus gameStatus = null;	//游戏状态
+	public GameStatus gameStatus = GameStatus.Init;	//游戏状态
 	public PublicGameChat PublicChat;		//聊天风格的主给自自定义窗口的方法
 	public YBHS_Chat PublicYBHS_Chat;       //越南聊天公共方法
 	public GUISkin ChatSkin;						// 公共聊天皮肤

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Object = UnityEngine.Object;
-using GameIntface;
-using UnityObj;
 
 public partial class DDZ_Main : GameParent
 {
@@ -186,10 +184,10 @@ public partial class DDZ_Main : GameParent
         {
             switch (patterns)
             {
-                case DdzRule.CardPatterns.Unknown:
+                case DdzRule.CardPatterns.None:
                     break;
 
-                case DdzRule.CardPatterns.Bare_one:
+                case DdzRule.CardPatterns.Single:
                     // The clip name is the prefix plus the first card byte modulo 16; a byte of
                     // 35, for example, gives suffix 3. That clip must exist in the sound table for
                     // each value the server can send.
@@ -204,7 +202,7 @@ public partial class DDZ_Main : GameParent
                 case DdzRule.CardPatterns.Sister:
                     // These patterns have two voices: one when tempLastPlayerOutPai has no
                     // recognised pattern, and one when it holds the same pattern.
-                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Unknown)
+                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.None)
                         MusicObjects["Chupai_Music"].audio.PlayOneShot(AssetsLoader.DouDiZhuRes.Sounds["DDZ_bS"] as AudioClip);
                     else if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Sister)
                     {
@@ -213,7 +211,7 @@ public partial class DDZ_Main : GameParent
                     break;
 
                 case DdzRule.CardPatterns.Pairs:
-                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Unknown)
+                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.None)
                         MusicObjects["Chupai_Music"].audio.PlayOneShot(AssetsLoader.DouDiZhuRes.Sounds["DDZ_bDouS"] as AudioClip);
                     else if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Pairs)
                     {
@@ -221,12 +219,12 @@ public partial class DDZ_Main : GameParent
                     }
                     break;
 
-                case DdzRule.CardPatterns.Three_zero:
+                case DdzRule.CardPatterns.Three:
                     MusicObjects["Chupai_Music"].audio.PlayOneShot(AssetsLoader.DouDiZhuRes.Sounds["DDZ_bThr" + SG.byCards[0] % 16] as AudioClip);
                     break;
 
                 case DdzRule.CardPatterns.Three_one:
-                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Unknown)
+                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.None)
                         MusicObjects["Chupai_Music"].audio.PlayOneShot(AssetsLoader.DouDiZhuRes.Sounds["DDZ_b3D1"] as AudioClip);
                     else if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Three_one)
                     {
@@ -235,7 +233,7 @@ public partial class DDZ_Main : GameParent
                     break;
 
                 case DdzRule.CardPatterns.Three_pair:
-                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Unknown)
+                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.None)
                         MusicObjects["Chupai_Music"].audio.PlayOneShot(AssetsLoader.DouDiZhuRes.Sounds["DDZ_b3D2"] as AudioClip);
                     else if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Three_pair)
                     {
@@ -243,15 +241,15 @@ public partial class DDZ_Main : GameParent
                     }
                     break;
 
-                case DdzRule.CardPatterns.Plane:
+                case DdzRule.CardPatterns.Threes:
                     break;
 
-                case DdzRule.CardPatterns.Bomb_one:
+                case DdzRule.CardPatterns.Plane:
                     MusicObjects["Chupai_Music"].audio.PlayOneShot(AssetsLoader.DouDiZhuRes.Sounds["DDZ_bPlane"] as AudioClip);
                     break;
 
                 case DdzRule.CardPatterns.Four_two:
-                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Unknown)
+                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.None)
                     {
                         // Four with two has two voices: six cards or fewer (four plus two singles)
                         // plays one clip, and more cards (four plus two pairs) plays the other.
@@ -279,10 +277,10 @@ public partial class DDZ_Main : GameParent
         {
             switch (patterns)
             {
-                case DdzRule.CardPatterns.Unknown:
+                case DdzRule.CardPatterns.None:
                     break;
 
-                case DdzRule.CardPatterns.Bare_one:
+                case DdzRule.CardPatterns.Single:
                     MusicObjects["Chupai_Music"].audio.PlayOneShot(AssetsLoader.DouDiZhuRes.Sounds["DDZ_g" + SG.byCards[0] % 16] as AudioClip);
                     break;
 
@@ -292,7 +290,7 @@ public partial class DDZ_Main : GameParent
 
 
                 case DdzRule.CardPatterns.Sister:
-                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Unknown)
+                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.None)
                         MusicObjects["Chupai_Music"].audio.PlayOneShot(AssetsLoader.DouDiZhuRes.Sounds["DDZ_gS"] as AudioClip);
                     else if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Sister)
                     {
@@ -301,7 +299,7 @@ public partial class DDZ_Main : GameParent
                     break;
 
                 case DdzRule.CardPatterns.Pairs:
-                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Unknown)
+                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.None)
                         MusicObjects["Chupai_Music"].audio.PlayOneShot(AssetsLoader.DouDiZhuRes.Sounds["DDZ_gDouS"] as AudioClip);
                     else if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Pairs)
                     {
@@ -309,12 +307,12 @@ public partial class DDZ_Main : GameParent
                     }
                     break;
 
-                case DdzRule.CardPatterns.Three_zero:
+                case DdzRule.CardPatterns.Three:
                     MusicObjects["Chupai_Music"].audio.PlayOneShot(AssetsLoader.DouDiZhuRes.Sounds["DDZ_gThr" + SG.byCards[0] % 16] as AudioClip);
                     break;
 
                 case DdzRule.CardPatterns.Three_one:
-                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Unknown)
+                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.None)
                         MusicObjects["Chupai_Music"].audio.PlayOneShot(AssetsLoader.DouDiZhuRes.Sounds["DDZ_g3D1"] as AudioClip);
                     else if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Three_one)
                     {
@@ -323,7 +321,7 @@ public partial class DDZ_Main : GameParent
                     break;
 
                 case DdzRule.CardPatterns.Three_pair:
-                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Unknown)
+                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.None)
                         MusicObjects["Chupai_Music"].audio.PlayOneShot(AssetsLoader.DouDiZhuRes.Sounds["DDZ_g3D2"] as AudioClip);
                     else if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Three_pair)
                     {
@@ -331,15 +329,15 @@ public partial class DDZ_Main : GameParent
                     }
                     break;
 
-                case DdzRule.CardPatterns.Plane:
+                case DdzRule.CardPatterns.Threes:
                     break;
 
-                case DdzRule.CardPatterns.Bomb_one:
+                case DdzRule.CardPatterns.Plane:
                     MusicObjects["Chupai_Music"].audio.PlayOneShot(AssetsLoader.DouDiZhuRes.Sounds["DDZ_gPlane"] as AudioClip);
                     break;
 
                 case DdzRule.CardPatterns.Four_two:
-                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.Unknown)
+                    if (DdzRule.GetPatterns(tempLastPlayerOutPai) == DdzRule.CardPatterns.None)
                     {
                         if (SG.byCardsCount <= 6)
                             MusicObjects["Chupai_Music"].audio.PlayOneShot(AssetsLoader.DouDiZhuRes.Sounds["DDZ_g4d2"] as AudioClip);
@@ -566,7 +564,7 @@ public partial class DDZ_Main : GameParent
                         // If trustee mode is switched on while this player must lead (no
                         // recognised last play and the play panel is open), all cards that share
                         // the level of the last card in MyListCards are sent at once.
-                        if (DdzRule.GetPatterns(LastPlayerOutPai) == DdzRule.CardPatterns.Unknown && Buttons["bt_ChuPai"].active)
+                        if (DdzRule.GetPatterns(LastPlayerOutPai) == DdzRule.CardPatterns.None && Buttons["bt_ChuPai"].active)
                         {
                             SetButtonEnable(Buttons["bt_ChuPai"], false);
                             var CS = MyListCards.FindAll(item => item.Level == MyListCards[MyListCards.Count - 1].Level);
@@ -712,7 +710,7 @@ public partial class DDZ_Main : GameParent
                             }
         );//获取已选牌数据
         // A selection that forms no pattern is rejected for both leading and following.
-        if (DdzRule.GetPatterns(outcardsdatalist) == DdzRule.CardPatterns.Unknown)
+        if (DdzRule.GetPatterns(outcardsdatalist) == DdzRule.CardPatterns.None)
         {
             Cardruleout();
             return;

@@ -20,7 +20,7 @@ public partial class DDZ_Main : GameParent
     {
         // Error as the pattern to beat means there is nothing to follow, so the hint is every card
         // sharing the Level of the last card in the hand list.
-        if (hisp == DdzRule.CardPatterns.Error)
+        if (hisp == DdzRule.CardPatterns.None)
         {
             tempCardList = MyListCards.FindAll(item => (item.Level == MyListCards[MyListCards.Count - 1].Level));
         }
@@ -92,7 +92,7 @@ public partial class DDZ_Main : GameParent
         // Helps while selecting cards by hand. It only acts on the player's own turn (bCurChupai)
         // and when there is a pattern on the table to follow. It uses the same name-based Tips_
         // lookup as Tips_Method.
-        if (hisp != DdzRule.CardPatterns.Error && bCurChupai)
+        if (hisp != DdzRule.CardPatterns.None && bCurChupai)
         {
             CardAction selectcardGO_action = SelectCardGO.GetComponent<CardAction>();
             Card selcetCard = SelectCardGO.GetComponent<CardAttribute>().MyAttribute;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 
-using Com.Bzw.Card;
 
 /// <summary>
 /// 斗地主

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BP;
-using BP.Chat;
-using DouDiZhuClient;
 using UnityEngine;
 
 //游戏窗口，用于加载窗口后执行的脚本

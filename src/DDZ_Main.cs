@@ -187,7 +187,7 @@ public partial class DDZ_Main : GameParent
                 StartCoroutine(SetButtonEnable(Buttons["StartButton"], false, 0f));
             }, true);
         }
-        afy = new Rect(Screen.width / 2 - 214, Screen.height / 2 - 76, 428, 153);
+        ReconnectWindowRect = new Rect(Screen.width / 2 - 214, Screen.height / 2 - 76, 428, 153);
         RightBtn();
     }
 
@@ -848,7 +848,7 @@ public partial class DDZ_Main : GameParent
                     List<Card> tempChupaicards = new List<Card>(); 
                     tempChupaicards.AddRange(LastPlayerOutPai);             // 上家的牌
                     DdzRule.CardPatterns t = DdzRule.GetPatterns(LastPlayerOutPai);
-                    if (t != DdzRule.CardPatterns.NONE)
+                    if (t != DdzRule.CardPatterns.None)
                     {
                         // 从表达式字符串获取方法                    
                         Type magicType = typeof(Logic);

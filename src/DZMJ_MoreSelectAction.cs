@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using bzw.bzwNetMessage.controlMessage;
-using bzw.bzwNetMessage.netConstMessage;
 
 /// <summary>
 /// Handles one selectable tile group when several chow or kong choices exist. MoreLanPaiType picks

@@ -50,7 +50,7 @@ public class DdzRule
         // 形状不一样，要么炸，要么过  // 如果最后一个出的牌是1005 三带1 我出了1010 或者 1011 我炸啦!
         if (mypat != lastpat)
         {
-            if (mypat == CardPatterns.King_bomb || mypat == CardPatterns.Bomb)
+            if (mypat == CardPatterns.King_bomb || (mypat == CardPatterns.Bomb && lastpat != CardPatterns.King_bomb))
             {
                 return true;
             }

@@ -2,10 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CommonLibrary;
-using Dzmj.UI.RFC;
-using Business_Logic_Layer_Entities;
-using Dzmj.Game.Control;
 
 public partial class Dzmj_Main : GameParent
 {

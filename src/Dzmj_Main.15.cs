@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using UnityEngine;
-using Bzw.Winform.Library;
 
 public partial class Dzmj_Main : GameParent
 {

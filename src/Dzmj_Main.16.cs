@@ -1101,7 +1101,7 @@ public partial class Dzmj_Main : GameParent
 		}
 		
 		// A ShowQuality value other than these three leaves the current quality level unchanged.
-		if (ConstString.ShowQuality == ShowQualityEnum.Normal)
+		if (ConstString.ShowQuality == ShowQualityEnum.Simple)
 		{
 			QualitySettings.currentLevel = QualityLevel.Simple;
 		}

@@ -673,7 +673,7 @@ public partial class Dzmj_Main : GameParent
         request = new MessageStruct.TrusteeAction();
         request.station = (short)GlobalClass.CurrentPlayer.DeskIndex;
         request.trustee = 0;
-        SendData(request, (int)MainGame.ACTION_TOPUBLIC, (int)Action.ACTION_TRUSTEE);
+        SendData(request, (int)MainGame.ACTION_TOPUBLIC, (int)DzmjMessageID.RequestID.ASS_REQUEST_TRUSTEE);
     }
     /// <summary>
     /// 延时几秒后恢复正常颜色互动

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
-using Bzw.Winform.Library;
 
 public partial class Dzmj_Main : GameParent
 {

@@ -199,7 +199,7 @@ public partial class Dzmj_Main : GameParent
         zhuaPaiList.Add(mj);
         foreach (var item in zhuaPaiList)
         {
-            if (item.Suite == TexturePosition.HUA)
+            if (item.Suite == Suite.HuaSe)
             {
                 isHua = true;
                 caishen = item;
@@ -416,7 +416,7 @@ public partial class Dzmj_Main : GameParent
         foreach (GameObject go in MyShouPai)
         {
             MaJiang maJiang = go.GetComponent<MjValueAttribute>().MjAttribute;
-            if (maJiang.Suite == TexturePosition.HUA)
+            if (maJiang.Suite == Suite.HuaSe)
             {
                 MyListMajiang.Remove(maJiang);
             }
@@ -1026,7 +1026,7 @@ public partial class Dzmj_Main : GameParent
         // animation.
         if (qiangHu == 1)
         {
-            StartCoroutine(LanPaiAnimation(3, PengGangPos));
+            StartCoroutine(LanPaiAnimation(3, PengGangPos, 0.6f));
         }
         else
         {

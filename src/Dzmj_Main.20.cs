@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Sockets;
 using UnityEngine;
-using AssetsLoader;
 
 public partial class Dzmj_Main : GameParent
 {

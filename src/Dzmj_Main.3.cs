@@ -455,7 +455,7 @@ public partial class Dzmj_Main : GameParent
         chupaiData.mjCount = (byte)MyListMajiang.Count;
         chupaiData.isTimeUp = (byte)(isTimeUp ? 1 : 0);
 
-        SendData<DzmjDataClass.ChuPaiReq>(chupaiData, (int)H0502.MdmGame, (int)SubGameEvent.ChuPaiReq);
+        SendData<DzmjDataClass.ChuPaiReq>(chupaiData, (int)H0502.MdmGame, (int)DzmjMessageID.RequestID.ASS_REQUEST_CHUPAI);
     }
 
     #endregion
@@ -472,7 +472,7 @@ public partial class Dzmj_Main : GameParent
         lanPai.mjNum1 = mj1.ToByte();
         lanPai.mjNum2 = mj2.ToByte();
 
-        SendData<DzmjDataClass.LanPaiReq>(lanPai, (int)H0502.MdmGame, (int)SubGameEvent.LanPaiIng_Chi);
+        SendData<DzmjDataClass.LanPaiReq>(lanPai, (int)H0502.MdmGame, (int)DzmjMessageID.RequestID.ASS_REQUEST_CHIPAI);
     }
 
     /// <summary>
@@ -482,7 +482,7 @@ public partial class Dzmj_Main : GameParent
     {
         DzmjDataClass.LanPaiReq lanPai = new DzmjDataClass.LanPaiReq();
 
-        SendData<DzmjDataClass.LanPaiReq>(lanPai, (int)H0502.MdmGame, (int)SubGameEvent.LanPaiIng_Peng);
+        SendData<DzmjDataClass.LanPaiReq>(lanPai, (int)H0502.MdmGame, (int)DzmjMessageID.RequestID.ASS_REQUEST_PENGPAI);
     }
 
     /// <summary>
@@ -492,7 +492,7 @@ public partial class Dzmj_Main : GameParent
     {
         DzmjDataClass.LanPaiReq lanPai = new DzmjDataClass.LanPaiReq();
 
-        SendData<DzmjDataClass.LanPaiReq>(lanPai, (int)H0502.MdmGame, (int)SubGameEvent.LanPaiIng_MingGang_Two);
+        SendData<DzmjDataClass.LanPaiReq>(lanPai, (int)H0502.MdmGame, (int)DzmjMessageID.RequestID.ASS_REQUEST_MINGGANG);
     }
 
     /// <summary>
@@ -504,7 +504,7 @@ public partial class Dzmj_Main : GameParent
 
         lanPai.mjNum1 = mj.ToByte();
 
-        SendData<DzmjDataClass.LanPaiReq>(lanPai, (int)H0502.MdmGame, (int)SubGameEvent.LanPaiIng_MingGang_One);
+        SendData<DzmjDataClass.LanPaiReq>(lanPai, (int)H0502.MdmGame, (int)DzmjMessageID.RequestID.ASS_REQUEST_JIANGANG);
     }
 
     /// <summary>
@@ -519,7 +519,7 @@ public partial class Dzmj_Main : GameParent
         lanPai.mjNum2 = mjList[1].ToByte();
         lanPai.mjNum3 = mjList[2].ToByte();
         lanPai.mjNum4 = mjList[3].ToByte();
-        SendData<DzmjDataClass.LanPaiReq>(lanPai, (int)H0502.MdmGame, (int)SubGameEvent.LanPaiIng_AnGang);
+        SendData<DzmjDataClass.LanPaiReq>(lanPai, (int)H0502.MdmGame, (int)DzmjMessageID.RequestID.ASS_REQUEST_ANGANG);
 
         // The concealed-kong tile is stored only after the request has been sent.
         KtAnGang = mjList[0];
@@ -536,7 +536,7 @@ public partial class Dzmj_Main : GameParent
         lanPai.mjNum2 = listMj[1].ToByte();
         lanPai.mjNum3 = listMj[2].ToByte();
         lanPai.mjNum4 = listMj[3].ToByte();
-        SendData<DzmjDataClass.LanPaiReq>(lanPai, (int)H0502.MdmGame, (int)SubGameEvent.LanPaiIng_KTAnGang);
+        SendData<DzmjDataClass.LanPaiReq>(lanPai, (int)H0502.MdmGame, (int)DzmjMessageID.RequestID.ASS_REQUEST_KTANGANG);
 
         KtAnGang = listMj[0];
     }
@@ -551,7 +551,7 @@ public partial class Dzmj_Main : GameParent
         {
             DropHuPai = true;
         }
-        SendData((int)H0502.MdmGame, (int)SubGameEvent.LanPaiIng_Drop);
+        SendData((int)H0502.MdmGame, (int)DzmjMessageID.RequestID.ASS_REQUEST_QUIT);
     }
 
     /// <summary>
@@ -560,7 +560,7 @@ public partial class Dzmj_Main : GameParent
     /// <param name="mj"></param>
     private void HuPaiAction(MaJiang mj)
     {
-        SendData((int)H0502.MdmGame, (int)SubGameEvent.LanPaiIng_Hu);
+        SendData((int)H0502.MdmGame, (int)DzmjMessageID.RequestID.ASS_REQUEST_HUPAI);
     }
 
     /// <summary>
@@ -574,7 +574,7 @@ public partial class Dzmj_Main : GameParent
         DzmjDataClass.ZiMoReq zimo = new DzmjDataClass.ZiMoReq();
         zimo.mjNum = mj.ToByte();
 
-        SendData<DzmjDataClass.ZiMoReq>(zimo, (int)H0502.MdmGame, (int)SubGameEvent.LanPaiIng_ZiMo);
+        SendData<DzmjDataClass.ZiMoReq>(zimo, (int)H0502.MdmGame, (int)DzmjMessageID.RequestID.ASS_REQUEST_ZIMO);
     }
     private void ZiMoAction(MaJiang mj)
     {
@@ -606,7 +606,7 @@ public partial class Dzmj_Main : GameParent
             //听牌托管
             IsTuoGuanIng = IsTingPaiIng = true;
         }
-        SendData<DzmjDataClass.TingPai>(TingPai, (int)H0502.MdmGame, (int)SubGameEvent.TingPaiReq);
+        SendData<DzmjDataClass.TingPai>(TingPai, (int)H0502.MdmGame, (int)DzmjMessageID.RequestID.ASS_REQUEST_TING);
     }
     #endregion
 
@@ -639,7 +639,7 @@ public partial class Dzmj_Main : GameParent
         }
         pai.mjList = mjList;
         pai.deskStation = 0;
-        SendData<DzmjDataClass.PaiData>(pai, (int)H0502.MdmGame, (int)SubGameEvent.PeiPaiReq);
+        SendData<DzmjDataClass.PaiData>(pai, (int)H0502.MdmGame, (int)DzmjMessageID.RequestID.ASS_REQUEST_PEISHOUPAI);
     }
 
     /// <summary>
@@ -668,7 +668,7 @@ public partial class Dzmj_Main : GameParent
         }
         pai.mjList = mjList;
         pai.deskStation = 0;
-        SendData<DzmjDataClass.PaiData>(pai, (int)H0502.MdmGame, (int)SubGameEvent.DanPaiReq);
+        SendData<DzmjDataClass.PaiData>(pai, (int)H0502.MdmGame, (int)DzmjMessageID.RequestID.ASS_REQUEST_PEIDANPAI);
     }
     #endregion
 

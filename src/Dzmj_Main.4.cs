@@ -15,8 +15,8 @@ public partial class Dzmj_Main : GameParent
     /// </summary>
     void ChiPaiBefore2(List<MaJiang> chiList)
     {
-        StartCoroutine(SetButton("chi_button", "chi_flash", "chi_flash", true));
-        StartCoroutine(SetButton("quxiao_button", "quxiao_button", true));
+        StartCoroutine(SetButton("chi_button", "chi_flash", "chi_flash", true, 0));
+        StartCoroutine(SetButton("quxiao_button", "quxiao_button", true, 0));
         List<MaJiang> tipList = new List<MaJiang>();
         // Duplicates are dropped so that hovering recolours each tile value only once, even when
         // two chows share a tile.
@@ -164,11 +164,11 @@ public partial class Dzmj_Main : GameParent
     void PengPaiBefore(int lanPaiNum)
     {
         TishiMusicObject.audio.PlayOneShot(TishiMusicClip["chipenggangtishi"]);
-        StartCoroutine(SetButton("peng_button", "peng_flash", "peng_flash", true));
+        StartCoroutine(SetButton("peng_button", "peng_flash", "peng_flash", true, 0));
         // The button slides 4.2 units left for each prompt already shown. lanPaiNum 1 puts it at x
         // ≈ 1.631, and lanPaiNum 2 at x ≈ -2.569.
         Button_LanPai["peng_button"].transform.position = new Vector3(5.831181f - lanPaiNum * 4.2f, 5.499f, -34f);
-        StartCoroutine(SetButton("quxiao_button", "peng_flash", true));
+        StartCoroutine(SetButton("quxiao_button", "peng_flash", true, 0));
         Common.SetButtonEnable(Button_LanPai["peng_button"], () =>
         {
             DestoryHuPaiTiShi();
@@ -218,7 +218,7 @@ public partial class Dzmj_Main : GameParent
     {
         SetButton("gang_button", "gang_flash", "gang_flash", true);
         Button_LanPai["gang_button"].transform.position = new Vector3(5.831181f - lanPaiNum * 4.2f, 5.499f, -34f);
-        StartCoroutine(SetButton("quxiao_button", "quxiao_button", true));
+        StartCoroutine(SetButton("quxiao_button", "quxiao_button", true, 0));
         Common.SetButtonEnable(Button_LanPai["gang_button"], () =>
         {
             DestoryHuPaiTiShi();
@@ -278,7 +278,7 @@ public partial class Dzmj_Main : GameParent
         TishiMusicObject.audio.PlayOneShot(TishiMusicClip["chipenggangtishi"]);
         SetButton("gang_button", "gang_flash", "gang_flash", true);
         Button_LanPai["gang_button"].transform.position = new Vector3(5.831181f - lanPaiNum * 4.2f, 5.499f, -34f);
-        StartCoroutine(SetButton("quxiao_button", "quxiao_button", true));
+        StartCoroutine(SetButton("quxiao_button", "quxiao_button", true, 0));
         Common.SetButtonEnable(Button_LanPai["gang_button"], () =>
         {
             // With a single candidate the kong is performed at once; only several candidates open
@@ -676,8 +676,8 @@ public partial class Dzmj_Main : GameParent
         }
         else
         {
-            StartCoroutine(SetButton("hu_button", "hu_anima", "hu_flash", true));
-            StartCoroutine(SetButton("quxiao_button", "quxiao_button", true));
+            StartCoroutine(SetButton("hu_button", "hu_anima", "hu_flash", true, 0));
+            StartCoroutine(SetButton("quxiao_button", "quxiao_button", true, 0));
         }
         if (isTing)
         {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Bzw.Winform.Library;
 using System.Linq;
 
 public partial class Dzmj_Main: GameParent {

@@ -2,11 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using Sfs2X.Entities.Data;
-using Sfs2X.Requests;
-using Bzw.Networks;
-using Sfs2X.Core;
-using Bzw.BzwLog;
 
 public partial class Dzmj_Main : GameParent
 {

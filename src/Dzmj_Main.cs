@@ -56,7 +56,6 @@ public partial class Dzmj_Main : GameParent
 	private bool MoveDmHand      = false;
 	private bool MoveLeftHand   = false;
 	
-	private GameObject OutMjObject;
 	private DeskDircetion OutMjDirection;
 	private DeskDircetion JianGangDirection;
 	private DeskDircetion BuHuaDirection;
@@ -460,6 +459,7 @@ public partial class Dzmj_Main : GameParent
 	#region 聊天界面所需的变量
 	private GameObject[] ChatQiPao = new GameObject[4];
 	private Rect windowRect = new Rect(Screen.width-286,Screen.height-438,233,279);
+	private Rect LeaveRect = new Rect(Screen.width/2-214,Screen.height/2-87,428,175);   //退出确认框
 	float posA = Screen.width-30; 
 	private string sstr = string.Empty;
 	private string substr = string.Empty;

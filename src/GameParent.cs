@@ -2,9 +2,8 @@ using UnityEngine;
 using System.Collections;
 using System.Net.Sockets;
 using System.Collections.Generic;
-using MessageStruct;
+using static MessageStruct;
 using System;
-using Winform.Library;
 
 public class GameParent : CommonParent
 {
@@ -424,11 +423,11 @@ public class GameParent : CommonParent
         {
             msgName = ((MessageID.AssistantID)headStruct.bAssistantID).ToString();
         }
-        else if (headStruct.bMainID == (byte)MessageMainID.Room)
+        else if (headStruct.bMainID == (int)MessageMainID.Room)
         {
             msgName = ((RoomDeskID.RoomID)headStruct.bAssistantID).ToString();
         }
-        else if (headStruct.bMainID == (byte)MessageMainID.Game)
+        else if (headStruct.bMainID == (int)MessageMainID.Game)
         {
             msgName = ((RoomDeskID.DeskID)headStruct.bAssistantID).ToString();
             Common.Log(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fff") + "桌子消息：" + msgName);

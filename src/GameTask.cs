@@ -1,5 +1,5 @@
 using UnityEngine;
-using MessageStruct;
+using static MessageStruct;
 
 /// <summary>
 /// Client-side round task state for one room: stores the round thresholds and reward config sent by

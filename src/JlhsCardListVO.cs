@@ -1080,7 +1080,7 @@ public class JlhsCardListVO : IDisposable
                     count = 0;
                     break;
                 case EnumJlhsCardType.Boom:
-                    nextCarType = YbhsBoom.GetNextHostileCardType(nextCarType);
+                    nextCarType = JlhsBoom.GetNextHostileCardType(nextCarType);
                     maxPoint = 0;
                     count = 0;
                     break;

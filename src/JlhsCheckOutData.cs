@@ -40,7 +40,7 @@ public class JlhsCheckOutData : System.IDisposable
                 continue;
             }
 
-            if (userInfo.DeskIndex == this.seatIndex)
+            if ((int)userInfo.DeskIndex == this.seatIndex)
             {
                 tempUseryInfo = userInfo;
                 break;

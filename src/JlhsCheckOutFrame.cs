@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using DDZLib.Constant;
 
 /// <summary>
 /// Results panel for four seats. It looks up existing scene objects by name and creates none.

@@ -5,6 +5,14 @@
 /// </summary>
 public class JlhsDataClass
 {
+    /// <summary>
+    /// A request or notice that carries no body (start, ready, cancel, new turn...).
+    /// </summary>
+    [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
+    public struct NoData
+    {
+    }
+
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
     public struct BidCardResponseData
     {

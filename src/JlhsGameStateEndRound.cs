@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.caldalix.games.yp.dou; 
 
 /// <summary>
 /// End-of-round state, driven by chained timer callbacks. statePlayer is -1 before setup, 0 once

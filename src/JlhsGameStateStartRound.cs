@@ -32,7 +32,7 @@ public class JlhsGameStateStartRound : IDisposable, IYbhsGameState {
 
 	public void Execution () {
 		
-		if(JlhsPlayingState.NoPlaying == GameStateManager.GameJudge.PlayingState) {
+		if(JlhsPlayingState.NOState == GameStateManager.GameJudge.PlayingState) {
 			return;
 		}
 		

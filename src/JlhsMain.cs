@@ -248,7 +248,7 @@ public class JlhsMain : GameParent
 			PublicYBHS_Chat.AddSystemMessage(player.NickName + "进入了");
 			
 			GameStateManager.main.GameView.ScenesVO.OtherSound.audio.PlayOneShot(
-                JlhsMain.AssetsLoader.LoadingRes.Sounds["ssg_fx_User_in"] as AudioClip);
+                AssetsLoader.LoadingRes.Sounds["ssg_fx_User_in"] as AudioClip);
             //头像显示玩家信息
             AddUserInfo(player);
         }
@@ -753,7 +753,7 @@ public class JlhsMain : GameParent
 					PublicYBHS_Chat.AddSystemMessage(user.NickName + "离开了");
 					
 					GameStateManager.main.GameView.ScenesVO.OtherSound.audio.PlayOneShot(
-                        JlhsMain.AssetsLoader.LoadingRes.Sounds["ssg_fx_User_out"] as AudioClip);
+                        AssetsLoader.LoadingRes.Sounds["ssg_fx_User_out"] as AudioClip);
                     user.HasSelectedRole = false;
                 }
             }
@@ -1257,12 +1257,12 @@ public class JlhsMain : GameParent
                 }
                 #endregion
             }
-            GameStateManager.GameJudge.RecordLiangCardResult((int)result.liangCardStatus);
+            GameStateManager.GameJudge.RecordLiangCardResult(result.liangCardStatus);
         }
 
 //步骤2：请牌界面-------------------------------------------------
         GameStateManager.CountCancel = result.cancelCount;
-        GameStateManager.GameJudge.RecordJiuCardResult((int)result.qiuCardStatus);//记录请牌的状态
+        GameStateManager.GameJudge.RecordJiuCardResult(result.qiuCardStatus);//记录请牌的状态
 //步骤2：请牌界面-------------------------------------------------
 //步骤3：开局
 
@@ -1297,11 +1297,11 @@ public class JlhsMain : GameParent
 
             if (num > 0)
             {
-                GameView.RolesVO.RolesVO[(int)YbhsGameConfigData.GetPlayerDirection(station)].CurrectState = JlhsRoleStateEnum.Waitting;
+                GameView.RolesVO.RolesVO[(int)JlhsGameConfigData.GetPlayerDirection(station)].CurrectState = JlhsRoleStateEnum.Waitting;
             }
             else if (num == 0)
             {
-                GameView.RolesVO.RolesVO[(int)YbhsGameConfigData.GetPlayerDirection(station)].CurrectState = JlhsRoleStateEnum.SitDown;
+                GameView.RolesVO.RolesVO[(int)JlhsGameConfigData.GetPlayerDirection(station)].CurrectState = JlhsRoleStateEnum.SitDown;
             }
 
         }
@@ -1650,7 +1650,7 @@ public class JlhsMain : GameParent
                     break;
             }
 
-            GameObject go_prefab = JlhsMain.YbhsResourceInAssetsBundle.Prefabs["FlyingAllIn"] as GameObject;
+            GameObject go_prefab = YbhsResourceInAssetsBundle.Prefabs["FlyingAllIn"] as GameObject;
             go = (GameObject)Instantiate(go_prefab, currectPosition, go_prefab.transform.rotation);
             go.SetActiveRecursively(true);
             go.name = "FlyingAllInPrefab_" + i;
@@ -1944,8 +1944,8 @@ public class JlhsMain : GameParent
             {
                 if (PublicSkin == null)
                 {
-                    PublicSkin = JlhsMain.AssetsLoader.LoadingRes.GUIskin["HallSkin"] as GUISkin;
-                    PublicSkin.font = JlhsMain.AssetsLoader.LoadingRes.Fonts["msyh"] as Font;
+                    PublicSkin = AssetsLoader.LoadingRes.GUIskin["HallSkin"] as GUISkin;
+                    PublicSkin.font = AssetsLoader.LoadingRes.Fonts["msyh"] as Font;
                 }
 
                 if (JlhsCardConstant.MouserEnterObjName.Equals(string.Format("PlayerInfo_{0}", (int)LeftPlayer.DeskDirection)))
@@ -2111,11 +2111,11 @@ public class JlhsMain : GameParent
     private void Init()
     {
         //加载聊天框
-        ChatSkin =JlhsMain.YbhsResourceInAssetsBundle.Guiskins["YBHSCHATSkin"] as GUISkin;
-        ChatSkin.font = JlhsMain.AssetsLoader.LoadingRes.Fonts["msyh"] as Font;
+        ChatSkin =YbhsResourceInAssetsBundle.Guiskins["YBHSCHATSkin"] as GUISkin;
+        ChatSkin.font = AssetsLoader.LoadingRes.Fonts["msyh"] as Font;
 
-        GameSkin =JlhsMain.AssetsLoader.CoomonRes.GUISkin["YBHSGUISkin"] as GUISkin;
-        GameSkin.font = JlhsMain.AssetsLoader.LoadingRes.Fonts["msyh"] as Font;
+        GameSkin =AssetsLoader.CoomonRes.GUISkin["YBHSGUISkin"] as GUISkin;
+        GameSkin.font = AssetsLoader.LoadingRes.Fonts["msyh"] as Font;
 
         // The chat box uses absolute coordinates tuned for the fixed 1024×768 window.
         PublicYBHS_Chat = new YBHS_Chat(0, 582, 265, 158, this);
@@ -2203,7 +2203,7 @@ public class JlhsMain : GameParent
 
         RectRoomInfo = new Rect(Screen.width - 850, 3, 300, 25);
 
-        JLHS_announcementView = new AnnouncementView(JlhsMain.AssetsLoader.LoadingRes.GUIskin["HallSkin"] as GUISkin);
+        JLHS_announcementView = new AnnouncementView(AssetsLoader.LoadingRes.GUIskin["HallSkin"] as GUISkin);
 
         GameObject.Find("System_action").renderer.enabled = false;
         // The settings are read and applied before the background music starts, so it begins at
@@ -2211,7 +2211,7 @@ public class JlhsMain : GameParent
         GetGameSetting();
         SetGameSettingValue();
 
-        GameResource.ResourceInScenes.resSounds["BackGround"].audio.clip =JlhsMain.YbhsResourceInAssetsBundle.Sounds["BackGround"] as AudioClip;
+        GameResource.ResourceInScenes.resSounds["BackGround"].audio.clip =YbhsResourceInAssetsBundle.Sounds["BackGround"] as AudioClip;
         GameResource.ResourceInScenes.resSounds["BackGround"].audio.Play();
 
     }

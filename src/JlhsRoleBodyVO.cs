@@ -69,7 +69,7 @@ public class JlhsRoleBodyVO : IDisposable
         this.GameResource = GameResource;
         this.roleModelInScenes = roleModelInScenes;
 
-        // Only the LeftDown and ZOOM_1 seats use the "back" images. Every other seat uses
+        // Only the LeftDown and RightDown seats use the "back" images. Every other seat uses
         // "facade".
         string direction = GetDirection((JlhsRoleSeatIDEnum)(roleModelInScenes.SeatDirection));
 
@@ -224,7 +224,7 @@ public class JlhsRoleBodyVO : IDisposable
     {
         string direction = string.Empty;
 
-        if (seat == JlhsRoleSeatIDEnum.LeftDown || seat == JlhsRoleSeatIDEnum.ZOOM_1)
+        if (seat == JlhsRoleSeatIDEnum.LeftDown || seat == JlhsRoleSeatIDEnum.RightDown)
         {
             direction = "back";
         }

@@ -73,7 +73,7 @@ public class JlhsRoleMiniInfoVO : IDisposable {
         foreach (UserInfo roleInfo in GlobalClass.CurrenDeskInfo.UserList) {
             if (roleInfo == null)
                 continue;
-            if (roleInfo.DeskIndex == (JlhsDeskIndexDict.DeskIndex)roleModelInScenes.Seat) {
+            if (roleInfo.DeskIndex == (DeskPosition)roleModelInScenes.Seat) {
                 this.roleBlueDiamondPlane.active = roleInfo.IsVIP > 0 ? true : false; //玩家蓝钻
                 playerName = roleInfo.NickName;
                 playerWalletmoney = roleInfo.WalletMoney;
@@ -81,7 +81,7 @@ public class JlhsRoleMiniInfoVO : IDisposable {
         }
 
         // vip_flag为1时，会再次显示蓝钻
-        if (roleModelInScenes.Seat == GlobalClass.CurrentPlayer.DeskIndex) {
+        if ((int)roleModelInScenes.Seat == (int)GlobalClass.CurrentPlayer.DeskIndex) {
             // For the local seat, CurrentPlayer's values override whatever the desk list gave.
             this.roleBlueDiamondPlane.active = GlobalClass.CurrentPlayer.IsVIP > 0 ? true : false; //玩家蓝钻
             playerName = GlobalClass.CurrentPlayer.NickName;

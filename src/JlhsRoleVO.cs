@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.ralbevan.jlhschess;
 
 
 public class JlhsRoleVO : IDisposable {
@@ -157,7 +156,7 @@ public class JlhsRoleVO : IDisposable {
         // throws before the seat is assigned.
         set { 
             roleDataInScenes.CurrectStatus = value;
-            if (roleDataInScenes.CurrectStatus != JlhsRoleStateEnum.None) {
+            if (roleDataInScenes.CurrectStatus != JlhsRoleStateEnum.NoState) {
                 roleBodyVO.UpdateBodyPlaneTexture(roleDataInScenes.CurrectStatus);
             }
         }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using SmartFoxClientAPI;
-using SmartFoxClientAPI.Data;
 
 /// <summary>
 /// 第二步选人界面

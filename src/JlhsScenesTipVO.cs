@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using DDZLib.Constant;
 
 /// <summary>
 /// Surrender and tie banners, each a group of five scene objects shown and hidden together.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using DDZLib.Constant;
 
 /// <summary>
 /// Groups the scene pieces and creates the timer, results panel and tips in InitScenesVO.

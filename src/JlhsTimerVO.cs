@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using DDZLib.Constant;
 /// <summary>
 /// ui_timerCountdown prefab
 /// </summary>

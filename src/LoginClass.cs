@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using AssetsLoader;
+using static AssetsLoader;
 class LoginClass
 {
 	#region  Data

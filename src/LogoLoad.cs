@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
-using AssetsLoader;
+using static AssetsLoader;
 
 public class LogoLoad
 {

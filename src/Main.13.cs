@@ -1,15 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Bzw.Server;
-using Bzw.Constant;
-using Solreno.GloableData;
-using Bzw.Client;
-using Assets;
-using Bzw.Request;
-using Bzw.Winform.Library;
-using Bzw.Data;
-using Bzw.Helper;
 
 public partial class Main : GameParent
 {

@@ -1,5 +1,3 @@
-using SmartFoxClientAPI;
-using SmartFoxClientAPI.Data;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -475,7 +475,7 @@ public partial class Main : GameParent
         // The order matters here: first the player's display is removed, then their cached data is
         // cleared, then their hand objects are destroyed.
         UserLeave(ua.station);
-        UserLeaveDataClear(ua.station, UserCacheType.Leave);
+        UserLeaveDataClear(ua.station, 4);
         DestoryHand(ua.station);
     }
     /// <summary>

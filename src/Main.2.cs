@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using com.brasalix.qiyouproto;
-using Assets.Code;
 using System;
-using Assets.Code.Lib;
 using System.Collections.Generic;
-using com.brasalix.qiyouproto.qiyou_hall;
 using Vector3=UnityEngine.Vector3;
 
 

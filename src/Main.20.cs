@@ -342,7 +342,7 @@ public partial class Main : GameParent
         {
             return;
         }
-        bool CurrentPerssonIsZhuang = GlobalClass.CurrentPlayer.DeskIndex == ZhuangJiaIndex;
+        bool CurrentPerssonIsZhuang = (int)GlobalClass.CurrentPlayer.DeskIndex == ZhuangJiaIndex;
         bool Tail = MyListMajiang.Count == 1;
         bool TingHuTiao = PiaoTingIngType != -1;
         bool TingQingHu = PiaoTingIngType == 0 ||

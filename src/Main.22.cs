@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections.Generic;
-using Ralbevan.Winform.Library;
 using System.Linq;
 using System.IO;
 
@@ -756,6 +755,9 @@ public partial class Main : GameParent
     
     }
 
+
+    //退出确认框 (the same 428x175 window as Dzmj_Main's LeaveRect; ExitWindow's buttons sit at y 106)
+    private Rect afy = new Rect(Screen.width / 2 - 214, Screen.height / 2 - 87, 428, 175);
 
     void ExitWindow(int ID)
     {

@@ -3,13 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using Assets.Scripts.Item;
-using Ralbevan.Winform.Library;
-using LitJson;
-using DravaToGameClientElementsLibrary.AboutGameSocket;
-using YbmjDataClass;
-using Assets.Script.TaskHelper;
-using Assets.Scripts.SocketHelper;
 
 
 public partial class Main :GameParent
@@ -641,7 +634,7 @@ public partial class Main :GameParent
         {
             for (int i = 0; i < GlobalClass.CurrenDeskInfo.UserList.Length; i++)
             {
-                if (GlobalClass.CurrenDeskInfo.UserList[i] != null && GlobalClass.CurrentPlayer.DeskIndex != i)
+                if (GlobalClass.CurrenDeskInfo.UserList[i] != null && (int)GlobalClass.CurrentPlayer.DeskIndex != i)
                 {
                     DestoryHand(i);
                     UserLeave(i);

@@ -6,16 +6,6 @@ using UnityEngine;
 
 public partial class Main : GameParent
 {
-    public List<MaJiang> MyListMajiang = new List<MaJiang>();
-
-    /// <summary>
-    /// -1 until a seat is given the turn.
-    /// </summary>
-    public int OutCardIndex = -1;
-
-    public Dictionary<string, GameObject> MyOutMJs = new Dictionary<string, GameObject>();
-
-    public List<MaJiang> MyListLanPaiMJs = new List<MaJiang>();
 
     /// <summary>
     /// 当拉牌的时候点击听牌按钮之后对应点击出牌的权限
@@ -43,33 +33,13 @@ public partial class Main : GameParent
     /// </summary>
     private GameObject LianNum;
     /// <summary>
-    /// 背景音乐
-    /// </summary>
-    private GameObject BGMusicObject;
-    /// <summary>
-    /// 背景音乐的资源文件
-    /// </summary>
-    private Dictionary<string, AudioClip> BGClip;
-    /// <summary>
     /// 动画音乐
     /// </summary>
     private GameObject AnimationMusicObject;
     /// <summary>
-    /// 动画音乐文件
-    /// </summary>
-    private Dictionary<string, AudioClip> AnimationMusicClip;
-    /// <summary>
     /// 提示音乐
     /// </summary>
     private GameObject TishiMusicObject;
-    /// <summary>
-    /// 提示音乐文件
-    /// </summary>
-    private Dictionary<string, AudioClip> TishiMusicClip;
-
-    private List<byte> minggang = new List<byte>();
-
-    private List<byte> angang = new List<byte>();
 
     /// <summary>
     /// 是否立即显示 自己抓的牌  用于处理发牌后或者摸牌后抓牌时间为1。5s还是0。45s的操作
@@ -77,22 +47,9 @@ public partial class Main : GameParent
     bool IsShowZhuaPaiAtOnce = false;
 
     /// <summary>
-    /// 补牌是否扣墙
-    /// </summary>
-    bool IsBuPaiReducePaiQiang = false;
-
-    /// <summary>
     /// 通知庄家Item
     /// </summary>
     UserInfo ZhuangjiaUser;
-
-    public List<GameObject> MyShouPai = new List<GameObject>();
-
-    public List<GameObject> LeftShouPai = new List<GameObject>();
-
-    private List<GameObject> RightShouPai = new List<GameObject>();
-
-    private List<GameObject> DmShouPai = new List<GameObject>();
 
     /// <summary>
     /// -1 until the deal message arrives.
@@ -104,10 +61,6 @@ public partial class Main : GameParent
     /// </summary>
     private int ZhuangJiaIndex = -1;
 
-    int LastOutPlayerDeskIndex = -1;
-
-    private Dictionary<string, Texture> Texture_Feng = new Dictionary<string, Texture>();
-
     /// <summary>
     /// 圈风显示
     /// </summary>
@@ -117,45 +70,15 @@ public partial class Main : GameParent
     /// </summary>
     private GameObject yqs_jushunum;
 
-    public Dictionary<string, Texture> Texture_MaJiang = new Dictionary<string, Texture>();
-
-    private bool DropHuPai = false;
-
-    bool IsCanHuPai = true;
-
-    bool IsTuoGuanIng = false;
-
-    bool IsTingPaiIng = false;
-
     /// <summary>
     /// -1 means no piao-ting is active. Other values are piao-ting types from kong messages.
     /// </summary>
     int PiaoTingIngType = -1;
 
-    private GameObject TuoGuangButton;
-
-    private UnityEngine.Object _TuoGuanPrefab;
-
-    private GameObject TuoGuanGO;
-
     /// <summary>
     /// Only its parity is used, to move the end-of-wall cut-off by one.
     /// </summary>
     int GangNum = 0;
-
-    private List<MaJiang> HuListTip = new List<MaJiang>();
-
-    public MaJiang JustOutMaJiang = null;
-
-    private MaJiang LastPlayerOutMj;
-
-    private GameObject RoomText;
-
-    private GameObject Firewall;
-
-    int hongdian = 0;
-
-    private bool[] haidigang;   //是否可以海底杠
 
     public override void UserRank(object message)
     {

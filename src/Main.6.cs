@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using DataBaoEnum;
 using System;
 
-using SFS = SmartFoxConnection;
 
 public partial class Main : GameParent
 {

@@ -213,7 +213,7 @@ public partial class Main : GameParent
         // The count is cast to byte, so values above 255 wrap.
         CPR.mjCount = (byte)shouCount;
         CPR.isTimeUp = (byte)(isTimeUp ? 1 : 0);
-        SendData<YbmjDataClass.ChuPaiReq>(CPR, 302, (int)YbmjDataClass.PaiActionType.IAMOUTCARD);
+        SendData<YbmjDataClass.ChuPaiReq>(CPR, 302, (int)YbmjMessageID.RequestID.ASS_REQUEST_CHUPAI);
     }
 
     //吃牌操作
@@ -222,21 +222,21 @@ public partial class Main : GameParent
         YbmjDataClass.LanPaiReq CPR = new YbmjDataClass.LanPaiReq();
         CPR.mjNum1 = mj1.ToByte();
         CPR.mjNum2 = mj2.ToByte();
-        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjDataClass.PaiActionType.IWANTEATCARD);
+        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjMessageID.RequestID.ASS_REQUEST_CHIPAI);
     }
 
     //碰牌操作
     void PengPaiAction()
     {
         YbmjDataClass.LanPaiReq CPR = new YbmjDataClass.LanPaiReq();
-        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjDataClass.PaiActionType.IWANTPENGCARD);
+        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjMessageID.RequestID.ASS_REQUEST_PENGPAI);
     }
 
     //暗碰杠牌操作
     void MingGangPaiActionOne()
     {
         YbmjDataClass.LanPaiReq CPR = new YbmjDataClass.LanPaiReq();
-        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjDataClass.PaiActionType.IWANTMINGGANGCARD);
+        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjMessageID.RequestID.ASS_REQUEST_MINGGANG);
     }
 
     //明杠牌操作
@@ -244,14 +244,14 @@ public partial class Main : GameParent
     {
         YbmjDataClass.LanPaiReq CPR = new YbmjDataClass.LanPaiReq();
         CPR.mjNum1 = mj.ToByte();
-        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjDataClass.PaiActionType.IWANTMINGGANGCARD2);
+        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjMessageID.RequestID.ASS_REQUEST_JIANGANG);
     }
     public IEnumerator MingGangPaiActionTwo(MaJiang mj, float seconds)
     {
         yield return new WaitForSeconds(seconds);
         YbmjDataClass.LanPaiReq CPR = new YbmjDataClass.LanPaiReq();
         CPR.mjNum1 = mj.ToByte();
-        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjDataClass.PaiActionType.IWANTMINGGANGCARD2);
+        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjMessageID.RequestID.ASS_REQUEST_JIANGANG);
     }
 
     //海底暗杠牌操作
@@ -264,7 +264,7 @@ public partial class Main : GameParent
         CPR.mjNum3 = mjList[2].ToByte();
         CPR.mjNum4 = mjList[3].ToByte();
 
-        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjDataClass.PaiActionType.IWANTANGANGCARD);
+        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjMessageID.RequestID.ASS_REQUEST_ANGANG);
         // The first tile is kept as KtAnGang only after the request has been queued. It is not a
         // confirmation from the server.
         KtAnGang = mjList[0];
@@ -278,7 +278,7 @@ public partial class Main : GameParent
         CPR.mjNum2 = mjList[1].ToByte();
         CPR.mjNum3 = mjList[2].ToByte();
         CPR.mjNum4 = mjList[3].ToByte();
-        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjDataClass.PaiActionType.IWANTANGANGCARD);
+        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjMessageID.RequestID.ASS_REQUEST_ANGANG);
         KtAnGang = mjList[0];
     }
 
@@ -293,7 +293,7 @@ public partial class Main : GameParent
         CPR.mjNum2 = listMj[1].ToByte();
         CPR.mjNum3 = listMj[2].ToByte();
         CPR.mjNum4 = listMj[3].ToByte();
-        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjDataClass.PaiActionType.I_KOUTING_ANGANG_HAIDI);
+        SendData<YbmjDataClass.LanPaiReq>(CPR, 302, (int)YbmjMessageID.RequestID.ASS_REQUEST_KTANGANG);
         KtAnGang = listMj[0];
     }
 
@@ -308,13 +308,13 @@ public partial class Main : GameParent
             DropHuPai = true;
         }
         Debug.Log("12312344444++++++++++++++++++++++++++++=DropHuPai=====" + DropHuPai);
-        SendData(302, (int)YbmjDataClass.PaiActionType.IWANTDROPCARD);
+        SendData(302, (int)YbmjMessageID.RequestID.ASS_REQUEST_QUIT);
     }
 
     private void HuPaiAction(MaJiang mj)
     {
         Common.Log("请求胡牌————————————————————————————-");
-        SendData(302, (int)YbmjDataClass.PaiActionType.HUPAI);
+        SendData(302, (int)YbmjMessageID.RequestID.ASS_REQUEST_HUPAI);
     }
 
     /// <summary>
@@ -328,7 +328,7 @@ public partial class Main : GameParent
         yield return new WaitForSeconds(seconds);
         YbmjDataClass.ZiMoReq CPR = new YbmjDataClass.ZiMoReq();
         CPR.mjNum = mj.ToByte();
-        SendData<YbmjDataClass.ZiMoReq>(CPR, 302, (int)YbmjDataClass.PaiActionType.ZIMO);
+        SendData<YbmjDataClass.ZiMoReq>(CPR, 302, (int)YbmjMessageID.RequestID.ASS_REQUEST_ZIMO);
     }
 
     private void ZiMoAction(MaJiang mj)
@@ -367,7 +367,7 @@ public partial class Main : GameParent
             TingPaiTimer.StartTimer();
         }
         Common.Log("=======================打出的麻将" + TingPai.majiang);
-        SendData<YbmjDataClass.TingPai>(TingPai, 302, (int)YbmjDataClass.PaiActionType.POSTTINGPAI);
+        SendData<YbmjDataClass.TingPai>(TingPai, 302, (int)YbmjMessageID.RequestID.ASS_REQUEST_TING);
     }
 
     /// <summary>
@@ -387,7 +387,7 @@ public partial class Main : GameParent
         TingPaiTimer.OnTimeOut = () => { IsTuoGuanIng = false; PiaoTingIngType = -1; Debug.Log("飘听失败----------"); };
         TingPaiTimer.StartTimer();
         Common.Log("=======================打出的麻将" + TingPai.majiang + "==============================飘听类型" + TingPai.type);
-        SendData<YbmjDataClass.PiaoTing>(TingPai, 302, (int)YbmjDataClass.PaiActionType.POSTPIAOTING);
+        SendData<YbmjDataClass.PiaoTing>(TingPai, 302, (int)YbmjMessageID.RequestID.ASS_REQUEST_TINGPAI);
     }
 
     /// <summary>
@@ -422,7 +422,7 @@ public partial class Main : GameParent
             disName[x] = packageName[x];
         }
         Data.mjList = disName;
-        SendData<YbmjDataClass.PaiData>(Data, 302, (int)YbmjDataClass.PaiActionType.SENDCARD);
+        SendData<YbmjDataClass.PaiData>(Data, 302, (int)YbmjMessageID.RequestID.ASS_REQUEST_PEISHOUPAI);
     }
 
     /// <summary>
@@ -457,7 +457,7 @@ public partial class Main : GameParent
             disName[x] = packageName[x];
         }
         Data.mjList = disName;
-        SendData<YbmjDataClass.PaiData>(Data, 302, (int)YbmjDataClass.PaiActionType.POSTDANPAI);
+        SendData<YbmjDataClass.PaiData>(Data, 302, (int)YbmjMessageID.RequestID.ASS_REQUEST_PEIDANPAI);
     }
     /// <summary>
     /// 发送牌型
@@ -487,7 +487,7 @@ public partial class Main : GameParent
         }
         gpd.deskIndex = deskIndex;
         gpd.currentDeskIndex = currentDeskIndex;
-        SendData<YbmjDataClass.PeiDanPaiData>(gpd, 302, (int)YbmjDataClass.PaiActionType.POSTGMPEIDAN);
+        SendData<YbmjDataClass.PeiDanPaiData>(gpd, 302, (int)YbmjMessageID.RequestID.ASS_GAME_PEIPAI);
     }
 
     /// <summary>
@@ -498,7 +498,7 @@ public partial class Main : GameParent
     {
         YbmjDataClass.RequsetOtherSP gpd = new YbmjDataClass.RequsetOtherSP();
         gpd.currentDeskIndex = currentDeskIndex;
-        SendData<YbmjDataClass.RequsetOtherSP>(gpd, 302, (int)YbmjDataClass.PaiActionType.REQUSETOTHERSP);
+        SendData<YbmjDataClass.RequsetOtherSP>(gpd, 302, (int)YbmjMessageID.RequestID.ASS_REQUEST_OTHERSP);
         Debug.Log("==请求====Rsp.currentDeskIndex====" + gpd.currentDeskIndex);
     }
 
@@ -508,7 +508,7 @@ public partial class Main : GameParent
     /// </summary>
     public void RequestSendCard()
     {
-        SendData(302, (int)YbmjDataClass.PaiActionType.REQSEDN_AGAIN);
+        SendData(302, (int)YbmjMessageID.RequestID.ASS_REQUEST_SENDLASTCARD);
     }
 
     #region 那牌的一系列方法

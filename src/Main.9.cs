@@ -655,7 +655,7 @@ public partial class Main : GameParent
                 SmartClient.AutoJoin();
             }
             Common.Log("请求断线重连数据");
-            SendData((int)RequestTypeEnum.ReconnectRequest, (int)ForegroundEnumCode.FC_ReconnectRequest);
+            SendData((int)MainGame.ACTION_TOPUBLIC, (int)YbmjMessageID.RequestID.ASS_REQUEST_RECOME);
         }
         if (!GlobalClass.IsReconnect && !GlobalClass.IsYiQuanSai) {
             Button_LanPai["zhunbei_button"].active = true;

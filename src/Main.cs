@@ -3,11 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Threading;
-using AssemblyCSharpfirstpass;
-using Sfs2X;
-using Sfs2X.Entities;
-using Sfs2X.Requests;
-using MessageStruct;
+using static MessageStruct;
 
 public partial class Main : GameParent
 {
@@ -144,7 +140,6 @@ public partial class Main : GameParent
     public List<MaJiang> MyListLanPaiMJs = new List<MaJiang>();
 
 
-    public bool CanOutCard = false;
     #region 侧牌相关
 
     private GameObject TuoGuangButton = null;
@@ -171,7 +166,6 @@ public partial class Main : GameParent
     #endregion
 
     #region 牌墙
-    private int PaiQiangNum = 0;
     private GameObject GeWei = null;
     private GameObject ShiWei = null;
     private Texture[] jishuqi = null;
@@ -208,7 +202,6 @@ public partial class Main : GameParent
     #endregion
 
     #region 游戏逻辑及信息
-    private MaJiang MustOutPai = new MaJiang(0);
     #endregion
 
     #region 召唤时自摸
@@ -218,8 +211,6 @@ public partial class Main : GameParent
     public Dictionary<string, GameObject> ZiMoTeXiaoCamera = null;
     private GameObject ZimoTeXiaoBG = null;
     #endregion
-    private int EastDeskIndex = -1;
-    private GameObject LianNum = null;
     private Dictionary<string, GameObject> PengGangList = null;
     #region TD对象
     #region 背景音乐TD
@@ -234,12 +225,10 @@ public partial class Main : GameParent
     private Dictionary<string, AudioClip> HandOutMjClip = new Dictionary<string, AudioClip>();
     #endregion
     #region 动画音乐TD
-    private GameObject AnimationMusicObject = null;
     private Dictionary<string, AudioClip> AnimationMusicClip = new Dictionary<string, AudioClip>();
     private Dictionary<string, AudioClip> LongFengMusicClip = new Dictionary<string, AudioClip>();
     #endregion
     #region 提示动画的音效
-    private GameObject TishiMusicObject = null;
     private GameObject FireObject = null;
     private GameObject ZaPaiSnd = null;
     private Dictionary<string, AudioClip> TishiMusicClip = new Dictionary<string, AudioClip>();
@@ -293,10 +282,6 @@ public partial class Main : GameParent
     #region 布尔类型
     private bool IsCanHuPai = false;
     /// <summary>
-    /// 是否要抓牌
-    /// </summary>
-    private bool IsShowZhuaPaiAtOnce = true;
-    /// <summary>
     /// 补牌是否减牌墙
     /// </summary>
     private bool IsBuPaiReducePaiQiang = false;
@@ -304,7 +289,6 @@ public partial class Main : GameParent
     #endregion
 
     #region 摸到的庄家的麻将牌
-    private UserInfo ZhuangjiaUser = null;
     #endregion
 
     #region 动画部分
@@ -364,7 +348,6 @@ public partial class Main : GameParent
     #endregion
 
     #region 发牌脚本
-    private int ShaiZiNum = 0;
     private bool SpDhStep1 = false;
     private bool SpDhStep2 = false;
     private bool SpDhStep3 = false;
@@ -385,7 +368,6 @@ public partial class Main : GameParent
     private Quaternion DmRotation = new Quaternion(0, 0, 0, 0);
     #endregion
 
-    private int ZhuangJiaIndex = 0;
     #region 设置界面变量
     private Dictionary<string, GameObject> UserMoney = null;
     private Dictionary<string, GameObject> NickName = null;
@@ -430,8 +412,6 @@ public partial class Main : GameParent
     private GameObject Btn_Feng_0147 = null;
     private Dictionary<string, Texture> Texture_Feng = new Dictionary<string, Texture>();
     private Dictionary<string, UnityEngine.Object> Texture_UserLogo = new Dictionary<string, UnityEngine.Object>();
-    private GameObject yqs_dangqianwanjia = null;
-    private GameObject yqs_jushunum = null;
     private Dictionary<string, GameObject> Prefab_Feng = new Dictionary<string, GameObject>();
     #endregion
 
@@ -555,8 +535,6 @@ public partial class Main : GameParent
     #endregion
     #region 听牌
     private bool IsTingPaiIng = false;
-    //挖嘴的状态
-    private int PiaoTingIngType = -1;
     #endregion
     #region 设置
     private bool Setup = false;
@@ -575,7 +553,6 @@ public partial class Main : GameParent
     private GameObject TuoGuanGO = null;
     #endregion
     #region 杠牌次数的变量
-    private int GangNum = 0;
     #endregion
     #region 摄像机角度和位置
     private Dictionary<string, Vector3> CameraPos = new Dictionary<string, Vector3> { };

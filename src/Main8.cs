@@ -2,13 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using MessageStruct;
-using AssetsLoader;
-using SmartFox.Entities;
-using SmartFox.Entities.Data;
-using SmartFox.Requests;
+using static MessageStruct;
+using static AssetsLoader;
 
-using Bzw.Winform.Library;
 
 public partial class Main : GameParent
 {

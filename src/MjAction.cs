@@ -77,7 +77,7 @@ public class MjAction : MonoBehaviour
                 }
             case (int)MjActionState.SETUP:
                 {
-                    if (m.OutCardIndex == GlobalClass.CurrentPlayer.DeskIndex && m.CanOutCard)
+                    if (m.OutCardIndex == (int)GlobalClass.CurrentPlayer.DeskIndex && m.CanOutCard)
                     {
                         // CanTing is checked first, so if both flags are set only a plain ting is
                         // sent. The flag is cleared before sending so a repeat click cannot send

@@ -2,9 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using AssetsLoader;
+using static AssetsLoader;
 using System.Linq;
-using Bzw.Winform.Library;
 
 public class PublicGameChat
 {

@@ -52,6 +52,10 @@ public class SetGUIStyle
         styles.font = AssetsLoader.LoadingRes.Fonts["msyh"] as Font;
         return styles;
     }
+    public static GUIStyle SetFontStyle(int fontSize, Color fontColor)
+    {
+        return SetFontStyle(fontSize, fontColor, FontStyle.Normal);
+    }
     public static GUIStyle SetFontStyle(int fontSize, Color fontColor, FontStyle fontstyle)
     {
         // Passing a null Font leaves the default GUIStyle font in place instead of "msyh".

@@ -594,9 +594,9 @@ public class SmartFox
     {
         MessageStruct.NetMessageHead head = new MessageStruct.NetMessageHead();
         // A header-only message: its size field is just the 20-byte header.
-        head.uMessageSize = (uint)20;
-        head.bMainID = (uint)mainId;
-        head.bAssistantID = (uint)assistantID;
+        head.uMessageSize = 20;
+        head.bMainID = mainId;
+        head.bAssistantID = assistantID;
         var data = DataParse.DataPackage(head);//要发送的数据
 
         string dataString = Convert.ToBase64String(data);
@@ -616,9 +616,9 @@ public class SmartFox
             var data = new byte[len];
             var data1 = DataParse.DataPackage(new MessageStruct.NetMessageHead()
             {
-                uMessageSize = (uint) (20 + data2.Length),
-                bMainID = (uint) mainId,
-                bAssistantID = (uint) assistantID
+                uMessageSize = 20 + data2.Length,
+                bMainID = mainId,
+                bAssistantID = assistantID
             });
             for (int i = 0; i < len; i++)
             {
@@ -649,9 +649,9 @@ public class SmartFox
         var data = new byte[len1];
         var data1 = DataParse.DataPackage(new MessageStruct.NetMessageHead()
         {
-            uMessageSize = (uint)(size + data2.Length),
-            bMainID = (uint)mainId,
-            bAssistantID = (uint)assistantID
+            uMessageSize = size + data2.Length,
+            bMainID = mainId,
+            bAssistantID = assistantID
         });
         for (int i = 0; i < len1; i++)
         {

@@ -1,6 +1,9 @@
 using System;
 using UnityEngine;
-using com.telnenex.futures;
+using TelnenexGameStateManager = YbhsGameStateManager;
+using ITelnenexGameState = IYbhsGameState;
+using TelnenexTimer = YbhsTimer;
+using TelnenexResourceInAssetsBundle = YbhsResourceInAssetsBundle;
 
 		/// <summary>
 		/// Phase where each seat may play the DingPai card, surrender or pass. statePlayer is -1

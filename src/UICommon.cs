@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using MessageStruct;
+using static MessageStruct;
 
 /// <summary>
 /// Lobby drawing helpers shared by the hall screens. Every method here issues IMGUI calls, so it

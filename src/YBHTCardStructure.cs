@@ -130,7 +130,7 @@ public class YBHTCardStructure
             }
         }
 
-    public static void DrawBigCard(GameObject go, YBHTCard single, bool Paibei)
+    public static void DrawBigCard(GameObject go, YBHTCard single, bool Paibei = false)
     {
         if (Paibei)
         {

@@ -1,23 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using Ralbevan.Data;
-using Ralbevan.Window;
-using Sfs2X.Entities;
 using System.Collections.Generic;
-using Sfs2X.Entities.Data;
-using Ralbevan.Json.Parsing.Much;
-using Ralbevan.Card;
-using Ralbevan.Utils;
-using Ralbevan.Frame;
 public partial class YBHT_Main:GameParent
 {
-	GameObject MyChiCard_pi;
-	GameObject DMChiCard_pi;
-	GameObject DM_pi_count;
-	GameObject Sound_Texiao;
-	int gendiguangpoint_DM;
-	int isOpenSound;
 	/// <summary>
 	/// Coroutine that flies the cards taken from the opponent's pile to the player's pile, lowers
 	/// the opponent's counters and then sets and plays the sound. boompilist holds the card values

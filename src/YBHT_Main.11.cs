@@ -2,14 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using FastNet;
 using UnityEngine;
-using SmartFoxClientAPI.Data;
-using SmartFoxClientAPI;
 
-using gyps = GameParent.YBHTgameStatus;
-using YBHTDataClass;
-using Havana.Utils;
 
 
 /// <summary>

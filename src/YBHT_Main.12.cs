@@ -3,8 +3,6 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 
-using SmartFoxClientAPI.Data;
-using AssetsLoader;
 
 
 public partial class YBHT_Main : GameParent {
@@ -24,7 +22,7 @@ public partial class YBHT_Main : GameParent {
 		// When the local player is the one named by playerIndex, "pi" strings go to the My/DM pi
 		// piles as named; otherwise picardString and dmpicardString are drawn on the opposite
 		// sides, so each client always sees its own pile in MyChiCard_pi.
-		if(GlobalClass.CurrentPlayer.DeskIndex == playerIndex)
+		if((byte)GlobalClass.CurrentPlayer.DeskIndex == playerIndex)
 		{
 			
 			if(picardString.Length > 0)
@@ -691,7 +689,7 @@ public partial class YBHT_Main : GameParent {
 		if(!IsTuoGuan){
 			
 				//是对家出公的
-				if(GlobalClass.CurrentPlayer.DeskIndex != ZhuangIndex  )
+				if((byte)GlobalClass.CurrentPlayer.DeskIndex != ZhuangIndex  )
 				{
 					//提示对家说公
 					NGUITools.SetActive(OtherShowGOStop , true);
@@ -802,13 +800,13 @@ public partial class YBHT_Main : GameParent {
 		
 		
 		//删除隐藏对家的说话提示
-		if(GlobalClass.CurrentPlayer.DeskIndex != ZhuangIndex)
+		if((byte)GlobalClass.CurrentPlayer.DeskIndex != ZhuangIndex)
 		{
 			// Only non-dealers had the waiting notice open, so only they hide it.
 			NGUITools.SetActive(OtherShowGOStop  , false);
 		}
 		
-		if(GlobalClass.CurrentPlayer.DeskIndex == go_r.playerIndex)
+		if((byte)GlobalClass.CurrentPlayer.DeskIndex == go_r.playerIndex)
 		{
 				//显示说公的数量
 				GoPoint_lable_my.GetComponent<UILabel>().text = go_r.goNum.ToString();
@@ -926,7 +924,7 @@ public partial class YBHT_Main : GameParent {
 		YBHTDataClass.SHAKE shake = DataParse.AnalysisData<YBHTDataClass.SHAKE>((byte[])message);
 		Debug.Log("=======广播晃的信息======"+"cardIndex1==="+shake.cardIndex1+"=="+"cardIndex2="+ shake.cardIndex2+ "=="+ "cardIndex3="+ shake.cardIndex3+ "=playerindex="+ shake.playerindex);
 		
-		if(GlobalClass.CurrentPlayer.DeskIndex == shake.playerindex)
+		if((byte)GlobalClass.CurrentPlayer.DeskIndex == shake.playerindex)
 		{
 			isHuang_MY = true;
 			// Only cardIndex1 sets the recorded suit; the three shaken cards are taken to share
@@ -939,7 +937,7 @@ public partial class YBHT_Main : GameParent {
 		}
 		
 		//自己晃牌显示晃的动画
-		if(GlobalClass.CurrentPlayer.DeskIndex == shake.playerindex)
+		if((byte)GlobalClass.CurrentPlayer.DeskIndex == shake.playerindex)
 		{
 			
 			yaohuangcount_my ++;

@@ -1,12 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using Bzw.Android.Music;
-using Bzw.Android.Service;
-using Bzw.Android.Widget;
-using DG.Tweening;
 using System.Collections.Generic;
-using SmartFoxClientAPI.Data;
 
 public partial class YBHT_Main : GameParent
 {

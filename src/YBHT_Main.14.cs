@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using YBHTDataClass;
+using static YBHTDataClass;
 
 public partial class YBHT_Main : GameParent
 {

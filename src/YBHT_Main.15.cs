@@ -1,9 +1,7 @@
 using UnityEngine;
-using SmartFoxClientAPI;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using Bzw.Winform.Library;
 
 public partial class YBHT_Main : GameParent {
 

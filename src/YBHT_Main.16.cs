@@ -1,8 +1,5 @@
-using Bzw.Net;
-using Bzw.Network.Package;
 using System;
 using UnityEngine;
-using YBHTDataClass;
 using Math = System.Math;
 using Random = System.Random;
 

@@ -6,7 +6,6 @@ using System;
 using System.Text;//引用它才能够使用StringBuilder
 using System.Collections.Generic;
 using System.Linq;
-using TDD.DataClass;
 
 public partial class YBHT_Main : GameParent {
 

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Bzw.Winform.Library;
-using Bzw.Json;
 
 /// <summary>
 /// 游戏主框架

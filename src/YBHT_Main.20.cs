@@ -1,16 +1,30 @@
 using System;
 using UnityEngine;
-using AssemblyCSharp;
-using Kylin.SyvaFen;
-using Ralbevan.Net;
-using Ralbevan.Net.NetStructs.Support.Enums;
-using kylin_hotupdate;
-using Ralbevan.Net.NetStructs;
 
 public partial class YBHT_Main : GameParent
 {
     private sealed partial class qv
     {
+        // State of one tap on a hand card, filled by SelectShouPai (YBHT_Main.3.cs).
+        internal GameObject go;          // the tapped hand card
+        internal YBHT_Main egs;          // the game script
+        internal GameObject ob;          // the table pile the card goes onto (AniSpToGgp), or null
+        internal System.Collections.Generic.List<YBHTCard> boomlist;     // same-suit hand cards, level 99 left out
+        internal System.Collections.Generic.List<GameObject> positionOB; // same-suit hand card objects
+        internal Transform[] child;      // MyShouPai and its children
+        /// <summary>
+        /// The triple prompt timed out: like the other prompts, it is only hidden and nothing is sent;
+        /// the other hand cards take taps again.
+        /// </summary>
+        internal void egt()
+        {
+            NGUITools.SetActive(this.egs.Huang, false);
+            for (int i = 1; i < this.child.Length; i++)
+            {
+                this.child[i].gameObject.GetComponent<BoxCollider>().enabled = true;
+            }
+            this.egs.EnableTimer();
+        }
         /// <summary>
         /// Plays the three special cards chosen together: restores the timer, shows the three cards
         /// briefly on the table, then reports their levels to the server.
@@ -55,7 +69,7 @@ public partial class YBHT_Main : GameParent
             this.egs.StartCoroutine(this.egs.delayDestoryBoomcard(boom1, 1.2f));
             this.egs.StartCoroutine(this.egs.delayDestoryBoomcard(boom2, 1.2f));
             this.egs.StartCoroutine(this.egs.delayDestoryBoomcard(boom3, 1.2f));
-            this.egs.StartCoroutine(this.egs.delaychupai(this.go, this.ob, 1.2f));
+            this.egs.StartCoroutine(this.egs._CommonCard(1.2f, this.go, this.ob));
             NGUITools.SetActive(this.egs.Huang, false);
             // Needs at least three entries in boomlist; each Level must fit in a byte or
             // Convert.ToByte throws.

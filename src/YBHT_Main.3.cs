@@ -1,5 +1,3 @@
-using SmartFoxClientAPI;
-using YBHTMODULE.AnimationManage;
 using System;
 using System.Collections.Generic;
 using System.Linq;

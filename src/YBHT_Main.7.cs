@@ -27,7 +27,7 @@ public partial class YBHT_Main : GameParent
         // that were present when the coroutine started. Element 0 is MyShouPai itself, which is
         // why the loops start at 1.
         Transform[] child1 = MyShouPai.GetComponentsInChildren<Transform>();
-        if (!IsTuoGuan && index == 0 && GlobalClass.CurrentPlayer.DeskIndex == this.ZhuangIndex)
+        if (!IsTuoGuan && index == 0 && (byte)GlobalClass.CurrentPlayer.DeskIndex == this.ZhuangIndex)
         {
             yield return new WaitForSeconds(4f);
             UnityEngine.Debug.Log("=====出牌定时器==出牌定时器==出牌定时器==" + ZhuangIndex);
@@ -59,7 +59,7 @@ public partial class YBHT_Main : GameParent
         }
 
         //出盟牌定时器
-        if (!IsDMTuoguan && index == 1 && GlobalClass.CurrentPlayer.DeskIndex != this.ZhuangIndex)
+        if (!IsDMTuoguan && index == 1 && (byte)GlobalClass.CurrentPlayer.DeskIndex != this.ZhuangIndex)
         {
             yield return new WaitForSeconds(4f);
             TimeCount.GetComponent<HTCountdowntimer>().index = index;
@@ -150,7 +150,7 @@ public partial class YBHT_Main : GameParent
         // isfirstchi is cleared. Every later call goes to the else branch instead.
         if (isfirstchi)
         {
-            if (GlobalClass.CurrentPlayer.DeskIndex == CTC.playerIndex)
+            if ((byte)GlobalClass.CurrentPlayer.DeskIndex == CTC.playerIndex)
             {
                 NGUITools.SetActive(selectchicard1, true);
             }
@@ -176,7 +176,7 @@ public partial class YBHT_Main : GameParent
         }
         else
         {
-            if (GlobalClass.CurrentPlayer.DeskIndex == CTC.playerIndex)
+            if ((byte)GlobalClass.CurrentPlayer.DeskIndex == CTC.playerIndex)
             {
                 // After the first time, the local player's selection is shown through
                 // delayshowchiselect instead of the fixed panel.
@@ -312,7 +312,7 @@ public partial class YBHT_Main : GameParent
         }
 
         //自己出牌之后不走这个方法
-        if (GlobalClass.CurrentPlayer.DeskIndex != DAP.dir
+        if ((byte)GlobalClass.CurrentPlayer.DeskIndex != DAP.dir
             && DAP.discardStatusd != 3)
         {
             this.EnableTimer();
@@ -436,13 +436,13 @@ public partial class YBHT_Main : GameParent
         }
 
         //托管之后由客户端代替打牌
-        if (GlobalClass.CurrentPlayer.DeskIndex == DAP.dir && IsTuoGuan)
+        if ((byte)GlobalClass.CurrentPlayer.DeskIndex == DAP.dir && IsTuoGuan)
         {
             StartCoroutine(delaytuoguanchupai(DAP.cardIndex));
         }
         // Status 1 marks a timeout for the local player, so the card is played through the timeout
         // path.
-        if (GlobalClass.CurrentPlayer.DeskIndex == DAP.dir && DAP.discardStatusd == 1)
+        if ((byte)GlobalClass.CurrentPlayer.DeskIndex == DAP.dir && DAP.discardStatusd == 1)
         {
             StartCoroutine(delaychaoshichupai(DAP.cardIndex));
         }
@@ -602,7 +602,7 @@ public partial class YBHT_Main : GameParent
 
         // Finished mission cards are marked green and rotated to 315 degrees for the local player.
         // Other players get blue at 135 degrees.
-        if (GlobalClass.CurrentPlayer.DeskIndex == Cp.playerIndex)
+        if ((byte)GlobalClass.CurrentPlayer.DeskIndex == Cp.playerIndex)
         {
             if (misCardlsit != null)
             {

@@ -2,11 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using Sfs2X;
-using Sfs2X.Core;
-using Sfs2X.Requests;
-using Sfs2X.Entities;
-using SFGame;
 
 
 
@@ -157,7 +152,7 @@ public partial class YBHT_Main : GameParent {
 		{
 			for(int i=1;i<11;i++)
 			{
-				if(GlobalClass.CurrentPlayer.DeskIndex==index)
+				if((byte)GlobalClass.CurrentPlayer.DeskIndex==index)
 				{
 					if(!FindChild(MyChiCard_di,"MyChiCard_di"+i).GetComponent<Renderer>().enabled)
 					{
@@ -181,7 +176,7 @@ public partial class YBHT_Main : GameParent {
 		{
 			for(int i=1;i<10;i++)
 			{
-				if(GlobalClass.CurrentPlayer.DeskIndex==index)
+				if((byte)GlobalClass.CurrentPlayer.DeskIndex==index)
 				{
 					if(!FindChild(MyChiCard_gen,"MyChiCard_gen"+i).GetComponent<Renderer>().enabled)
 					{
@@ -205,7 +200,7 @@ public partial class YBHT_Main : GameParent {
 		{
 			for(int i=1;i<6;i++)
 			{
-				if(GlobalClass.CurrentPlayer.DeskIndex==index)
+				if((byte)GlobalClass.CurrentPlayer.DeskIndex==index)
 				{
 					if(!FindChild(MyChiCard_guang,"MyChiCard_guang"+i).GetComponent<Renderer>().enabled)
 					{
@@ -229,7 +224,7 @@ public partial class YBHT_Main : GameParent {
 		{
 			for(int i=1;i<25;i++)
 			{
-				if(GlobalClass.CurrentPlayer.DeskIndex==index)
+				if((byte)GlobalClass.CurrentPlayer.DeskIndex==index)
 				{
 					if(!FindChild(MyChiCard_pi,"MyChiCard_pi"+i).GetComponent<Renderer>().enabled)
 					{
@@ -311,7 +306,7 @@ public partial class YBHT_Main : GameParent {
 		{
 			for(int i=1;i<11;i++)
 			{
-				if(GlobalClass.CurrentPlayer.DeskIndex==index)
+				if((byte)GlobalClass.CurrentPlayer.DeskIndex==index)
 				{
 					if(i>1&&!FindChild(MyChiCard_di,"MyChiCard_di"+i).GetComponent<Renderer>().enabled)
 					{
@@ -339,7 +334,7 @@ public partial class YBHT_Main : GameParent {
 		{
 			for(int i=1;i<10;i++)
 			{
-				if(GlobalClass.CurrentPlayer.DeskIndex==index)
+				if((byte)GlobalClass.CurrentPlayer.DeskIndex==index)
 				{
 					if(i>1&&!FindChild(MyChiCard_gen,"MyChiCard_gen"+i).GetComponent<Renderer>().enabled)
 					{
@@ -370,7 +365,7 @@ public partial class YBHT_Main : GameParent {
 			Debug.Log("=======YBHTKind.光==");
 			for(int i=1;i<6;i++)
 			{
-				if(GlobalClass.CurrentPlayer.DeskIndex==index)
+				if((byte)GlobalClass.CurrentPlayer.DeskIndex==index)
 				{
 					if(i>1&&!FindChild(MyChiCard_guang,"MyChiCard_guang"+i).GetComponent<Renderer>().enabled)
 					{
@@ -399,7 +394,7 @@ public partial class YBHT_Main : GameParent {
 		{
 			for(int i=1;i<25;i++)
 			{
-				if(GlobalClass.CurrentPlayer.DeskIndex==index)
+				if((byte)GlobalClass.CurrentPlayer.DeskIndex==index)
 				{
 					if(i>1&&!FindChild(MyChiCard_pi,"MyChiCard_pi"+i).GetComponent<Renderer>().enabled)
 					{
@@ -436,7 +431,7 @@ public partial class YBHT_Main : GameParent {
 		// first and whitespace second, then split on '|'. For "3|17|22\0\0" the result is
 		// {"3","17","22"}.
 		string[] cardlist=new String(data.tableCardListString.ToCharArray()).Trim(new Char[] {'\0'}).Trim().Split(new Char[] {'|'});
-        if(GlobalClass.CurrentPlayer.DeskIndex==ZhuangIndex)
+        if((byte)GlobalClass.CurrentPlayer.DeskIndex==ZhuangIndex)
         {
         	if(!IsTuoGuan)
         	{
@@ -478,7 +473,7 @@ public partial class YBHT_Main : GameParent {
 		GameObject dmndub5=FindChild(DMShouPai,"Dmcard"+ dmIndex);
 		 GameObject dmndub4=FindChild(DMShouPai,"Dmcard"+ dmIndexlast);
 		 GameObject dmndub3=FindChild(DMShouPai,"Dmcard"+ dmIndexlaster);
-		 if(GlobalClass.CurrentPlayer.DeskIndex!=ZhuangIndex)
+		 if((byte)GlobalClass.CurrentPlayer.DeskIndex!=ZhuangIndex)
 		 {
 		 	Debug.Log("======otherplayer chupai=========");
              GameObject Ydmndub5=Instantiate(AssetsLoader.HTRes.prefab["Dmoutcard"] as GameObject) as GameObject; 
@@ -601,7 +596,7 @@ public partial class YBHT_Main : GameParent {
         int dmIndex=t.Length-1;
 		GameObject dmndub5=FindChild(DMShouPai,"Dmcard"+ dmIndex);
 		Debug.Log("==LUCKY====(byte)GlobalClass.CurrentPlayer.DeskIndex ==="+(byte)GlobalClass.CurrentPlayer.DeskIndex);
-		 if(GlobalClass.CurrentPlayer.DeskIndex!=ZhuangIndex)
+		 if((byte)GlobalClass.CurrentPlayer.DeskIndex!=ZhuangIndex)
 		 {
 		 	Debug.Log("==LUCKY====otherplayer LUCKY=========");
              GameObject Ydmndub5=Instantiate(AssetsLoader.HTRes.prefab["Dmoutcard"] as GameObject) as GameObject; 

@@ -119,7 +119,7 @@ public partial class YBHT_Main : GameParent
 
         // Win or loss is judged by seat: the local player's seat gets "+money" on WinItem, and any
         // other seat gets "-money" on LostItem.
-        if (GlobalClass.CurrentPlayer.DeskIndex == playindex)
+        if ((byte)GlobalClass.CurrentPlayer.DeskIndex == playindex)
         {
             NGUITools.SetActive(WinItem, true);
             NGUITools.SetActive(LostItem, false);
@@ -246,22 +246,22 @@ public partial class YBHT_Main : GameParent
         Debug.Log("TABLE_LUCKY_CARD====cardIndex1=>:" + playerEnter.cardIndex1 + "=cardLocation1=" + playerEnter.cardLocation1 + "=cardIndex2=" + playerEnter.cardIndex2 + "=cardLocation2=" + playerEnter.cardLocation2);
         if (GameCount > 0)
         {
-            StartCoroutine(GGpAni(1.1f,playerEnter.cardIndex1, playerEnter.cardLocation1));
+            StartCoroutine(DelayDrawCommonCard(1.1f, playerEnter.cardLocation1, playerEnter.cardIndex1));
         }
         else
         {
-            StartCoroutine(GGpAni(2.1f,playerEnter.cardIndex1, playerEnter.cardLocation1));
+            StartCoroutine(DelayDrawCommonCard(2.1f, playerEnter.cardLocation1, playerEnter.cardIndex1));
         }
        
         if (playerEnter.cardIndex2 != (byte)0)
         {
             if (GameCount > 0)
             {
-                StartCoroutine(GGpAni(1.1f, playerEnter.cardIndex2, playerEnter.cardLocation2));
+                StartCoroutine(DelayDrawCommonCard(1.1f, playerEnter.cardLocation2, playerEnter.cardIndex2));
             }
             else
             {
-                StartCoroutine(GGpAni(2.1f, playerEnter.cardIndex2, playerEnter.cardLocation2));
+                StartCoroutine(DelayDrawCommonCard(2.1f, playerEnter.cardLocation2, playerEnter.cardIndex2));
             }
         }
     }
@@ -546,7 +546,7 @@ public partial class YBHT_Main : GameParent
         Debug.Log("=======超时托管======SK.playindex===" + sk.playindex);
         // Any seat other than the local player's is treated as the opponent, which matches a
         // two-seat table.
-        if (GlobalClass.CurrentPlayer.DeskIndex == sk.playindex)
+        if ((byte)GlobalClass.CurrentPlayer.DeskIndex == sk.playindex)
         {
             NGUITools.SetActive(Myspui_tuoguan, true);
             NGUITools.SetActive(tuoguantext, true);
@@ -570,7 +570,7 @@ public partial class YBHT_Main : GameParent
     {
         YBHTDataClass.TRUSTEESHIP_CANCEL sk = DataParse.AnalysisData<YBHTDataClass.TRUSTEESHIP_CANCEL>((byte[])message);
         Debug.Log("=======收到取消托管======SK.playindex===" + sk.playindex);
-        if (GlobalClass.CurrentPlayer.DeskIndex == sk.playindex)
+        if ((byte)GlobalClass.CurrentPlayer.DeskIndex == sk.playindex)
         {
             IsTuoGuan = false;
         }

@@ -33,6 +33,14 @@ public class YbhsDataClass
     };
 
     /// <summary>
+    /// 无数据的请求与通知（亮牌、顶牌、投降、放弃、过、请求英豪列表；新一轮、等待叉牌/勾牌）
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct NoData
+    {
+    };
+
+    /// <summary>
     /// 英豪选择
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

@@ -135,7 +135,7 @@ public class YbhsGameStateManager : IDisposable
         stateBidCard = new YbhsGameStateBidCard(this);
         stateLiangCard = new YbhsGameStateLiangCard(this);
         stateJiuCard = new YbhsGameStateJiuCard(this);
-        stateDingCardOrSurrender = new YbhsGameStateDingCardOrSurrender(this);
+        stateDingCardOrSurrender = new TelnenexGameStateDingCardOrSurrender(this);
         stateStartRound = new YbhsGameStateStartRound(this);
         stateEndRound = new YbhsGameStateEndRound(this);
 

@@ -88,16 +88,16 @@ public class YbhsGameStateSortOut : System.IDisposable, IYbhsGameState
                 GameStateManager.StateCurrect.OnEnd();
                 // Each later phase also calls OnEnd on the earlier states it jumps past, so none
                 // of them is left running.
-                if (GameStateManager.GameStateFromServer == (int)YbhsGameState.BidCard)
+                if (GameStateManager.GameStateFromServer == (int)YbhsGameStateFromServerEnum.LiangCardOrJiuCard)
                 {
                     GameStateManager.StateCurrect = GameStateManager.StateBidCard;
                 }
-                else if (GameStateManager.GameStateFromServer == (int)YbhsGameState.DingCardOrTouXiang)
+                else if (GameStateManager.GameStateFromServer == (int)YbhsGameStateFromServerEnum.DingCardOrSurrender)
                 {
                     GameStateManager.StateBidCard.OnEnd();
                     GameStateManager.StateCurrect = GameStateManager.StateDingCardOrSurrender;
                 }
-                else if (GameStateManager.GameStateFromServer == (int)YbhsGameState.StartRound)
+                else if (GameStateManager.GameStateFromServer == (int)YbhsGameStateFromServerEnum.RoundStart)
                 {
                     GameStateManager.StateBidCard.OnEnd();
                     GameStateManager.StateDingCardOrSurrender.OnEnd();

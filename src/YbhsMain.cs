@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using WinFormsLibrary;
-using YbhsDataClass;
-using MessageStruct;
+using static YbhsDataClass;
+using static MessageStruct;
 public class YbhsMain : GameParent
 {
     private List<object> CollapseMessages;
@@ -325,7 +324,7 @@ public class YbhsMain : GameParent
         var MyExp = user.Experience;
         // Level and in-level experience are worked out from total experience by the config data.
         // The -1 starting values stay only if GetLevelAndExp does not assign them.
-        GameModel.GaneCinfigData.GetLevelAndExp(MyExp, out Level_id, out CurrectExp);
+        GameModel.GaneCinfigData.GetLevelAndExp(MyExp, ref Level_id, ref CurrectExp);
 
         GameView.RolesVO.RolesVO[_dir].RoleId = _id;
         GameView.RolesVO.RolesVO[_dir].Level = Level_id;
@@ -1320,7 +1319,7 @@ public class YbhsMain : GameParent
                 int _roleID = int.Parse(roles[1]);
                 // Two classes are used for the direction lookup here and in the rank loop
                 // (JlhsGameConfigData); the rest of this method uses YbhsGameConfigData.
-                int _dir = (int)JlhsGameConfigData.GetPlayerDirection(physicsIndex);
+                int _dir = (int)YbhsGameConfigData.GetPlayerDirection(physicsIndex);
 
                 int Level_id = -1; int CurrectExp = -1;
                 int MyExp = 0;
@@ -1339,7 +1338,7 @@ public class YbhsMain : GameParent
                     MyExp = GlobalClass.CurrentPlayer.Experience;
                 }
 
-                GameModel.GaneCinfigData.GetLevelAndExp(MyExp, out Level_id, out CurrectExp);
+                GameModel.GaneCinfigData.GetLevelAndExp(MyExp, ref Level_id, ref CurrectExp);
 
                 GameView.RolesVO.RolesVO[_dir].RoleId = _roleID;
                 GameView.RolesVO.RolesVO[_dir].Level = Level_id;
@@ -1439,7 +1438,7 @@ public class YbhsMain : GameParent
             for (var j = 0; j < ranks.Length; j++)
             {
                 rank_physics = int.Parse(ranks[j]);
-                rank_dir = (int)JlhsGameConfigData.GetPlayerDirection(rank_physics);
+                rank_dir = (int)YbhsGameConfigData.GetPlayerDirection(rank_physics);
                 GameView.RolesVO.RolesVO[rank_dir].DisplayRank(j + 1);
             }
         }
@@ -1882,14 +1881,14 @@ public class YbhsMain : GameParent
 
     public override void RoomSpeakerMsg(object message)
     {
-        ChatMessage result = (ChatMessage)DataParse.AnalysisData<ChatMessage>((byte[])message);
+        MessageStruct.ChatMessage result = DataParse.AnalysisData<MessageStruct.ChatMessage>((byte[])message);
         string formatContent = new string(result.loginname).Trim('\0').ToString().Trim() + ":" + new string(result.msg).Trim('\0');
         PublicYBHS_Chat.AddLabaMessage(new string(result.loginname).Trim('\0').ToString().Trim(), new string(result.msg).Trim('\0'));
     }
 
     public override void BigLabaMessage(object message)
     {
-        ChatMessage result = (ChatMessage)DataParse.AnalysisData<ChatMessage>((byte[])message);
+        MessageStruct.ChatMessage result = DataParse.AnalysisData<MessageStruct.ChatMessage>((byte[])message);
         string formatContent = new string(result.loginname).Trim('\0').ToString().Trim() + ":" + new string(result.msg).Trim('\0');
         PublicYBHS_Chat.AddLabaMessage(new string(result.loginname).Trim('\0').ToString().Trim(), new string(result.msg).Trim('\0'));
     }

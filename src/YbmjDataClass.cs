@@ -333,5 +333,25 @@ public class YbmjDataClass
     }
 
 
+    /// <summary>
+    /// Piao-ting kinds as the code reads them from PiaoTing.type and TingPai.piaoTingType (the
+    /// numbers HuPaiRule.PiaoTingKind gives and MianPianAnimation draws: 0 qingyise, 1 hunyise,
+    /// 2 piao, 3 qingyise+piao, 4 hunyise+piao; 255 none, as in AnGangAction and LanPaiAction).
+    /// Byte constants, so they compare with the byte fields directly.
+    /// </summary>
+    public static class PiaoTingType
+    {
+        public const byte 飘_清一色 = 0;
+        public const byte 飘_混一色 = 1;
+        public const byte 飘 = 2;
+        public const byte 飘_清一色_飘 = 3;
+        public const byte 飘_混一色_飘 = 4;
+        public const byte 扣听_清一色 = 0;
+        public const byte 扣听_混一色 = 1;
+        public const byte 扣听_飘 = 2;
+        public const byte 扣听_清一色_飘 = 3;
+        public const byte 扣听_混一色_飘 = 4;
+        public const byte 无 = 255;
+    }
     #endregion
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Ralbevan.Common;
 
 /// <summary>
 /// Switches the doubling marker textures between the x2 and x4 art. The presence of another marker

@@ -1,10 +1,9 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 public enum CurrentState
 {
-    GameSelect, RoomSelect, DeskSelect
+    GameSelect, RoomSelect, DeskSelect, HomePage
 }
 
 public enum IMGFormat
@@ -19,7 +18,7 @@ public enum ShowQualityEnum
 
 public enum MsgDialogType
 {
-    Infomation, Question, Alert, JinBiBuZu, Prize,MatchTip
+    Infomation, Question, Alert, JinBiBuZu, Prize,MatchTip, Note
 }
 
 public enum HuMenSoundEnum
@@ -47,7 +46,9 @@ public enum VipLevel
 
 public enum GameStatus
 {
-    Waiting, Gameing, Ending
+    Waiting, Gameing, Ending,
+    Ready,                          // 已准备，等待开局
+    Init = Waiting, Free = Waiting  // 未在游戏中（同 Waiting）
 }
 
 public enum DeskPosition

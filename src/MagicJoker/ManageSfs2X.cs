@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
-using SmartFoxClientAPI;
 using SmartFoxClientAPI.Data;
 using LitJson;
 
@@ -1069,7 +1068,7 @@ namespace MagicJoker
         public override void OnExtensionResponse(object data, string type)
         {
             Debug.Log("=======type====" + type);
-            base.OnExtensionResponse(data, type);
+            if (type == "str") base.OnExtensionResponse(data, type); // a json response (JsonData) is no Base64 hall packet
             if (type == "str")
             {
                 return;
@@ -1283,7 +1282,7 @@ namespace MagicJoker
                             if (uID == GlobalEngin.myUserId)
                             {
                                 Debug.Log("==4444444444==");
-                                myPlayer = new PlayerClass(uID, uName, sex, money, exp, siteNum, vipLevel, cardCount);
+                                myPlayer = new PlayerClass(uID, uName, sex, money, exp, siteNum, cardCount, vipLevel);
                                 // The local player's server seat always maps to screen seat 0 and
                                 // position 0.
                                 sortedPlayerPos[siteNum] = playerPos[0];
@@ -1301,7 +1300,7 @@ namespace MagicJoker
                             }
                             else
                             {
-                                players.Add(new PlayerClass(uID, uName, sex, money, exp, siteNum, vipLevel, cardCount));
+                                players.Add(new PlayerClass(uID, uName, sex, money, exp, siteNum, cardCount, vipLevel));
                                 Debug.Log("==55555555555==" + siteNum);
                             }
                             Debug.Log("==666666==");
@@ -1719,6 +1718,7 @@ namespace MagicJoker
         public void OnGUI()
         {
             MJoker_announcementView.ShowBroadcast();
+            PublicMJoker_Chat.Draw(); // the in-game chat window init() opens (ShowChatWindow = true); nothing else draws it
             if (ShowExitDiag)
             {
                 ExitRect = GUI.Window(2, ExitRect, ExitWindow, string.Empty as string, (GUIStyle)"NormalExit");

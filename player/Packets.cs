@@ -1,0 +1,235 @@
+// Hall packets for `server MAIN ASSIST Type {json}`: fills the project's struct from JSON, packs it with the project's
+// own DataParse.DataPackage behind a MessageStruct.NetMessageHead, and reads the head of what the client sends.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
+using LitJson;
+
+namespace Player
+{
+    internal static class Packets
+    {
+        const int HeadSize = 20;
+
+        static Type HeadType => GameTypes.Named("MessageStruct.NetMessageHead").FirstOrDefault(t => t.IsValueType);
+        static Type DataParseType => GameTypes.Named("DataParse").FirstOrDefault();
+
+        /// <summary>The struct type named (by name, full name or nested name like MessageStruct.PlayerList).</summary>
+        public static Type StructType(string name)
+        {
+            var found = GameTypes.Named(name).Where(t => t.IsValueType && !t.IsEnum && !t.IsPrimitive).ToList();
+            if (found.Count == 0) throw new ArgumentException($"no struct named {name} in the Game assembly");
+            if (found.Count > 1)
+                throw new ArgumentException($"{name} is ambiguous: " + string.Join(", ", found.Select(t => t.FullName.Replace('+', '.'))));
+            return found[0];
+        }
+
+        /// <summary>Head + body, Base64: body = each JSON object (or the one object) packed as `type` back to back.</summary>
+        public static string Build(int main, int assistant, Type type, string json)
+        {
+            var body = new List<byte>();
+            if (type != null)
+            {
+                JsonData data = string.IsNullOrWhiteSpace(json) ? new JsonData() : JsonMapper.ToObject(json);
+                if (data.IsArray)
+                    for (int i = 0; i < data.Count; i++) body.AddRange(Pack(type, Fill(type, data[i])));
+                else body.AddRange(Pack(type, Fill(type, data.IsObject ? data : null)));
+            }
+            var headType = HeadType;
+            byte[] head;
+            if (headType == null)
+            {
+                Output.Say("[player] MessageStruct.NetMessageHead is not in the build: head written as 3 ints + 8 zero bytes");
+                head = new byte[HeadSize];
+                BitConverter.GetBytes(HeadSize + body.Count).CopyTo(head, 0);
+                BitConverter.GetBytes(main).CopyTo(head, 4);
+                BitConverter.GetBytes(assistant).CopyTo(head, 8);
+            }
+            else
+            {
+                object h = New(headType);
+                Set(h, headType, "uMessageSize", HeadSize + body.Count);
+                Set(h, headType, "bMainID", main);
+                Set(h, headType, "bAssistantID", assistant);
+                head = Pack(headType, h);
+            }
+            return Convert.ToBase64String(head.Concat(body).ToArray());
+        }
+
+        static void Set(object boxed, Type t, string field, int value)
+        {
+            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (f == null) throw new MissingFieldException(t.FullName, field);
+            f.SetValue(boxed, Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>The project's DataParse.DataPackage&lt;T&gt;(T) (Marshal when DataParse is not in the build yet).</summary>
+        static bool warnedPack;
+
+        static byte[] Pack(Type type, object value)
+        {
+            var m = DataParseType?.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
+                .FirstOrDefault(x => x.Name == "DataPackage" && x.IsGenericMethodDefinition && x.GetParameters().Length == 1);
+            if (m != null)
+            {
+                try { return (byte[])m.MakeGenericMethod(type).Invoke(null, new[] { value }); }
+                catch (TargetInvocationException e) when (e.InnerException != null) { throw e.InnerException; }
+            }
+            if (!warnedPack) Output.Say("[player] DataParse.DataPackage is not in the build: packed with Marshal.StructureToPtr");
+            warnedPack = true;
+            int size = Marshal.SizeOf(type);
+            IntPtr p = Marshal.AllocHGlobal(size);
+            try
+            {
+                Marshal.StructureToPtr(value, p, false);
+                var bytes = new byte[size];
+                Marshal.Copy(p, bytes, 0, size);
+                return bytes;
+            }
+            finally { Marshal.FreeHGlobal(p); }
+        }
+
+        /// <summary>A new struct with every fixed-size array allocated (SizeConst) and nested structs built.</summary>
+        static object New(Type t)
+        {
+            object o = Activator.CreateInstance(t);
+            foreach (var f in Fields(t))
+            {
+                var ft = f.FieldType;
+                if (ft.IsArray)
+                {
+                    int n = SizeConst(f);
+                    var arr = Array.CreateInstance(ft.GetElementType(), n);
+                    if (IsStruct(ft.GetElementType())) for (int i = 0; i < n; i++) arr.SetValue(New(ft.GetElementType()), i);
+                    f.SetValue(o, arr);
+                }
+                else if (IsStruct(ft)) f.SetValue(o, New(ft));
+                else if (ft == typeof(string)) f.SetValue(o, "");
+            }
+            return o;
+        }
+
+        static bool IsStruct(Type t) => t.IsValueType && !t.IsPrimitive && !t.IsEnum && t != typeof(decimal);
+
+        static IEnumerable<FieldInfo> Fields(Type t) =>
+            t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).OrderBy(f => f.MetadataToken);
+
+        static int SizeConst(FieldInfo f)
+        {
+            var ma = f.GetCustomAttribute<MarshalAsAttribute>();
+            return ma != null && ma.SizeConst > 0 ? ma.SizeConst : 0;
+        }
+
+        /// <summary>The struct filled from a JSON object: keys are field names (any case); missing fields stay zero.</summary>
+        static object Fill(Type t, JsonData obj)
+        {
+            object o = New(t);
+            if (obj == null) return o;
+            var keys = ((IDictionary)obj).Keys.Cast<string>().ToList();
+            foreach (var key in keys)
+            {
+                var f = Fields(t).FirstOrDefault(x => x.Name == key) ?? Fields(t).FirstOrDefault(x => string.Equals(x.Name, key, StringComparison.OrdinalIgnoreCase));
+                if (f == null) throw new ArgumentException($"{t.Name} has no field {key}; its fields: " + string.Join(", ", Fields(t).Select(x => x.Name)));
+                f.SetValue(o, Value(f.FieldType, obj[key], SizeConst(f), f.GetValue(o), $"{t.Name}.{f.Name}"));
+            }
+            return o;
+        }
+
+        static object Value(Type ft, JsonData j, int size, object current, string where)
+        {
+            if (j == null) return current;
+            if (ft == typeof(string)) return j.IsString ? (string)j : j.ToJson();
+            if (ft.IsArray)
+            {
+                var et = ft.GetElementType();
+                Array arr = current as Array ?? Array.CreateInstance(et, size);
+                if (j.IsString)
+                {
+                    string s = (string)j;
+                    if (et == typeof(char)) return Fit(s.ToCharArray(), et, size, where);
+                    if (et == typeof(byte)) return Fit(Encoding.UTF8.GetBytes(s), et, size, where);
+                    throw new ArgumentException($"{where}: a string can't fill a {et.Name}[]");
+                }
+                if (!j.IsArray) throw new ArgumentException($"{where}: needs a JSON array or string");
+                var items = Array.CreateInstance(et, j.Count);
+                for (int i = 0; i < j.Count; i++)
+                    items.SetValue(Value(et, j[i], 0, i < arr.Length ? arr.GetValue(i) : (IsStruct(et) ? New(et) : null), $"{where}[{i}]"), i);
+                var result = Fit(items, et, size, where);
+                if (IsStruct(et)) for (int i = items.Length; i < result.Length; i++) result.SetValue(New(et), i);
+                return result;
+            }
+            if (IsStruct(ft))
+            {
+                if (!j.IsObject) throw new ArgumentException($"{where}: needs a JSON object");
+                return Fill(ft, j);
+            }
+            object raw = Scalar(j);
+            if (ft.IsEnum) return raw is string es ? Enum.Parse(ft, es, true) : Enum.ToObject(ft, Convert.ToInt64(raw, CultureInfo.InvariantCulture));
+            if (ft == typeof(char)) return raw is string cs ? (cs.Length > 0 ? cs[0] : '\0') : (char)Convert.ToInt32(raw, CultureInfo.InvariantCulture);
+            if (ft == typeof(bool) && !(raw is bool)) return Convert.ToInt64(raw, CultureInfo.InvariantCulture) != 0;
+            return Convert.ChangeType(raw, ft, CultureInfo.InvariantCulture);
+        }
+
+        static object Scalar(JsonData j)
+        {
+            if (j.IsString) return (string)j;
+            if (j.IsBoolean) return (bool)j;
+            if (j.IsInt) return (int)j;
+            if (j.IsLong) return (long)j;
+            if (j.IsDouble) return (double)j;
+            throw new ArgumentException("not a scalar: " + j.ToJson());
+        }
+
+        /// <summary>An array of exactly SizeConst elements (when the field has one): padded, or cut with a warning.</summary>
+        static Array Fit(Array items, Type et, int size, string where)
+        {
+            if (size <= 0 || items.Length == size) return items;
+            if (items.Length > size) Output.Say($"[player] {where}: {items.Length} elements cut to {size}");
+            var arr = Array.CreateInstance(et, size);
+            Array.Copy(items, arr, Math.Min(size, items.Length));
+            return arr;
+        }
+
+        /// <summary>"main=1 assistant=2 body=36 bytes" for a Base64 hall packet, or null when it isn't one.</summary>
+        public static string Describe(string base64)
+        {
+            byte[] bytes;
+            try { bytes = Convert.FromBase64String(base64); }
+            catch (FormatException) { return null; }
+            if (bytes.Length < HeadSize) return null;
+            int size, main, assistant;
+            var headType = HeadType;
+            var analyse = DataParseType?.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
+                .FirstOrDefault(x => x.Name == "AnalysisData" && x.IsGenericMethodDefinition && x.GetParameters().Length == 1
+                                     && x.GetParameters()[0].ParameterType == typeof(byte[]));
+            if (headType != null && analyse != null)
+            {
+                object h;
+                try { h = analyse.MakeGenericMethod(headType).Invoke(null, new object[] { bytes.Take(HeadSize).ToArray() }); }
+                catch (TargetInvocationException) { return null; }
+                size = Get(h, headType, "uMessageSize");
+                main = Get(h, headType, "bMainID");
+                assistant = Get(h, headType, "bAssistantID");
+            }
+            else
+            {
+                size = BitConverter.ToInt32(bytes, 0);
+                main = BitConverter.ToInt32(bytes, 4);
+                assistant = BitConverter.ToInt32(bytes, 8);
+            }
+            string note = size == bytes.Length ? "" : $" (head says size {size})";
+            return $"main={main} assistant={assistant} body={bytes.Length - HeadSize} bytes{note}";
+        }
+
+        static int Get(object boxed, Type t, string field)
+        {
+            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return f == null ? -1 : Convert.ToInt32(f.GetValue(boxed), CultureInfo.InvariantCulture);
+        }
+    }
+}

@@ -1,0 +1,148 @@
+// The scene table: which of the project's scripts each scene holds, and the blank objects standing in for its art.
+// Scenes themselves are not written: each script is found by name in the Game assembly when the scene loads.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Player
+{
+    internal sealed class SceneDef
+    {
+        public string Name;
+        public List<string> Scripts = new List<string>();
+        public List<string> Objects = new List<string>();
+    }
+
+    internal static class Scenes
+    {
+        /// <summary>Reads `SceneName: Script1, Script2; objects: name1, name2` lines (# comments) into EngineHost.Scenes.</summary>
+        public static void Load(string path)
+        {
+            int n = 0;
+            foreach (var rawLine in File.ReadAllLines(path))
+            {
+                n++;
+                string line = StripComment(rawLine).Trim();
+                if (line.Length == 0) continue;
+                int colon = line.IndexOf(':');
+                if (colon <= 0) { Output.Say($"[player] {path}:{n}: not a scene line: {line}"); continue; }
+                var def = new SceneDef { Name = line.Substring(0, colon).Trim() };
+                foreach (var part in line.Substring(colon + 1).Split(';'))
+                {
+                    string p = part.Trim();
+                    var list = def.Scripts;
+                    if (p.StartsWith("objects:", StringComparison.OrdinalIgnoreCase)) { list = def.Objects; p = p.Substring(8); }
+                    list.AddRange(p.Split(',').Select(s => s.Trim()).Where(s => s.Length > 0));
+                }
+                EngineHost.Scenes[def.Name] = () => Build(def);
+                foreach (var s in def.Scripts)
+                    if (GameTypes.Behaviour(s) == null)
+                        Output.Say($"[player] scene {def.Name}: script {s} is not in the build; it will be skipped");
+            }
+        }
+
+        static string StripComment(string line)
+        {
+            int hash = line.IndexOf('#');
+            return hash >= 0 ? line.Substring(0, hash) : line;
+        }
+
+        /// <summary>Builds a scene: its blank art objects, then each script on its own object with its unset public
+        /// fields filled as a scene would have them; the scripts wake (Awake/OnEnable) once all are in place.</summary>
+        static void Build(SceneDef def)
+        {
+            var art = new Dictionary<string, GameObject>();
+            foreach (var name in def.Objects)
+            {
+                // A placeholder in the scene: an instance of a blank object, so child and component lookups on it
+                // make blank ones as the missing art would have held them.
+                var blank = (GameObject)EngineHost.Blank(typeof(GameObject), name);
+                var go = (GameObject)UnityEngine.Object.Instantiate(blank);
+                go.name = name;
+                art[name] = go;
+            }
+            var placed = new List<GameObject>();
+            foreach (var scriptName in def.Scripts)
+            {
+                Type t = GameTypes.Behaviour(scriptName);
+                if (t == null) { Output.Say($"[player] scene {def.Name}: script {scriptName} is not in the build, skipped"); continue; }
+                var go = new GameObject(scriptName);
+                go.SetActive(false);             // no Awake until the fields are set, as in a loaded scene
+                var mb = go.AddComponent(t);
+                FillFields(mb, art);
+                placed.Add(go);
+            }
+            foreach (var go in placed) go.SetActive(true);
+        }
+
+        /// <summary>What the scene file would have given a script's unset public fields: a blank placeholder for an
+        /// engine/plug-in object type (or the scene's art object of that name), an empty array or list, "" for a string.</summary>
+        static void FillFields(Component script, Dictionary<string, GameObject> art)
+        {
+            for (Type t = script.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
+                    object value = f.GetValue(script);
+                    if (value != null && !(value is UnityEngine.Object uo && uo == null)) continue;
+                    object fill = FieldValue(f.FieldType, f.Name, art);
+                    if (fill != null) f.SetValue(script, fill);
+                }
+        }
+
+        static bool IsEngineObject(Type t) =>
+            typeof(UnityEngine.Object).IsAssignableFrom(t) && t.Assembly == typeof(GameObject).Assembly;
+
+        static object FieldValue(Type ft, string name, Dictionary<string, GameObject> art)
+        {
+            if (ft == typeof(string)) return "";
+            if (ft.IsArray) return ft.GetArrayRank() == 1 && !ft.GetElementType().IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : null;
+            if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
+            if (!IsEngineObject(ft)) return null;    // the project's own script types stay unset
+            if (art.TryGetValue(name, out var go))
+            {
+                if (ft == typeof(GameObject)) return go;
+                if (typeof(Component).IsAssignableFrom(ft)) return go.GetComponent(ft);
+            }
+            try { return EngineHost.Blank(ft, name); }
+            catch (Exception e) { Output.Say($"[player] no blank {ft.Name} for field {name}: {e.Message}"); return null; }
+        }
+    }
+
+    /// <summary>The project's types, looked up by name in the Game assembly.</summary>
+    internal static class GameTypes
+    {
+        static Type[] types;
+
+        public static Assembly Game { get; private set; }
+
+        public static Type[] All
+        {
+            get
+            {
+                if (types != null) return types;
+                try { Game = Assembly.Load("Game"); }
+                catch (Exception e) { Output.Say("[player] the Game assembly can't be loaded: " + e.Message); return types = new Type[0]; }
+                try { types = Game.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { types = e.Types.Where(x => x != null).ToArray(); }
+                return types;
+            }
+        }
+
+        /// <summary>A MonoBehaviour of the project by name.</summary>
+        public static Type Behaviour(string name) =>
+            All.FirstOrDefault(t => (t.Name == name || t.FullName == name) && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract);
+
+        /// <summary>A type by name, FullName or nested name written with dots (MessageStruct.PlayerList).</summary>
+        public static List<Type> Named(string name)
+        {
+            var exact = All.Where(t => t.FullName == name || t.FullName.Replace('+', '.') == name).ToList();
+            if (exact.Count > 0) return exact;
+            return All.Where(t => t.Name == name).ToList();
+        }
+    }
+}

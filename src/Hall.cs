@@ -1,0 +1,193 @@
+using System;
+using System.Runtime.InteropServices;
+using UnityEngine;
+
+/// <summary>
+/// 大厅场景脚本（第一个场景 "Hall"）：登录前由 LoginClass 画登录窗口，登录成功后显示大厅
+/// （玩家昵称、金币、神奇币、奖券、在线人数，选择游戏后的房间列表）。
+/// The hall talks to the hall server through HallClient (SmartFox's hall connection); the SmartFox
+/// events of both connections come to this script (CommonParent sets the SFSEvent handlers), and
+/// login results are handed to the LoginClass while the login window is up.
+/// </summary>
+public class Hall : CommonParent
+{
+    #region 场景资源（场景里设置）
+    /// <summary>Skin of the login window.</summary>
+    public GUISkin LoginSkin;
+    /// <summary>Login window background (384x260).</summary>
+    public Texture2D Loginbg;
+    /// <summary>One block of the loading bar drawn while logging in.</summary>
+    public Texture2D LoadSingleImg;
+    #endregion
+
+    /// <summary>The hall server connection.</summary>
+    public SmartFox HallClient = new SmartFox();
+
+    private LoginClass login;
+    /// <summary>True once logged in and InitData ran: the hall instead of the login window.</summary>
+    private bool isInHall = false;
+
+    void Awake()
+    {
+        login = new LoginClass(this);
+    }
+
+    void Update()
+    {
+        // The loading bar steps one block every changeInterval seconds, across 18 blocks.
+        TheTime = (int)(Time.time / changeInterval) % 18;
+    }
+
+    void OnGUI()
+    {
+        if (!isInHall)
+        {
+            login.ShowWindow();
+        }
+        else
+        {
+            ShowHall();
+        }
+        // The message box draws with the login resources' skin, so only once they are loaded.
+        if (GlobalClass.LoadLoginRes && GlobalClass.MsgBox != null)
+        {
+            GlobalClass.MsgBox.Show();
+        }
+    }
+
+    /// <summary>Pumps the events of the room connection (base) and of the hall connection.</summary>
+    public override void FixedUpdate()
+    {
+        base.FixedUpdate();
+        HallClient.ProcessEventQueue();
+    }
+
+    #region 大厅
+    /// <summary>
+    /// Called by LoginClass once logged in and the login resources are loaded: the hall page shows
+    /// (game selection) and the player's data is logged.
+    /// </summary>
+    public void InitData()
+    {
+        isInHall = true;
+        GlobalClass.CurrentHallState = CurrentState.GameSelect;
+        Common.Log("进入大厅：" + GlobalClass.CurrentPlayer.NickName + " 金币：" + GlobalClass.CurrentPlayer.WalletMoney);
+    }
+
+    /// <summary>The chosen game is up to date: show its room list (room selection).</summary>
+    public void ShowRoomListEX()
+    {
+        GlobalClass.CurrentHallState = CurrentState.RoomSelect;
+    }
+
+    /// <summary>The game update was cancelled: back to game selection.</summary>
+    public void CancelDownLoad()
+    {
+        GlobalClass.CurrentHallState = CurrentState.GameSelect;
+    }
+
+    /// <summary>The logged-in hall: who the player is, their money, and the rooms when a game is chosen.</summary>
+    private void ShowHall()
+    {
+        UserInfo me = GlobalClass.CurrentPlayer;
+        GUI.Label(new Rect(20, 20, 300, 24), "昵称：" + me.NickName);
+        GUI.Label(new Rect(20, 48, 300, 24), "账号：" + me.Account);
+        GUI.Label(new Rect(20, 76, 300, 24), "金币：" + me.WalletMoney);
+        GUI.Label(new Rect(20, 104, 300, 24), "神奇币：" + me.ShenqiBi);
+        GUI.Label(new Rect(20, 132, 300, 24), "奖券：" + me.JiangJuan);
+        GUI.Label(new Rect(20, 160, 300, 24), "在线人数：" + GlobalClass.HallInfo.onlinePlayers);
+        if (GlobalClass.CurrentHallState == CurrentState.RoomSelect)
+        {
+            for (int i = 0; i < GlobalClass.RoomList.Count; i++)
+            {
+                RoomInfo room = GlobalClass.RoomList[i];
+                GUI.Label(new Rect(340, 20 + i * 28, 400, 24), room.RoomName + "  " + room.OnlineUser + "/" + room.Maxuser);
+            }
+        }
+    }
+    #endregion
+
+    #region 连接与登录（登录窗口打开时交给 LoginClass）
+    public override void OnConnection(bool success, string error)
+    {
+        if (!isInHall)
+        {
+            login.OnConnection(success, error);
+        }
+        else
+        {
+            base.OnConnection(success, error);
+        }
+    }
+
+    public override void OnLogin(bool success, string name, string error)
+    {
+        if (!isInHall)
+        {
+            login.OnLogin(success, name, error);
+        }
+    }
+
+    public void LoginFail(object message)
+    {
+        login.LoginFail(message);
+    }
+
+    public void AccountNotExist(object message)
+    {
+        login.AccountNotExist(message);
+    }
+
+    public void PasswordWrong(object message)
+    {
+        login.PasswordWrong(message);
+    }
+
+    public void RepeatLogin(object message)
+    {
+        login.RepeatLogin(message);
+    }
+
+    /// <summary>
+    /// Login accepted. The body, when there is one, is the player's own record (PlayerList): it
+    /// becomes the current player (ID, nickname, money...). Then the login window saves the login
+    /// and goes on into the hall.
+    /// </summary>
+    public override void LobbyLoginSuccess(object message)
+    {
+        base.LobbyLoginSuccess(message);
+        byte[] body = message as byte[];
+        if (body != null && body.Length >= Marshal.SizeOf(typeof(MessageStruct.PlayerList)))
+        {
+            SetCurrentPlayer(DataParse.AnalysisData<MessageStruct.PlayerList>(body));
+        }
+        if (!isInHall)
+        {
+            login.LobbyLoginSuccess(message);
+        }
+    }
+
+    private static void SetCurrentPlayer(MessageStruct.PlayerList play)
+    {
+        UserInfo me = GlobalClass.CurrentPlayer;
+        me.UserID = play.userId;
+        string account = new string(play.username ?? new char[0]).Trim('\0');
+        if (account.Length > 0)
+        {
+            me.Account = account;
+        }
+        me.NickName = new string(play.userNick ?? new char[0]).Trim('\0');
+        me.Sex = Convert.ToBoolean(play.bBoy);
+        me.WalletMoney = play.money;
+        me.ShenqiBi = Common.SQChu10(play.virtualMoney);
+        me.JiangJuan = play.Lottery;
+        me.IsVIP = play.vipPoint;
+        me.WinCount = play.uWinCount;
+        me.LoseCount = play.uLostCount;
+        me.MidCount = play.uMidCount;
+        me.EscapeCount = play.uCutCount;
+        me.Experience = play.experience;
+        me.LogoName = new string(play.logoID ?? new char[0]).Trim('\0');
+    }
+    #endregion
+}

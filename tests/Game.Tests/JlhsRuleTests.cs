@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The play rules JlhsMain's round state asks before it sends a play: JlhsGameJudge's type and
+/// point checks over the card-type classes of JlhsCardTypeClass.cs (JlhsSingleCard, JlhsPair,
+/// JlhsDragon, JlhsCannon, JlhsBoom, ...). As in JlhsGameStateStartRound, a play goes out when
+/// CompareCardType gives 1, or gives 0 and CompareMaxPoint gives 1; anything else is refused.
+/// </summary>
+public class JlhsRuleTests
+{
+    // A card id is variety * 100 + point (JlhsCardData): 1 fangkuai, 2 meihua, 3 hongtao, 4 heitao;
+    // points 3..10, 11 J, 12 Q, 13 K, 14 A, 15 Two. 110 and 310 are the red tens.
+    static List<JlhsCardVO> Cards(params int[] ids)
+    {
+        return ids.Select(id => new JlhsCardVO(new JlhsCardData(id),
+            (GameObject)EngineHost.Blank(typeof(GameObject), "card_" + id), null)).ToList();
+    }
+
+    static bool Accepted(JlhsGameJudge judge, List<JlhsCardVO> play)
+    {
+        int type = judge.CompareCardType(play);
+        return type > 0 || (type == 0 && judge.CompareMaxPoint(play) > 0);
+    }
+
+    public JlhsRuleTests() { EngineHost.Reset(); }
+
+    [Theory]
+    [InlineData(new[] { 305 }, EnumJlhsCardType.SingleCard)]
+    [InlineData(new[] { 310 }, EnumJlhsCardType.SingleRenTen)]
+    [InlineData(new[] { 109, 409 }, EnumJlhsCardType.Pair)]
+    [InlineData(new[] { 110, 310 }, EnumJlhsCardType.DoubleRedTen)]
+    [InlineData(new[] { 107, 207, 307 }, EnumJlhsCardType.Cannon)]
+    [InlineData(new[] { 108, 208, 308, 408 }, EnumJlhsCardType.Boom)]
+    [InlineData(new[] { 105, 206, 307 }, EnumJlhsCardType.Dragon)]
+    [InlineData(new[] { 103, 203, 104, 204, 105, 205 }, EnumJlhsCardType.DoubleDragon)]
+    // not a type: a gap, a Two in a straight, two different cards, two pairs apart
+    [InlineData(new[] { 105, 307 }, EnumJlhsCardType.NoCardType)]
+    [InlineData(new[] { 113, 214, 315 }, EnumJlhsCardType.NoCardType)]
+    [InlineData(new[] { 103, 203, 105, 205, 106, 206 }, EnumJlhsCardType.NoCardType)]
+    public void The_judge_recognises_each_card_type(int[] ids, EnumJlhsCardType expected)
+    {
+        Assert.Equal(expected, new JlhsGameJudge().AnalyzeCardStyleWithOutCardWill(Cards(ids)));
+    }
+
+    [Fact]
+    public void The_card_type_classes_check_their_own_shape()
+    {
+        Assert.True(JlhsPair.IsEffectiveCardType(Cards(106, 306)));
+        Assert.False(JlhsPair.IsEffectiveCardType(Cards(110, 310)));       // the red tens are no plain pair
+        Assert.True(JlhsDoubleRedTen.IsEffectiveCardType(Cards(110, 310)));
+        Assert.False(JlhsDoubleRedTen.IsEffectiveCardType(Cards(210, 410)));
+        Assert.False(JlhsSingleCard.IsEffectiveCardType(Cards(110)));      // a red ten is SingleRedTen
+        Assert.True(JlhsSingleRedTen.IsEffectiveCardType(Cards(110)));
+        Assert.False(JlhsDragon.IsEffectiveCardType(Cards(107, 106, 105))); // a straight comes sorted
+        // who may beat whom: a boom is beaten only by the double red ten, a pair by cannon and up
+        Assert.Equal(1, JlhsBoom.CompareCardType((int)EnumJlhsCardType.DoubleRedTen));
+        Assert.Equal(-1, JlhsBoom.CompareCardType((int)EnumJlhsCardType.Cannon));
+        Assert.Equal(0, JlhsPair.CompareCardType((int)EnumJlhsCardType.Pair));
+        Assert.Equal(-1, JlhsPair.CompareCardType((int)EnumJlhsCardType.SingleCard));
+        Assert.Equal((int)EnumJlhsCardType.Cannon, JlhsPair.GetNextHostileCardType((int)EnumJlhsCardType.Pair));
+    }
+
+    [Fact]
+    public void A_smaller_or_illegal_play_is_refused_and_a_bigger_one_accepted()
+    {
+        var judge = new JlhsGameJudge();
+        Assert.True(Accepted(judge, Cards(109, 209)));           // free lead: any type goes
+        judge.RecordOutCardType(Cards(109, 209));                 // a pair of nines is on the table
+
+        Assert.False(Accepted(judge, Cards(105, 305)));          // smaller pair
+        Assert.False(Accepted(judge, Cards(309, 409)));          // equal pair
+        Assert.False(Accepted(judge, Cards(113)));               // a single cannot follow a pair
+        Assert.False(Accepted(judge, Cards(105, 307)));          // not a type at all
+        Assert.Equal(-1, judge.CompareCardType(new List<JlhsCardVO>()));
+        Assert.True(Accepted(judge, Cards(113, 213)));           // bigger pair
+        Assert.True(Accepted(judge, Cards(104, 204, 304)));      // a cannon beats any pair
+    }
+
+    [Fact]
+    public void Straights_follow_only_at_the_same_length_and_bombs_beat_cannons()
+    {
+        var judge = new JlhsGameJudge();
+        judge.RecordOutCardType(Cards(105, 206, 307));            // 5-6-7
+        Assert.True(Accepted(judge, Cards(106, 207, 308)));      // 6-7-8
+        Assert.False(Accepted(judge, Cards(103, 204, 305)));     // 3-4-5 is smaller
+        Assert.False(Accepted(judge, Cards(106, 207, 308, 409))); // four long after three long
+
+        judge.RecordOutCardType(Cards(112, 212, 312));            // a cannon of queens
+        Assert.False(Accepted(judge, Cards(111, 211, 311)));     // smaller cannon
+        Assert.True(Accepted(judge, Cards(103, 203, 303, 403)));  // any bomb beats it
+        judge.RecordOutCardType(Cards(103, 203, 303, 403));
+        Assert.True(Accepted(judge, Cards(110, 310)));           // the double red ten beats a bomb
+    }
+}

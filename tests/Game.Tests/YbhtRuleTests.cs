@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using Xunit;
+
+/// <summary>
+/// The HuaTu (YBHT) card rules the play job rests on: a card byte from the server decodes to a
+/// suit (cards only match on the table by suit), the specials 92/93/99 keep their level, and a
+/// table pile is kept as a "level," string (GgpList) that YBHT_Main turns back into cards.
+/// </summary>
+public class YbhtRuleTests
+{
+    [Theory]
+    [InlineData(44, 1, 1)]
+    [InlineData(47, 1, 4)]
+    [InlineData(48, 2, 1)]
+    [InlineData(51, 2, 4)]
+    [InlineData(50, 2, 3)]
+    [InlineData(88, 12, 1)]
+    [InlineData(91, 12, 4)]
+    [InlineData(92, 13, 1)]
+    [InlineData(93, 13, 2)]
+    public void Card_byte_decodes_to_suit_digit_and_keeps_level(byte code, int suit, int digit)
+    {
+        var card = new YBHTCard(code);
+        Assert.Equal(suit, card.Suits);
+        Assert.Equal(digit, card.Digit);
+        Assert.Equal(code, card.Level);
+    }
+
+    [Fact]
+    public void The_48_ordinary_cards_make_twelve_suits_of_four()
+    {
+        var bySuit = Enumerable.Range(44, 48).Select(b => new YBHTCard((byte)b)).GroupBy(c => c.Suits).ToList();
+        Assert.Equal(Enumerable.Range(1, 12), bySuit.Select(g => g.Key));
+        Assert.All(bySuit, g => Assert.Equal(new[] { 1, 2, 3, 4 }, g.Select(c => c.Digit)));
+        // No special card shares a suit with an ordinary one, so a special never matches a pile.
+        Assert.DoesNotContain(new YBHTCard(92).Suits, bySuit.Select(g => g.Key));
+        Assert.DoesNotContain(new YBHTCard(99).Suits, bySuit.Select(g => g.Key));
+    }
+
+    [Fact]
+    public void Cards_sort_high_level_first_and_equal_by_level_only_with_operators()
+    {
+        var cards = new List<YBHTCard> { new YBHTCard(45), new YBHTCard(91), new YBHTCard(60), new YBHTCard(92) };
+        cards.Sort();
+        Assert.Equal(new[] { 92, 91, 60, 45 }, cards.Select(c => c.Level));
+
+        var a = new YBHTCard(60);
+        var b = new YBHTCard(60);
+        Assert.True(a == b);
+        Assert.True(a.Equals(b));
+        Assert.Equal(0, a.CompareTo(b));
+        Assert.True(new YBHTCard(61) > a);
+        Assert.True(new YBHTCard(59) < a);
+    }
+
+    // YBHT_Main.StringToHuaTuList reads a pile record ("45,46,92,") without touching the engine, so
+    // it runs on a script object that was never placed in a scene.
+    static List<YBHTCard> Pile(string text)
+    {
+        var main = FormatterServices.GetUninitializedObject(typeof(YBHT_Main));
+        var parse = typeof(YBHT_Main).GetMethod("StringToHuaTuList", BindingFlags.Instance | BindingFlags.NonPublic);
+        return (List<YBHTCard>)parse.Invoke(main, new object[] { text });
+    }
+
+    [Fact]
+    public void Pile_record_parses_to_cards_in_order()
+    {
+        Assert.Equal(new[] { 45, 46, 92 }, Pile("45,46,92,").Select(c => c.Level));
+        Assert.Equal(new[] { 1, 1, 13 }, Pile("45,46,92,").Select(c => c.Suits));
+        Assert.Empty(Pile(""));
+        Assert.Empty(Pile(","));
+        // A piece that is not a number is skipped.
+        Assert.Equal(new[] { 60 }, Pile("x,60,").Select(c => c.Level));
+    }
+}

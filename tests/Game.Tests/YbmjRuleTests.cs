@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+/// <summary>
+/// HuPaiRule as the YBMJ Main asks it before it offers a claim, a ting or piao-ting, or a win
+/// (DelayOtherChuPai, ChuPaiDelay, MjAction): the Yanbian rules on top of plain sets and a pair.
+/// </summary>
+public class YbmjRuleTests
+{
+    // "1w 2s 3b E C" -> w wan, s suo, b bing (number first), E S W N winds, C F P dragons (中 发 白).
+    static List<MaJiang> Tiles(string text)
+    {
+        var honours = new Dictionary<string, int>
+        {
+            { "E", Suite.ZiSe + 1 }, { "S", Suite.ZiSe + 2 }, { "W", Suite.ZiSe + 3 }, { "N", Suite.ZiSe + 4 },
+            { "C", Suite.ShiSe + 1 }, { "F", Suite.ShiSe + 2 }, { "P", Suite.ShiSe + 3 },
+        };
+        var tiles = new List<MaJiang>();
+        foreach (string t in text.Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries))
+        {
+            if (honours.ContainsKey(t)) { tiles.Add(new MaJiang(honours[t])); continue; }
+            int num = int.Parse(t.Substring(0, t.Length - 1));
+            tiles.Add(new MaJiang((t.EndsWith("w") ? Suite.Wan : t.EndsWith("s") ? Suite.Suo : Suite.Bing) + num));
+        }
+        return tiles;
+    }
+
+    static MaJiang Tile(string text) { return Tiles(text)[0]; }
+
+    static string Text(IEnumerable<MaJiang> tiles) { return string.Join(" ", tiles.Select(m => m.ToInt())); }
+
+    static readonly List<MaJiang> NoMelds = new List<MaJiang>();
+
+    [Fact]
+    public void Claims_chi_peng_and_gang_on_a_discard()
+    {
+        var rule = new HuPaiRule();
+        // chi: the partners of every run through the discard, upper, middle, lower; none for honours
+        Assert.Equal("23 22 22 20 20 19", Text(rule.ChiPai(Tiles("3w 4w 6w 7w 1b"), Tile("5w"))));
+        Assert.Equal("", Text(rule.ChiPai(Tiles("E S N 2w"), Tile("W"))));
+        Assert.Equal("", Text(rule.ChiPai(Tiles("4s 6s"), Tile("5w"))));          // other suit
+        // peng: two of the discard in hand
+        Assert.True(rule.PengPai(Tiles("C C 1w"), Tile("C")));
+        Assert.False(rule.PengPai(Tiles("C 1w 9w"), Tile("C")));
+        // gang on a discard (type 0, as DelayOtherChuPai asks): three of it in hand, else nothing
+        Assert.Equal("18 18 18", Text(rule.GangPai(Tiles("2w 2w 2w 5b"), Tile("2w"), 0)));
+        Assert.Equal("", Text(rule.GangPai(Tiles("2w 2w 5b 5b"), Tile("2w"), 0)));
+        // the Yanbian mixed kongs in a hand: 中发白 with one of them doubled, four different winds
+        Assert.Equal("81 82 83 83", Text(rule.ShouPaiAnGang(Tiles("C F P P 1w 2w"))));
+        Assert.Equal("65 66 67 68", Text(rule.ShouPaiAnGang(Tiles("E S W N 5b"))));
+        Assert.Equal("", Text(rule.ShouPaiAnGang(Tiles("C F 1w 1w 1w"))));
+    }
+
+    [Theory]
+    // three suits, a terminal and the dragon pair
+    [InlineData("1w 2w 3w 4s 5s 6s 7b 8b 9b 2b 3b 4b C", "C", true)]
+    // one suit plus honours (混一色) and one suit alone (清一色) need no third suit
+    [InlineData("1w 2w 3w 4w 5w 6w 7w 8w 9w E E E C", "C", true)]
+    // refused: only two suits and no honours
+    [InlineData("1w 2w 3w 4w 5w 6w 1s 2s 3s 7s 8s 9s 5w", "5w", false)]
+    // refused: no terminal and no honour
+    [InlineData("2w 3w 4w 3s 4s 5s 6b 7b 8b 2s 3s 4s 5b", "5b", false)]
+    // refused: a closed hand of runs needs its pair to be a dragon
+    [InlineData("1w 2w 3w 4s 5s 6s 7b 8b 9b 2b 3b 4b 5s", "5s", false)]
+    // seven pairs with a terminal
+    [InlineData("1w 1w 3w 3w 5s 5s 7s 7s 9b 9b 2b 2b 4b", "4b", true)]
+    public void Hu_follows_the_yanbian_rules(string hand, string last, bool hu)
+    {
+        Assert.Equal(hu, new HuPaiRule().IsHuPai(Tiles(hand), NoMelds, Tile(last)));
+    }
+
+    [Fact]
+    public void Ting_lists_the_discards_that_leave_a_wait()
+    {
+        var rule = new HuPaiRule();
+        // 13 in hand plus the draw 9s: only throwing the 9s keeps a wait (on C); throwing the C
+        // would leave a wait on a 9s pair, which a closed hand of runs may not win with
+        var hand = Tiles("1w 2w 3w 4s 5s 6s 7b 8b 9b 2b 3b 4b C");
+        Assert.Equal("", Text(rule.TingPai(Tiles("1w 2w 3w"), Tile("C"))));      // needs 13 tiles
+        Assert.Equal("41", Text(rule.TingPai(hand, Tile("9s"))));
+        Assert.True(rule.IsTingPai(hand));
+        Assert.False(rule.IsTingPai(Tiles("1w 4w 7w 2s 5s 8s 3b 6b 9b E S W N")));
+    }
+
+    [Fact]
+    public void Piao_ting_kinds_and_the_wins_they_allow()
+    {
+        var rule = new HuPaiRule();
+        // all pungs over three suits after throwing 3w: kind 2 (飘)
+        var pungs = Tiles("1w 1w 1w 5s 5s 5s 9b 9b 9b E E C C 3w");
+        Assert.Equal(2, rule.PiaoTingKind(pungs, NoMelds, Tile("3w")));
+        // one suit plus honours, not all pungs: kind 1 (混一色); mixed suits of runs: -1
+        Assert.Equal(1, rule.PiaoTingKind(Tiles("1w 2w 3w 4w 5w 6w 7w 8w 9w E E E C 3s"), NoMelds, Tile("3s")));
+        Assert.Equal(-1, rule.PiaoTingKind(Tiles("1w 2w 3w 4s 5s 6s 7b 8b 9b 2b 3b 4b C 9s"), NoMelds, Tile("9s")));
+
+        // a declared piao (2) only wins with all pungs; with no declaration (-1) the plain rule applies
+        var ready = Tiles("1w 1w 1w 5s 5s 5s 9b 9b 9b E E C C");
+        Assert.True(rule.PiaoTingHu(ready, NoMelds, Tile("E"), 2));
+        var runs = Tiles("1w 2w 3w 5s 5s 5s 9b 9b 9b E E C C");
+        Assert.True(rule.PiaoTingHu(runs, NoMelds, Tile("E"), -1));
+        Assert.False(rule.PiaoTingHu(runs, NoMelds, Tile("E"), 2));
+        // a declared 混一色 (1) refuses a win that brings in a second suit
+        Assert.False(rule.PiaoTingHu(Tiles("1w 2w 3w 4w 5w 6w 7w 8w 9w E E E 1s"), NoMelds, Tile("1s"), 1));
+    }
+}
