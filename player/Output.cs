@@ -12,8 +12,12 @@ namespace Player
         static readonly StringBuilder seen = new StringBuilder();
 
         /// <summary>Routes Console.Out through a writer that keeps a copy of everything the program writes.</summary>
+        public static string Text { get { lock (seen) return seen.ToString(); } }
+
         public static void Install()
         {
+            lock (seen) seen.Clear();
+            if (Console.Out is Tee) return;
             Console.OutputEncoding = new UTF8Encoding(false);
             raw = new StreamWriter(Console.OpenStandardOutput(), new UTF8Encoding(false)) { AutoFlush = true };
             Console.SetOut(new Tee());

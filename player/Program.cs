@@ -43,11 +43,26 @@ Script commands, one a line (# starts a comment):
             Output.Say(args.Length < 1 ? Usage : "[player] no script file " + args[0]);
             return 2;
         }
-        scriptDir = Path.GetDirectoryName(Path.GetFullPath(args[0]));
+        return Run(args[0], null);
+    }
+
+    /// <summary>What the program printed in the last run (searched by expect).</summary>
+    public static string ProgramOutput => Output.Text;
+
+    /// <summary>Runs a script from a fresh start of the engine and the server stand-in (used by Main and the tests).</summary>
+    public static int Run(string scriptPath, string prefsPath)
+    {
+        Output.Install();
+        EngineHost.Reset();
+        EngineHost.Scenes.Clear();
+        GameServer.Reset();
+        if (prefsPath != null) EngineHost.PlayerPrefsPath = prefsPath;
+        scriptDir = Path.GetDirectoryName(Path.GetFullPath(scriptPath));
         string table = FindSceneTable();
         if (table != null) Scenes.Load(table);
         else Output.Say("[player] no scenes.txt found next to the script or the player");
         GameServer.RequestSent += OnRequest;
+        string[] args = { scriptPath };
 
         var lines = File.ReadAllLines(args[0]);
         for (int i = 0; i < lines.Length; i++)
