@@ -22,6 +22,8 @@ Script commands, one a line (# starts a comment):
   type N TEXT                the next pass's N-th text/password field (0-based; or the name given by SetNextControlName) gets TEXT; one frame
   key KEYNAME                a KeyCode (Return, Escape, A...) is pressed: Event.current KeyDown in the GUI pass, Input.GetKeyDown; one frame
   clickobj NAME              an active GameObject gets OnPress(true), OnMouseDown, OnPress(false), OnMouseUp, OnMouseUpAsButton, OnClick
+  send OBJ METHOD [ARG]      SendMessage to an active object, as the scene's wiring (NGUI notify, animation event) would;
+                             OBJ with spaces: `send UI Root | Method`; one frame
   gui                        print the last GUI pass (and the text of active NGUI labels)
   prefs PATH                 the PlayerPrefs file
   server listen HOST PORT    the game server accepts connections there
@@ -143,6 +145,18 @@ Script commands, one a line (# starts a comment):
                 KeyCode k = ParseKey(rest);
                 GuiRecorder.PressKey(k);
                 EngineHost.PressKey(k);
+                return Frames(1);
+            }
+            case "send":
+            {
+                // what the scene's wiring (an NGUI button's notify target, an animation event) would call
+                string obj = rest.Contains("|") ? rest.Substring(0, rest.IndexOf('|')).Trim() : Word(rest, out _);
+                string after = rest.Contains("|") ? rest.Substring(rest.IndexOf('|') + 1).Trim() : rest.Substring(obj.Length).Trim();
+                string method = Word(after, out string arg);
+                var go = GameObject.Find(obj);
+                if (go == null) { Output.Say($"[player] send: no active object {obj}"); return 2; }
+                if (arg.Length > 0) go.SendMessage(method, arg, SendMessageOptions.RequireReceiver);
+                else go.SendMessage(method, SendMessageOptions.RequireReceiver);
                 return Frames(1);
             }
             case "clickobj":

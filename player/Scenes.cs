@@ -20,8 +20,11 @@ namespace Player
     internal static class Scenes
     {
         /// <summary>Reads `SceneName: Script1, Script2; objects: name1, name2` lines (# comments) into EngineHost.Scenes.</summary>
+        static string Dir;
+
         public static void Load(string path)
         {
+            Dir = Path.GetDirectoryName(Path.GetFullPath(path));
             int n = 0;
             foreach (var rawLine in File.ReadAllLines(path))
             {
@@ -66,6 +69,9 @@ namespace Player
                 art[name] = go;
             }
             var placed = new List<GameObject>();
+            var scripts = new List<Component>();
+            string tree = Path.Combine(Dir ?? ".", "scenes", def.Name + ".txt");
+            if (File.Exists(tree)) BuildTree(tree, art, placed, scripts);
             foreach (var scriptName in def.Scripts)
             {
                 Type t = GameTypes.Behaviour(scriptName);
@@ -73,11 +79,55 @@ namespace Player
                 var go = new GameObject(scriptName);
                 go.SetActive(false);             // no Awake until the fields are set, as in a loaded scene
                 var mb = go.AddComponent(t);
-                FillFields(mb, art);
+                scripts.Add(mb);
                 placed.Add(go);
             }
+            foreach (var mb in scripts) FillFields(mb, art);
             foreach (var go in placed) go.SetActive(true);
         }
+
+        /// <summary>The scene's objects from scenes/NAME.txt, one a line, children indented under their parent:
+        /// `Name [@Tag] [: Component, Component]`. Components are the project's scripts or engine/plug-in types by name.
+        /// The objects are blank placeholders standing in for the art; the scripts on them wake with the scene's others.</summary>
+        static void BuildTree(string path, Dictionary<string, GameObject> art, List<GameObject> placed, List<Component> scripts)
+        {
+            var stack = new List<(int indent, GameObject go)>();
+            int n = 0;
+            foreach (var rawLine in File.ReadAllLines(path))
+            {
+                n++;
+                string text = StripComment(rawLine);
+                if (text.Trim().Length == 0) continue;
+                int indent = text.Length - text.TrimStart().Length;
+                string line = text.Trim(), comps = null, tag = null;
+                int colon = line.IndexOf(':');
+                if (colon >= 0) { comps = line.Substring(colon + 1); line = line.Substring(0, colon).Trim(); }
+                int at = line.IndexOf(" @");
+                if (at >= 0) { tag = line.Substring(at + 2).Trim(); line = line.Substring(0, at).Trim(); }
+                var go = (GameObject)UnityEngine.Object.Instantiate((GameObject)EngineHost.Blank(typeof(GameObject), line));
+                go.name = line;
+                if (tag != null) go.tag = tag;
+                while (stack.Count > 0 && stack[stack.Count - 1].indent >= indent) stack.RemoveAt(stack.Count - 1);
+                if (stack.Count > 0) go.transform.parent = stack[stack.Count - 1].go.transform;
+                stack.Add((indent, go));
+                if (!art.ContainsKey(line)) art[line] = go;
+                if (comps == null) continue;
+                foreach (var c in comps.Split(',').Select(x => x.Trim()).Where(x => x.Length > 0))
+                {
+                    Type t = GameTypes.Behaviour(c) ?? EngineType(c);
+                    if (t == null) { Output.Say($"[player] {path}:{n}: no component type {c}, skipped"); continue; }
+                    if (typeof(MonoBehaviour).IsAssignableFrom(t) && t.Assembly != typeof(GameObject).Assembly)
+                    {
+                        if (go.activeSelf) { go.SetActive(false); placed.Add(go); }
+                        scripts.Add(go.AddComponent(t));
+                    }
+                    else if (go.GetComponent(t) == null) go.AddComponent(t);
+                }
+            }
+        }
+
+        static Type EngineType(string name) =>
+            typeof(GameObject).Assembly.GetTypes().FirstOrDefault(t => (t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
 
         /// <summary>What the scene file would have given a script's unset public fields: a blank placeholder for an
         /// engine/plug-in object type (or the scene's art object of that name), an empty array or list, "" for a string.</summary>
