@@ -25,7 +25,7 @@ Script commands, one a line (# starts a comment):
   send OBJ METHOD [ARG]      SendMessage to an active object, as the scene's wiring (NGUI notify, animation event) would;
                              OBJ with spaces: `send UI Root | Method`; one frame
   gui                        print the last GUI pass (and the text of active NGUI labels)
-  prefs PATH                 the PlayerPrefs file
+  prefs PATH                 the PlayerPrefs file (a run starts with a fresh empty one)
   server listen HOST PORT    the game server accepts connections there
   server login ok [NAME]     | server login fail MESSAGE
   server rooms NAME...       | server join ROOM | server logout | server lost
@@ -58,7 +58,8 @@ Script commands, one a line (# starts a comment):
         EngineHost.Reset();
         EngineHost.Scenes.Clear();
         GameServer.Reset();
-        if (prefsPath != null) EngineHost.PlayerPrefsPath = prefsPath;
+        // Each run starts with empty PlayerPrefs of its own unless the script names a file (`prefs PATH`).
+        EngineHost.PlayerPrefsPath = prefsPath ?? Path.Combine(Path.GetTempPath(), "player-prefs-" + Guid.NewGuid().ToString("N") + ".txt");
         scriptDir = Path.GetDirectoryName(Path.GetFullPath(scriptPath));
         string table = FindSceneTable();
         if (table != null) Scenes.Load(table);

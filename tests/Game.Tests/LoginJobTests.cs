@@ -4,11 +4,33 @@ using Xunit;
 public class LoginJobTests
 {
     [Fact]
+    public void TheHallStartsOnTheLoginWindow()
+    {
+        var run = PlayerRun.Script("../example.txt");
+        Assert.True(run.Code == 0, run.Output);
+    }
+
+    [Fact]
     public void LoggingInShowsThePlayersNameAndMoneyFromTheServer()
     {
         var run = PlayerRun.Script("login.txt");
         Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("login zone=GameHall name=tester", run.Output);
+        Assert.Contains("login zone=GameHall name=tester pwd=" + DataParse.Encrypt("secret"), run.Output);
         Assert.Contains("进入大厅：测试者 金币：12345", run.Output);
+    }
+
+    [Fact]
+    public void AnEmptyNameOrPasswordSendsNothingAndNoServerShowsTheConnectionTip()
+    {
+        var run = PlayerRun.Script("login-mistakes.txt");
+        Assert.True(run.Code == 0, run.Output);
+        Assert.DoesNotContain("login zone=", run.Output);
+    }
+
+    [Fact]
+    public void ARememberedLoginFillsTheFieldsAtTheNextStart()
+    {
+        var run = PlayerRun.Script("login-remembered.txt");
+        Assert.True(run.Code == 0, run.Output);
     }
 }

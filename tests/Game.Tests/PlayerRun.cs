@@ -12,22 +12,21 @@ public static class PlayerRun
 
     static string FindRoot([CallerFilePath] string thisFile = "")
     {
-            foreach (var start in new[] { Path.GetDirectoryName(thisFile), AppDomain.CurrentDomain.BaseDirectory })
-                for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
-                    if (File.Exists(Path.Combine(dir.FullName, "Game.sln"))) return dir.FullName;
-            throw new InvalidOperationException("Game.sln not found above the tests' source or binaries");
+        foreach (var start in new[] { Path.GetDirectoryName(thisFile), AppDomain.CurrentDomain.BaseDirectory })
+            for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+                if (File.Exists(Path.Combine(dir.FullName, "Game.sln"))) return dir.FullName;
+        throw new InvalidOperationException("Game.sln not found above the tests' source or binaries");
     }
 
     /// <summary>Runs the script; returns the player's exit code (0 = every `expect` held) and what the program printed.</summary>
-    public static (int Code, string Output) Script(string name, string prefsPath = null)
+    public static (int Code, string Output) Script(string name)
     {
         string root = RepoRoot;
         Directory.SetCurrentDirectory(root);
         foreach (var type in typeof(GlobalClass).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
             if (type.TypeInitializer != null && type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Any(f => !f.IsLiteral))
                 type.TypeInitializer.Invoke(null, null);
-        prefsPath = prefsPath ?? Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + Guid.NewGuid().ToString("N") + ".txt");
-        int code = Program.Run(Path.Combine(root, "player", "scripts", name), prefsPath);
+        int code = Program.Run(Path.Combine(root, "player", "scripts", name), null);
         return (code, Program.ProgramOutput);
     }
 }
