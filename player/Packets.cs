@@ -71,7 +71,26 @@ namespace Player
         /// <summary>The project's DataParse.DataPackage&lt;T&gt;(T) (Marshal when DataParse is not in the build yet).</summary>
         static bool warnedPack;
 
-        static byte[] Pack(Type type, object value)
+        static byte[] Pack(Type type, object value) => FillWholeStrings(type, value, PackStruct(type, value));
+
+        /// <summary>A fixed-size string (ByValTStr) as long as its SizeConst goes out in full, no terminator, as the game
+        /// server fills such fields; Marshal keeps only SizeConst-1 characters.</summary>
+        static byte[] FillWholeStrings(Type type, object value, byte[] bytes)
+        {
+            var layout = type.StructLayoutAttribute;
+            bool unicode = layout != null && (layout.CharSet == CharSet.Unicode || layout.CharSet == CharSet.Auto);
+            foreach (var f in Fields(type))
+            {
+                var ma = f.GetCustomAttribute<MarshalAsAttribute>();
+                if (ma == null || ma.Value != UnmanagedType.ByValTStr || !(f.GetValue(value) is string text) || text.Length != ma.SizeConst) continue;
+                int at = (int)Marshal.OffsetOf(type, f.Name);
+                byte[] chars = unicode ? System.Text.Encoding.Unicode.GetBytes(text) : System.Text.Encoding.Default.GetBytes(text);
+                Array.Copy(chars, 0, bytes, at, Math.Min(chars.Length, bytes.Length - at));
+            }
+            return bytes;
+        }
+
+        static byte[] PackStruct(Type type, object value)
         {
             var m = DataParseType?.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
                 .FirstOrDefault(x => x.Name == "DataPackage" && x.IsGenericMethodDefinition && x.GetParameters().Length == 1);

@@ -19,11 +19,13 @@ Script commands, one a line (# starts a comment):
   frames N                   run N frames
   wait SECONDS               run frames until that much game time has passed
   click TEXT                 the next GUI pass's first button/toggle whose text, image or style name is TEXT is clicked; one frame
+  rightclick TEXT            the same with the right mouse button (Event.current.button 1)
   type N TEXT                the next pass's N-th text/password field (0-based; or the name given by SetNextControlName) gets TEXT; one frame
   key KEYNAME                a KeyCode (Return, Escape, A...) is pressed: Event.current KeyDown in the GUI pass, Input.GetKeyDown; one frame
   clickobj NAME              an active GameObject gets OnPress(true), OnMouseDown, OnPress(false), OnMouseUp, OnMouseUpAsButton, OnClick
   send OBJ METHOD [ARG]      SendMessage to an active object, as the scene's wiring (NGUI notify, animation event) would;
                              OBJ with spaces: `send UI Root | Method`; one frame
+  http serve HOST PORT FOLDER   the update server stand-in serves FOLDER's files over http on HOST:PORT (127.0.0.1 only)
   gui                        print the last GUI pass (and the text of active NGUI labels)
   prefs PATH                 the PlayerPrefs file (a run starts with a fresh empty one)
   server listen HOST PORT    the game server accepts connections there
@@ -58,6 +60,7 @@ Script commands, one a line (# starts a comment):
         EngineHost.Reset();
         EngineHost.Scenes.Clear();
         GameServer.Reset();
+        HttpFolderServerStandIn.HttpFolderServer.Stop();
         // Each run starts with empty PlayerPrefs of its own unless the script names a file (`prefs PATH`).
         EngineHost.PlayerPrefsPath = prefsPath ?? Path.Combine(Path.GetTempPath(), "player-prefs-" + Guid.NewGuid().ToString("N") + ".txt");
         scriptDir = Path.GetDirectoryName(Path.GetFullPath(scriptPath));
@@ -126,8 +129,9 @@ Script commands, one a line (# starts a comment):
                 return -1;
             }
             case "click":
+            case "rightclick":
             {
-                GuiRecorder.Click(rest);
+                GuiRecorder.Click(rest, cmd == "rightclick" ? 1 : 0);
                 int rc = Frames(1);
                 if (GuiRecorder.LastClickHit == false) Output.Say($"[player] click: nothing named \"{rest}\" to click in the GUI pass");
                 return rc;
@@ -159,6 +163,15 @@ Script commands, one a line (# starts a comment):
                 if (arg.Length > 0) go.SendMessage(method, arg, SendMessageOptions.RequireReceiver);
                 else go.SendMessage(method, SendMessageOptions.RequireReceiver);
                 return Frames(1);
+            }
+            case "http":
+            {
+                // http serve HOST PORT FOLDER: the update server stand-in
+                var a = rest.Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+                if (a.Length != 4 || a[0] != "serve") { Output.Say("[player] usage: http serve HOST PORT FOLDER"); return 2; }
+                string folder = Path.IsPathRooted(a[3]) ? a[3] : Directory.Exists(Path.Combine(scriptDir, a[3])) ? Path.Combine(scriptDir, a[3]) : Path.GetFullPath(a[3]);
+                HttpFolderServerStandIn.HttpFolderServer.Start(a[1], int.Parse(a[2]), folder);
+                return -1;
             }
             case "clickobj":
                 ClickObject(rest);
@@ -227,6 +240,9 @@ Script commands, one a line (# starts a comment):
     {
         var go = GameObject.Find(name);
         if (go == null) { Output.Say($"[player] clickobj: no active object named {name}"); return; }
+        // the mouse reaches an object only through an enabled collider (the raycast's hit)
+        var collider = go.GetComponent<Collider>();
+        if (collider != null && !collider.enabled) { Output.Say($"[player] clickobj: {name} has its collider disabled, not clicked"); return; }
         // What the engine (OnMouse*) and NGUI's camera (OnPress/OnClick, which also runs UIEventListener.onClick) send.
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
@@ -248,6 +264,15 @@ Script commands, one a line (# starts a comment):
                 foreach (UILabel label in root.GetComponentsInChildren<UILabel>())
                     if (label.enabled && !string.IsNullOrEmpty(label.text))
                         lines.Add($"  [UILabel {label.gameObject.name}] {label.text.Replace("\n", "\\n")}");
+        // the 3D table's texts
+        foreach (var root in SceneObjects())
+            if (root.transform.parent == null && root.activeInHierarchy)
+            {
+                foreach (SpriteText st in root.GetComponentsInChildren<SpriteText>())
+                    if (!string.IsNullOrEmpty(st.Text)) lines.Add($"  [SpriteText {st.gameObject.name}] {st.Text.Replace("\n", "\\n")}");
+                foreach (TextMesh tm in root.GetComponentsInChildren<TextMesh>())
+                    if (!string.IsNullOrEmpty(tm.text)) lines.Add($"  [TextMesh {tm.gameObject.name}] {tm.text.Replace("\n", "\\n")}");
+            }
         return lines;
     }
 

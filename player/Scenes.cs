@@ -39,10 +39,10 @@ namespace Player
                     string p = part.Trim();
                     var list = def.Scripts;
                     if (p.StartsWith("objects:", StringComparison.OrdinalIgnoreCase)) { list = def.Objects; p = p.Substring(8); }
-                    list.AddRange(p.Split(',').Select(s => s.Trim()).Where(s => s.Length > 0));
+                    list.AddRange(SplitTop(p).Where(s => s.Length > 0));
                 }
                 EngineHost.Scenes[def.Name] = () => Build(def);
-                foreach (var s in def.Scripts)
+                foreach (var s in def.Scripts.Select(x => Spec(x, out _)))
                     if (GameTypes.Behaviour(s) == null)
                         Output.Say($"[player] scene {def.Name}: script {s} is not in the build; it will be skipped");
             }
@@ -70,20 +70,29 @@ namespace Player
             }
             var placed = new List<GameObject>();
             var scripts = new List<Component>();
+            settings = new Dictionary<Component, Dictionary<string, string>>();
             string tree = Path.Combine(Dir ?? ".", "scenes", def.Name + ".txt");
             if (File.Exists(tree)) BuildTree(tree, art, placed, scripts);
-            foreach (var scriptName in def.Scripts)
+            foreach (var spec in def.Scripts)
             {
+                string scriptName = Spec(spec, out var sets);
                 Type t = GameTypes.Behaviour(scriptName);
                 if (t == null) { Output.Say($"[player] scene {def.Name}: script {scriptName} is not in the build, skipped"); continue; }
                 var go = new GameObject(scriptName);
                 go.SetActive(false);             // no Awake until the fields are set, as in a loaded scene
                 var mb = go.AddComponent(t);
                 scripts.Add(mb);
+                settings[mb] = sets;
                 placed.Add(go);
             }
-            foreach (var mb in scripts) FillFields(mb, art);
+            foreach (var mb in scripts)
+            {
+                FillFields(mb, art);
+                if (settings.TryGetValue(mb, out var sets)) SetFields(mb, sets);
+            }
+            EngineHost.HoldWakes();
             foreach (var go in placed) go.SetActive(true);
+            EngineHost.ReleaseWakes();
         }
 
         /// <summary>The scene's objects from scenes/NAME.txt, one a line, children indented under their parent:
@@ -112,17 +121,59 @@ namespace Player
                 stack.Add((indent, go));
                 if (!art.ContainsKey(line)) art[line] = go;
                 if (comps == null) continue;
-                foreach (var c in comps.Split(',').Select(x => x.Trim()).Where(x => x.Length > 0))
+                foreach (var spec in SplitTop(comps).Where(x => x.Length > 0))
                 {
+                    string c = Spec(spec, out var sets);
                     Type t = GameTypes.Behaviour(c) ?? EngineType(c);
                     if (t == null) { Output.Say($"[player] {path}:{n}: no component type {c}, skipped"); continue; }
                     if (typeof(MonoBehaviour).IsAssignableFrom(t) && t.Assembly != typeof(GameObject).Assembly)
                     {
                         if (go.activeSelf) { go.SetActive(false); placed.Add(go); }
-                        scripts.Add(go.AddComponent(t));
+                        var mb = go.AddComponent(t);
+                        scripts.Add(mb);
+                        settings[mb] = sets;
                     }
                     else if (go.GetComponent(t) == null) go.AddComponent(t);
                 }
+            }
+        }
+
+        static Dictionary<Component, Dictionary<string, string>> settings;
+
+        /// <summary>Splits on commas outside parentheses.</summary>
+        static IEnumerable<string> SplitTop(string text)
+        {
+            int depth = 0, start = 0;
+            for (int i = 0; i <= text.Length; i++)
+            {
+                if (i == text.Length || (text[i] == ',' && depth == 0)) { yield return text.Substring(start, i - start).Trim(); start = i + 1; }
+                else if (text[i] == '(') depth++;
+                else if (text[i] == ')') depth--;
+            }
+        }
+
+        /// <summary>`Script(Field=Value, ...)`: the script's name, and the values the scene gives its public fields.</summary>
+        static string Spec(string spec, out Dictionary<string, string> sets)
+        {
+            sets = new Dictionary<string, string>();
+            int open = spec.IndexOf('(');
+            if (open < 0 || !spec.EndsWith(")")) return spec.Trim();
+            foreach (var kv in spec.Substring(open + 1, spec.Length - open - 2).Split(','))
+            {
+                int eq = kv.IndexOf('=');
+                if (eq > 0) sets[kv.Substring(0, eq).Trim()] = kv.Substring(eq + 1).Trim();
+            }
+            return spec.Substring(0, open).Trim();
+        }
+
+        static void SetFields(Component script, Dictionary<string, string> sets)
+        {
+            foreach (var kv in sets)
+            {
+                var f = script.GetType().GetField(kv.Key, BindingFlags.Instance | BindingFlags.Public);
+                if (f == null) { Output.Say($"[player] {script.GetType().Name} has no public field {kv.Key}"); continue; }
+                f.SetValue(script, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv.Value)
+                    : Convert.ChangeType(kv.Value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
             }
         }
 

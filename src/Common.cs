@@ -379,7 +379,7 @@ public static class Common
     /// ButtonAction (added when missing) gets the click handler and is enabled or disabled; a
     /// ButtonRender on it shows the normal look (column 0) or the greyed look (column 3).
     /// </summary>
-    public static void SetButtonEnable(GameObject button, ButtonAction.BtnEvents onClick, bool enable)
+    public static void SetButtonEnable(GameObject button, ButtonAction.BtnEvents onClick, bool enable = true)
     {
         if (button == null)
         {

@@ -832,8 +832,8 @@ public class CommonParent : MonoBehaviour
             fi.status = rslt.status;
             fi.userId = rslt.userId;
             fi.userNick = rslt.userNick;
-            // The game ID comes from the current room, not from the reply.
-            fi.GameID = GlobalClass.CurrentRoomInfo.GameID;
+            // The game ID comes from the current room, not from the reply; 0 in the hall.
+            fi.GameID = GlobalClass.CurrentRoomInfo != null ? GlobalClass.CurrentRoomInfo.GameID : 0;
             if (!GlobalClass.MyFriendList.Contains(fi))
             {
                 GlobalClass.MyFriendList.Add(fi);

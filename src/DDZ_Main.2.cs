@@ -169,7 +169,6 @@ public partial class DDZ_Main : GameParent
         SG.station = (short)(int)GlobalClass.CurrentPlayer.DeskIndex;
         SG.byCardsCount = 0;
         RequestChuPai(SG);
-        SendData<DDZDataClass.ST_GiveCards>(SG, 302, 152);
     }
     public void PlayOutCardVoice(bool UserSex, DDZDataClass.ST_GiveCards SG)
     {

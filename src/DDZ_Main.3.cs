@@ -485,7 +485,7 @@ public partial class DDZ_Main : GameParent
     void AddUserInfo(UserInfo user)
     {
         Common.Log("user.UserID:" + user.UserID);
-        int index = user.DeskIndex;
+        int index = (int)user.DeskIndex;
         user.Head = LogoLoad.GetLogo(user.LogoName, user.UserID,user.Sex);
         user.DeskDirection = GetDirection(index);
 

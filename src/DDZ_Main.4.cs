@@ -212,7 +212,7 @@ public partial class DDZ_Main : GameParent {
             gameStatus = GameStatus.Waiting;
             ContinueGameDataClear();
 
-            StartCoroutine(SetButtonEnable(Buttons["StartButton"], true));
+            StartCoroutine(SetButtonEnable(Buttons["StartButton"], true, 0));
             Buttons["StartButton"].GetComponent<Animation>().Play("Rotation");
             Buttons["start_smoke1"].GetComponent<ParticleEmitter>().emit = false;
             Buttons["start_smoke2"].GetComponent<ParticleEmitter>().emit = false;
@@ -227,7 +227,7 @@ public partial class DDZ_Main : GameParent {
                         Buttons["StartButton"].GetComponent<Animation>().Rewind("Startpush");
                     }
                 }
-                StartCoroutine(SetButtonEnable(Buttons["StartButton"], false));
+                StartCoroutine(SetButtonEnable(Buttons["StartButton"], false, 0));
                 MusicObjects["Animation_Music"].GetComponent<AudioSource>().clip = null;
                 MusicObjects["Animation_Music"].GetComponent<AudioSource>().Stop();
 

@@ -193,8 +193,8 @@ public class DZMJ_PeiPaiQi : MonoBehaviour
                 // A hand swap needs exactly as many tiles as the current hand, and is refused when
                 // OutCardIndex equals this player's DeskIndex or DeskIndex - 1.
                 if (NewMyShouPaiList.Count != MainClass.MyListMajiang.Count ||
-                   MainClass.OutCardIndex == GlobalClass.CurrentPlayer.DeskIndex - 1 ||
-                   MainClass.OutCardIndex == GlobalClass.CurrentPlayer.DeskIndex)
+                   MainClass.OutCardIndex == (int)GlobalClass.CurrentPlayer.DeskIndex - 1 ||
+                   MainClass.OutCardIndex == (int)GlobalClass.CurrentPlayer.DeskIndex)
                     return;
                 SetShouPaiWindow = false;
                 // The picked list is passed first, then copied into the local hand before sorting;

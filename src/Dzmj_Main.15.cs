@@ -1033,7 +1033,7 @@ public partial class Dzmj_Main : GameParent
         }
         ChuPaiTimer();
     }
-    public IEnumerator DelayeSetUpAnOtherTimer(float secondes)
+    public IEnumerator DelayeSetUpAnOtherTimer(float secondes = 1f)
     {
         yield return new WaitForSeconds(secondes);
         ChuPaiTimer();

@@ -606,7 +606,7 @@ public partial class Dzmj_Main : GameParent
 	/// <param name="mj">Mj.</param>
 	/// <param name="seconds">Seconds.</param>
 	/// <param name="isTimeUp">If set to <c>true</c> is time up.</param>
-	private IEnumerator TuoGuan(MaJiang mj, float seconds, bool isTimeUp)
+	private IEnumerator TuoGuan(MaJiang mj, float seconds = 1f, bool isTimeUp = false)
 	{
 
 		yield return new WaitForSeconds(seconds);

@@ -450,7 +450,7 @@ public partial class Dzmj_Main : GameParent
         if (GUI.Button(new Rect(3,128, 88, 24), "","tuoguan"))
         {		
 			// Auto-play is only requested when the user info is shown and the player is ready.
-			if(UIwindows.ShowUserInfo && GlobalClass.CurrentPlayer.IsReady)
+			if(DZMJ_UIwindows.ShowUserInfo && GlobalClass.CurrentPlayer.IsReady)
 			{
 				MessageStruct.TrusteeAction trusteeAction = new MessageStruct.TrusteeAction();
 				trusteeAction.station = (short)GlobalClass.CurrentPlayer.DeskIndex;
@@ -473,7 +473,7 @@ public partial class Dzmj_Main : GameParent
 		{
         if (GUI.Button(new Rect(3,128, 88, 24), "", "quxiaotuoguan"))
         {
-			if(UIwindows.ShowUserInfo)
+			if(DZMJ_UIwindows.ShowUserInfo)
 			{
 				CancelTuoGuangHelp();
 			}

@@ -384,7 +384,7 @@ public partial class Dzmj_Main: GameParent {
 	///排序
 	/// 重新生成并排列当前玩家的手牌
 	/// </summary>
-	public void ShouPaiPaiXu(bool isChuPai)
+	public void ShouPaiPaiXu(bool isChuPai = false)
 	{
 		foreach (GameObject go in MyShouPai) {
 			// The overlay object is found by the tile's name, so it must be destroyed before or

@@ -92,7 +92,7 @@ public class GameUpdateEX : MonoBehaviour
     /// <summary>
     /// HTTP下载类
     /// </summary>
-    private WebClient loader = null;
+    private System.Net.WebClient loader = null;
 
     /// <summary>
     /// 信息提示窗体的位置
@@ -285,7 +285,7 @@ public class GameUpdateEX : MonoBehaviour
         try
         {
             DirectoryInfo info = new DirectoryInfo(Application.dataPath);
-            string configFileName = info.Parent.FullName+ "\\AppUpdate.config";
+            string configFileName = info.Parent.FullName+ "/AppUpdate.config";
             Common.Log("文件名：" + configFileName);
             FileStream fs = new FileStream(configFileName, System.IO.FileMode.Open, FileAccess.Read);
             StreamReader sr = new StreamReader(fs);
@@ -338,7 +338,7 @@ public class GameUpdateEX : MonoBehaviour
         }
         CurFileName = DownloadFileList[0].InnerText.Substring(DownloadFileList[0].InnerText.LastIndexOf('/') + 1);
         CurVer = int.Parse(DownloadFileList[0].GetAttribute("Ver"));
-        loader.DownloadFileAsync(new Uri(DownloadFileList[0].InnerText), application_dataPath + @"\temp\" + CurFileName + ".tmp");
+        loader.DownloadFileAsync(new Uri(DownloadFileList[0].InnerText), application_dataPath + "/temp/" + CurFileName + ".tmp");
         if (ssd_CallBack!=null) ssd_CallBack(CurFileName, AllFiles);
     }
 
@@ -390,7 +390,7 @@ public class GameUpdateEX : MonoBehaviour
         UpdateCompleted ucb, StartSingleDownload ssd,
         SingleDownloadCompleted sdc, OnSingleDownloadError osde)
     {
-        loader = new WebClient();
+        loader = new System.Net.WebClient();
         loader.DownloadProgressChanged += new DownloadProgressChangedEventHandler(OnDownloadProgressChanged);
         loader.DownloadFileCompleted += new AsyncCompletedEventHandler(OnDownloadFileCompleted);
 
@@ -459,8 +459,8 @@ public class GameUpdateEX : MonoBehaviour
             sdc_CallBack(CurFileName, CurVer);
 
             //更新完毕
-            FileInfo fi = new FileInfo(application_dataPath + @"\temp\" + CurFileName + ".tmp");
-            fi.CopyTo(application_dataPath + @"\update\" + CurFileName, true);
+            FileInfo fi = new FileInfo(application_dataPath + "/temp/" + CurFileName + ".tmp");
+            fi.CopyTo(application_dataPath + "/update/" + CurFileName, true);
             fi.Delete();
             DownloadFileList.RemoveAt(0);
 
@@ -472,7 +472,7 @@ public class GameUpdateEX : MonoBehaviour
                  Common.Log("scrPath:"+fileName+"___desPath:"+desPath);
                 Common.UnzipItem(fileName, desPath);
                 //删除该压缩包
-                File.Delete(application_dataPath + @"\update\" + CurFileName);
+                File.Delete(application_dataPath + "/update/" + CurFileName);
                
             }
             catch (Exception err)
@@ -501,7 +501,7 @@ public class GameUpdateEX : MonoBehaviour
             {
                 CurFileName = DownloadFileList[0].InnerText.Substring(DownloadFileList[0].InnerText.LastIndexOf('/') + 1);
                 CurVer = int.Parse(DownloadFileList[0].GetAttribute("Ver"));
-                loader.DownloadFileAsync(new Uri(DownloadFileList[0].InnerText), application_dataPath + @"\temp\" + CurFileName + ".tmp");//实际是下载到temp里面，完成后再转移到原来位置进行覆盖
+                loader.DownloadFileAsync(new Uri(DownloadFileList[0].InnerText), application_dataPath + "/temp/" + CurFileName + ".tmp");//实际是下载到temp里面，完成后再转移到原来位置进行覆盖
                 ssd_CallBack(CurFileName, AllFiles);
             }
             else if (uc_CallBack != null)
@@ -512,7 +512,7 @@ public class GameUpdateEX : MonoBehaviour
         else
         {
             //清除文件
-            File.Delete(application_dataPath + @"\temp\" + CurFileName + ".tmp");
+            File.Delete(application_dataPath + "/temp/" + CurFileName + ".tmp");
             CancelDownLoad();
         }
     }
@@ -559,7 +559,7 @@ public class GameUpdateEX : MonoBehaviour
 
         //建立应用程序数据目录
 
-        string dataDir = application_dataPath + @"\temp\";
+        string dataDir = application_dataPath + "/temp/";
         if (!Directory.Exists(dataDir))
         {
             Directory.CreateDirectory(dataDir);
@@ -567,7 +567,7 @@ public class GameUpdateEX : MonoBehaviour
 
         //建立应用程序更新包目录
 
-        dataDir = application_dataPath + @"\update\";
+        dataDir = application_dataPath + "/update/";
         if (!Directory.Exists(dataDir))
         {
             Directory.CreateDirectory(dataDir);

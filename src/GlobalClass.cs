@@ -33,7 +33,7 @@ public static partial class GlobalClass
     public static List<GameInfo> AllGamesInfo = new List<GameInfo>();
 
     /// <summary>Words not allowed in chat, separated by '|'.</summary>
-    public static string GameFilter = string.Empty;
+    public static string GameFilter = "操你|傻逼|他妈的";
 
     /// <summary>Which list the hall's right panel shows.</summary>
     public static RightNavState RNavState = RightNavState.ShowPlayerlist;

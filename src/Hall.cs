@@ -9,7 +9,7 @@ using UnityEngine;
 /// events of both connections come to this script (CommonParent sets the SFSEvent handlers), and
 /// login results are handed to the LoginClass while the login window is up.
 /// </summary>
-public class Hall : CommonParent
+public partial class Hall : CommonParent
 {
     #region 场景资源（场景里设置）
     /// <summary>Skin of the login window.</summary>
@@ -26,10 +26,15 @@ public class Hall : CommonParent
     private LoginClass login;
     /// <summary>True once logged in and InitData ran: the hall instead of the login window.</summary>
     private bool isInHall = false;
+    /// <summary>The hall's panels: friends and my info on the right, the announcement frame and the scroll bar.</summary>
+    private HallRightNavUI hrnav;
+    private AnnouncementFrameView announcementFrame;
+    private AnnouncementView announcementView;
 
     void Awake()
     {
         login = new LoginClass(this);
+        ReturnFromRoom();
     }
 
     void Update()
@@ -70,14 +75,14 @@ public class Hall : CommonParent
     public void InitData()
     {
         isInHall = true;
+        InitServices();
+        hrnav = new HallRightNavUI(false, this, HallClient);
+        announcementFrame = new AnnouncementFrameView();
+        announcementView = new AnnouncementView(GUI.skin);
+        StartCoroutine(announcementView.Chang());
         GlobalClass.CurrentHallState = CurrentState.GameSelect;
+        LoadCommonResources();
         Common.Log("进入大厅：" + GlobalClass.CurrentPlayer.NickName + " 金币：" + GlobalClass.CurrentPlayer.WalletMoney);
-    }
-
-    /// <summary>The chosen game is up to date: show its room list (room selection).</summary>
-    public void ShowRoomListEX()
-    {
-        GlobalClass.CurrentHallState = CurrentState.RoomSelect;
     }
 
     /// <summary>The game update was cancelled: back to game selection.</summary>
@@ -89,6 +94,7 @@ public class Hall : CommonParent
     /// <summary>The logged-in hall: who the player is, their money, and the rooms when a game is chosen.</summary>
     private void ShowHall()
     {
+        if (ShowServices()) return;     // the open shop covers the whole hall page
         UserInfo me = GlobalClass.CurrentPlayer;
         GUI.Label(new Rect(20, 20, 300, 24), "昵称：" + me.NickName);
         GUI.Label(new Rect(20, 48, 300, 24), "账号：" + me.Account);
@@ -96,14 +102,12 @@ public class Hall : CommonParent
         GUI.Label(new Rect(20, 104, 300, 24), "神奇币：" + me.ShenqiBi);
         GUI.Label(new Rect(20, 132, 300, 24), "奖券：" + me.JiangJuan);
         GUI.Label(new Rect(20, 160, 300, 24), "在线人数：" + GlobalClass.HallInfo.onlinePlayers);
-        if (GlobalClass.CurrentHallState == CurrentState.RoomSelect)
-        {
-            for (int i = 0; i < GlobalClass.RoomList.Count; i++)
-            {
-                RoomInfo room = GlobalClass.RoomList[i];
-                GUI.Label(new Rect(340, 20 + i * 28, 400, 24), room.RoomName + "  " + room.OnlineUser + "/" + room.Maxuser);
-            }
-        }
+        ShowGamesAndRooms();
+        UICommon.Default.ShowMyInfo(this);
+        hrnav.Show();
+        announcementFrame.show();
+        announcementView.show();
+        if (PrivateDialogBox != null) PrivateDialogBox.Show();
     }
     #endregion
 
@@ -116,7 +120,7 @@ public class Hall : CommonParent
         }
         else
         {
-            base.OnConnection(success, error);
+            OnRoomConnection(success, error);
         }
     }
 
@@ -125,6 +129,10 @@ public class Hall : CommonParent
         if (!isInHall)
         {
             login.OnLogin(success, name, error);
+        }
+        else
+        {
+            OnRoomLogin(success, error);
         }
     }
 

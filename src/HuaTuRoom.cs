@@ -1,10 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using Net.Cmd;
-using Common;
-using Common.Validator;
-using AssetsLoader;
+using static AssetsLoader;
 using System.Collections.Generic;
 
 //画图房间页面逻辑

@@ -1,9 +1,6 @@
 using UnityEngine;
-using MessageDialog = Bzw.Winform.Views.MessageDialog;
 using System.Collections.Generic;
-using Bzw.Winform.Views;
 using System;
-using Bzw.Winform.UIView;
 using System.Collections;
 
 /// <summary>
@@ -141,7 +138,7 @@ public class MagicJokerRoom : RoomParent {
                             int deskposition = -1;
                             for (int n = 0; n < 5; n++) {
                                 //没有玩家在该位置上坐
-                                if (!userList.Exists(delegate (UserInfo item) { return item.DeskIndex == n; })) {
+                                if (!userList.Exists(delegate (UserInfo item) { return (int)item.DeskIndex == n; })) {
                                     if (botList != null) {
                                         if (botList.Find(item => {
                                             return item.siteNum == n;
@@ -230,7 +227,7 @@ public class MagicJokerRoom : RoomParent {
                     // DeskIndex 0 to 4 picks one of five fixed seat spots around the desk image.
                     // Seat positions step 165 px per column and 188 px per row, while the desk
                     // image steps 164 px per column. Any other index is not drawn.
-                    switch (userinfo.DeskIndex)
+                    switch ((int)userinfo.DeskIndex)
                     {
                         //桌子右下角的2点钟位置玩家的头像，按钮，准备图标
                         case 0:

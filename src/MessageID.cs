@@ -82,6 +82,20 @@ public class MessageID
         UserOtherInfo = 420,
 
         // ---- MessageMainID.System: 商城 / 任务 ----
+        /// <summary>商城道具列表 (EShopPropList[])，登录后服务器推送</summary>
+        ReceiveShopPropList = 501,
+        /// <summary>我的未使用道具 (EShopPropList[])，请求 200/503</summary>
+        ReceiveMyProps = 503,
+        /// <summary>我正在使用的道具 (MyUsingItemList[])</summary>
+        ReceiveMyUsingProps = 504,
+        /// <summary>使用道具结果 (byte: 1 成功)，请求 200/507</summary>
+        UseItemResult = 507,
+        /// <summary>购买结果 (ShopResult)，请求 200/509</summary>
+        BuyItemResult = 509,
+        /// <summary>赠送结果 (ShopResult)，请求 200/511</summary>
+        PresentItemResult = 511,
+        /// <summary>取消使用结果 (byte: 1 成功)，请求 200/513</summary>
+        CancelItemResult = 513,
         /// <summary>收到赠送的道具 (ReceivedPresent)</summary>
         ReceivePresent = 512,
         /// <summary>道具数量 (GetPropNumResult)，请求 200/515</summary>

@@ -633,6 +633,13 @@ public static class MessageStruct
 
     #region 商城 / 道具
 
+    /// <summary>购买 / 赠送的结果：1 成功，2 余额不足，3 不支持该货币，4 账号不存在，5 性别不符，6 游戏中。</summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode, Pack = 1)]
+    public struct ShopResult
+    {
+        public byte result;
+    }
+
     /// <summary>商城里的一种道具。价格单位：金币；sq* 为神奇币×10。</summary>
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode, Pack = 1)]
     public struct EShopPropList

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using GameMessage;
-using GameMessage.Room.JoinDesk.Result;
 /// <summary>
 /// Room screen for this game: asks to join a desk, then on success loads the game's bundle
 /// resources before switching scenes, or else queues a message saying why the join failed.
@@ -83,9 +81,9 @@ public class YbhsRoom : RoomParent
             MBSresult.MsgType = MsgDialogType.Infomation;
             if (resultMessage.result == (int)RoomDeskID.JoinDeskError.黑名单)
                 MBSresult.Msg = "对不起，本桌有玩家将您加入了黑名单，请选择其它桌就座。";
-            else if (resultMessage.result == (int)RoomDeskID.JoinDeskError.金币限制)
+            else if (resultMessage.result == (int)RoomDeskID.JoinDeskError.您的金币不足房主设置的金币限制)
                 MBSresult.Msg = "您的金币少于" + deskInfo.moneylimi + "金币,无法参与游戏！";
-            else if (resultMessage.result == (int)RoomDeskID.JoinDeskError.同桌相同IP)
+            else if (resultMessage.result == (int)RoomDeskID.JoinDeskError.IP相同)
                 MBSresult.Msg = "此桌已有相同IP玩家，请选择其他游戏桌！";
             else
                 MBSresult.Msg = result.ToString();

@@ -1508,6 +1508,26 @@ namespace MagicJoker
             base.UpdateSingleInfo(message);
         }
 
+        // The room's chat and laba messages go to this scene's chat window (GameParent writes to PublicChat, which
+        // this scene does not have), as the other games' main scripts do with their own chat.
+        public override void RoomGeneralMsg(object message)
+        {
+            MessageStruct.ChatMessageResult result = DataParse.AnalysisData<MessageStruct.ChatMessageResult>((byte[])message);
+            PublicMJoker_Chat.AddPublicChatMessage(new string(result.loginname).Trim('\0'), new string(result.msg).Trim('\0'));
+        }
+
+        public override void RoomSpeakerMsg(object message)
+        {
+            MessageStruct.ChatMessage result = DataParse.AnalysisData<MessageStruct.ChatMessage>((byte[])message);
+            PublicMJoker_Chat.AddLabaMessage(new string(result.loginname).Trim('\0'), new string(result.msg).Trim('\0'));
+        }
+
+        public override void BigLabaMessage(object message)
+        {
+            MessageStruct.ChatMessage result = DataParse.AnalysisData<MessageStruct.ChatMessage>((byte[])message);
+            PublicMJoker_Chat.AddLabaMessage(new string(result.loginname).Trim('\0'), new string(result.msg).Trim('\0'));
+        }
+
         void RemovePutCards()
         {
             Debug.Log("RemovePutCards");

@@ -51,13 +51,51 @@ namespace UnityEngine
         {
             name = Path.GetFileNameWithoutExtension(url.TrimEnd('/'));
             defaultType = TypeFromBundleName(name.ToLowerInvariant());
+            string asset = null;
             foreach (var raw in listing.Split('\n'))
             {
                 string line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
+                if (char.IsWhiteSpace(raw[0]) && asset != null)
+                {
+                    // an indented line: a child object of the prefab above, `Name [@Tag] [: Component, ...]`
+                    children[asset].Add(raw.TrimEnd('\r'));
+                    continue;
+                }
                 int sp = line.LastIndexOf(' ');
                 Type t = sp > 0 ? EngineType(line.Substring(sp + 1)) : null;
-                assets[t != null ? line.Substring(0, sp).Trim() : line] = t;
+                asset = t != null ? line.Substring(0, sp).Trim() : line;
+                assets[asset] = t;
+                children[asset] = new List<string>();
+            }
+        }
+
+        readonly Dictionary<string, List<string>> children = new Dictionary<string, List<string>>();
+
+        // The prefab's listed children, indented under their parents, each a blank object with its listed tag and components.
+        static void BuildChildren(GameObject root, List<string> lines)
+        {
+            var stack = new List<(int indent, Transform t)>();
+            foreach (var raw in lines)
+            {
+                int indent = raw.Length - raw.TrimStart().Length;
+                string line = raw.Trim(), comps = null, tag = null;
+                int colon = line.IndexOf(':');
+                if (colon >= 0) { comps = line.Substring(colon + 1); line = line.Substring(0, colon).Trim(); }
+                int at = line.IndexOf(" @");
+                if (at >= 0) { tag = line.Substring(at + 2).Trim(); line = line.Substring(0, at).Trim(); }
+                while (stack.Count > 0 && stack[stack.Count - 1].indent >= indent) stack.RemoveAt(stack.Count - 1);
+                Transform parent = stack.Count > 0 ? stack[stack.Count - 1].t : root.transform;
+                Transform child = EngineHost.BlankChild(parent, line);
+                if (tag != null) child.gameObject.tag = tag;
+                stack.Add((indent, child));
+                if (comps == null) continue;
+                foreach (var c in comps.Split(',').Select(x => x.Trim()).Where(x => x.Length > 0))
+                {
+                    Type ct = EngineType(c);
+                    if (ct != null && typeof(Component).IsAssignableFrom(ct) && child.gameObject.GetComponent(ct) == null) child.gameObject.AddComponent(ct);
+                    else if (ct == null) Debug.LogWarning("bundle prefab " + root.name + ": no component type " + c);
+                }
             }
         }
 
@@ -79,7 +117,11 @@ namespace UnityEngine
             if (!Contains(name)) return null;
             Type t = type != null && type != typeof(Object) ? type : assets[name] ?? defaultType;
             string key = name + "|" + t.FullName;
-            if (!loaded.TryGetValue(key, out var o)) loaded[key] = o = EngineHost.Blank(t, name);
+            if (!loaded.TryGetValue(key, out var o))
+            {
+                loaded[key] = o = EngineHost.Blank(t, name);
+                if (o is GameObject go && children[name].Count > 0) BuildChildren(go, children[name]);
+            }
             return o as Object;
         }
     }

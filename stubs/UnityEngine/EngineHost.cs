@@ -98,7 +98,7 @@ namespace UnityEngine
         public static void Reset()
         {
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); pendingOps.Clear();
-            pendingLoad = null; CurrentScene = "";
+            pendingLoad = null; CurrentScene = ""; heldWakes = null;
             Application.loadedLevelName = ""; Application.quitRequested = false;
             Time.Reset(); Input.Reset(); Screen.Reset();
             GuiRecorder.Reset();
@@ -180,8 +180,24 @@ namespace UnityEngine
             if (mb.gameObject.activeInHierarchy) Wake(mb);
         }
 
+        static List<MonoBehaviour> heldWakes;
+
+        /// <summary>While a scene loads: objects become active without their scripts waking; ReleaseWakes then runs
+        /// every Awake/OnEnable in order, once the whole scene is in place (as a loaded scene wakes).</summary>
+        public static void HoldWakes() => heldWakes = heldWakes ?? new List<MonoBehaviour>();
+
+        public static void ReleaseWakes()
+        {
+            var held = heldWakes;
+            heldWakes = null;
+            if (held == null) return;
+            foreach (var mb in held)
+                if (!mb.destroyed && mb.gameObject.activeInHierarchy) Wake(mb);
+        }
+
         static void Wake(MonoBehaviour mb)
         {
+            if (heldWakes != null) { if (!heldWakes.Contains(mb)) heldWakes.Add(mb); return; }
             if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake"); }
             if (mb.enabled && !mb.enabledCalled && !mb.destroyed && mb.gameObject.activeInHierarchy)
             {

@@ -54,7 +54,8 @@ namespace UnityEngine
         /// <summary>Field indexes / control names the last pass typed into.</summary>
         public static List<string> LastTypesMissed { get; } = new List<string>();
 
-        public static void Click(string textOrImageOrStyleName) { pendingClick = textOrImageOrStyleName; }
+        public static void Click(string textOrImageOrStyleName, int mouseButton = 0) { pendingClick = textOrImageOrStyleName; pendingButton = mouseButton; }
+        static int pendingButton;
         public static void Type(int fieldIndex, string text) { pendingTypes[fieldIndex] = text; }
         /// <summary>Types into the field drawn after GUI.SetNextControlName(controlName).</summary>
         public static void Type(string controlName, string text) { pendingNamedTypes[controlName] = text; }
@@ -79,7 +80,8 @@ namespace UnityEngine
             activeClick = pendingClick; pendingClick = null;
             activeTypes.Clear(); foreach (var kv in pendingTypes) activeTypes[kv.Key] = kv.Value; pendingTypes.Clear();
             activeNamedTypes.Clear(); foreach (var kv in pendingNamedTypes) activeNamedTypes[kv.Key] = kv.Value; pendingNamedTypes.Clear();
-            var e = new Event { type = EventType.Layout };
+            var e = new Event { type = EventType.Layout, button = activeClick != null ? pendingButton : 0 };
+            pendingButton = 0;
             if (pendingKey.HasValue)
             {
                 e.type = EventType.KeyDown;

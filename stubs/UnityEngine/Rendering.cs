@@ -7,8 +7,21 @@ namespace UnityEngine
     {
         Material _material;
         public bool enabled { get; set; } = true;
-        /// <summary>Never null: a renderer without one gets a blank material named after its object.</summary>
-        public Material material { get => _material ?? (_material = new Material { name = owner?.name ?? "" }); set => _material = value; }
+        /// <summary>Never null: a renderer without one gets a blank material named after its object; on a placeholder
+        /// (missing art) the material also holds a blank texture named after the object, as the art's would.</summary>
+        public Material material
+        {
+            get
+            {
+                if (_material == null)
+                {
+                    _material = new Material { name = owner?.name ?? "" };
+                    if (owner != null && owner.placeholder) _material.mainTexture = new Texture2D(2, 2) { name = owner.name };
+                }
+                return _material;
+            }
+            set => _material = value;
+        }
         public Material sharedMaterial { get => material; set => material = value; }
         public Material[] materials { get => new[] { material }; set => _material = value != null && value.Length > 0 ? value[0] : null; }
         internal override void ResetForCopy(GameObject go) { base.ResetForCopy(go); if (_material != null) _material = (Material)_material.ShallowCopy(); }

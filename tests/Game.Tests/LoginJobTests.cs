@@ -30,7 +30,10 @@ public class LoginJobTests
     [Fact]
     public void ARememberedLoginFillsTheFieldsAtTheNextStart()
     {
-        var run = PlayerRun.Script("login-remembered.txt");
-        Assert.True(run.Code == 0, run.Output);
+        string prefs = System.IO.Path.GetTempFileName();
+        var first = PlayerRun.Script("login-remember.txt", prefs);
+        Assert.True(first.Code == 0, first.Output);
+        var next = PlayerRun.Script("login-remembered.txt", prefs);
+        Assert.True(next.Code == 0, next.Output);
     }
 }

@@ -19,14 +19,14 @@ public static class PlayerRun
     }
 
     /// <summary>Runs the script; returns the player's exit code (0 = every `expect` held) and what the program printed.</summary>
-    public static (int Code, string Output) Script(string name)
+    public static (int Code, string Output) Script(string name, string prefsPath = null)
     {
         string root = RepoRoot;
         Directory.SetCurrentDirectory(root);
         foreach (var type in typeof(GlobalClass).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
             if (type.TypeInitializer != null && type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Any(f => !f.IsLiteral))
                 type.TypeInitializer.Invoke(null, null);
-        int code = Program.Run(Path.Combine(root, "player", "scripts", name), null);
+        int code = Program.Run(Path.Combine(root, "player", "scripts", name), prefsPath);
         return (code, Program.ProgramOutput);
     }
 }

@@ -1,0 +1,174 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Issue 4: from the hall into a game. One test a job (each runs a player script from the start: log in, choose a game
+// and a room, take a desk; the script's `expect` lines check what the GUI shows, the test the log), then the rules those jobs rest on: the desk data parsed into GlobalClass.RoomDeskList and
+// kept up to date by UpdateSigleDesk, the refusals of RoomDeskID.JoinDeskError, and the hall's room list.
+[Collection("Engine")]
+public class RoomsJobTests
+{
+    static void Ok((int Code, string Output) run, params string[] lines)
+    {
+        Assert.True(run.Code == 0, run.Output);
+        foreach (string line in lines)
+            Assert.Contains(line, run.Output);
+    }
+
+    [Fact]
+    public void DoudizhuRoomIsReachedThroughTheHallAndADeskLeadsToDdzMain()
+    {
+        Ok(PlayerRun.Script("rooms-ddz.txt"), "connect 127.0.0.1:9411", "进入房间场景：DdzRoom", "桌子列表：3 张", "跳转游戏场景");
+    }
+
+    [Fact]
+    public void AMahjongRoomListsItsDesksAndAFreeDeskLeadsToYbmjMain()
+    {
+        Ok(PlayerRun.Script("rooms-ybmj.txt"), "进入房间场景：YbmjRoom", "请求入桌：桌子1 座位0", "加入桌子结果：50__桌子ID:1", "=======majiang ===跳转游戏场景====");
+    }
+
+    [Fact]
+    public void TheHuaTuRoomReadsItsTwoSeatDesksAndLeadsToHuaTuMain()
+    {
+        Ok(PlayerRun.Script("rooms-huatu.txt"), "进入房间场景：HuaTuRoom", "画图入桌结果：成功坐下", "=======huatu ===跳转游戏场景====");
+    }
+
+    [Fact]
+    public void QuickJoinLetsTheServerChooseTheDesk()
+    {
+        Ok(PlayerRun.Script("rooms-quickjoin.txt"), "请求入桌：桌子0 座位0 (快速加入)", "跳转游戏场景");
+    }
+
+    [Fact]
+    public void APasswordDeskAsksForThePasswordAndAWrongOneIsRefused()
+    {
+        Ok(PlayerRun.Script("rooms-password.txt"), "加入桌子结果：54__桌子ID:0", "加入桌子结果：50__桌子ID:0", "=======majiang ===跳转游戏场景====");
+    }
+
+    [Fact]
+    public void ARefusedSeatShowsTheServersReason()
+    {
+        Ok(PlayerRun.Script("rooms-refused.txt"), "请求入桌：桌子0 座位0");
+    }
+
+    [Fact]
+    public void BackToTheHallClosesTheRoomConnectionAndShowsTheRoomsAgain()
+    {
+        Ok(PlayerRun.Script("rooms-back.txt"), "[sent] logout", "[sent] disconnect", "房间列表：1 个房间");
+    }
+
+    // ---- the rules ----
+
+    /// <summary>A room scene without its Awake (no connection, no panels): the handlers under test only.</summary>
+    public class BareRoom : RoomParent
+    {
+        public override void Awake() { }
+        public bool Joining => IsJoinDeskIng;
+        public void StartJoin() => IsJoinDeskIng = true;
+    }
+
+    static MessageStruct.PlayerList Player(int id, string nick) =>
+        new MessageStruct.PlayerList { userId = id, userNick = DataParse.InitCharArray(nick.ToCharArray(), 32, '\0'), username = DataParse.InitCharArray(nick.ToCharArray(), 32, '\0') };
+
+    static MessageStruct.DeskInfo Desk(int id, string players = "", byte pwd = 0, byte status = 0) =>
+        new MessageStruct.DeskInfo { deskId = id, deskPwd = pwd, deskStatus = status, deskPlayersInfo = DataParse.InitCharArray(players.ToCharArray(), 128, '\0') };
+
+    static byte[] Bytes<T>(params T[] items) where T : struct => items.SelectMany(i => DataParse.DataPackage(i)).ToArray();
+
+    static T Fresh<T>() where T : Component
+    {
+        EngineHost.Reset();
+        GlobalClass.RoomDeskList.Clear();
+        GlobalClass.RoomUsersList.Clear();
+        GlobalClass.OtherUsersInRoom.Clear();
+        GlobalClass.IsReconnect = false;
+        GlobalClass.CurrentPlayer = new UserInfo { UserID = 7 };
+        GlobalClass.CurrenDeskInfo = new ClientDeskInfo(4);
+        GlobalClass.MsgBox = new MessageDialog(100);
+        return new GameObject("room").AddComponent<T>();
+    }
+
+    [Fact]
+    public void DeskDataSeatsTheRoomsUsersByTheirSeatAndReadyState()
+    {
+        var room = Fresh<BareRoom>();
+        room.RoomUserList(Bytes(Player(7, "me"), Player(8, "east")));
+        // "seat,userId,state;": user 8 ready (3) at seat 2 of desk 1; user 99 is not in the room and is left out
+        room.RoomDeskInfo(Bytes(Desk(0), Desk(1, "2,8,3;0,99,1;", pwd: 1, status: 1)));
+
+        Assert.Equal(new[] { 0, 1 }, GlobalClass.RoomDeskList.Select(d => d.DeskID));
+        ClientDeskInfo desk = GlobalClass.RoomDeskList[1];
+        Assert.Equal((byte)1, desk.deskPwd);
+        Assert.Equal((byte)1, desk.deskStatus);
+        Assert.Null(desk.UserList[0]);
+        UserInfo east = desk.UserList[2];
+        Assert.Equal(8, east.UserID);
+        Assert.Equal(1, east.DeskNumber);
+        Assert.True(east.IsReady);
+        Assert.Equal(DeskPosition.Two, east.DeskIndex);
+        Assert.All(GlobalClass.RoomDeskList[0].UserList, Assert.Null);
+    }
+
+    [Fact]
+    public void ASingleDeskUpdateSeatsOrUnseatsOnePlayerAndStationMinusOneOnlyChangesTheDesk()
+    {
+        var room = Fresh<BareRoom>();
+        room.RoomUserList(Bytes(Player(7, "me"), Player(8, "east")));
+        room.RoomDeskInfo(Bytes(Desk(0), Desk(1)));
+
+        room.UpdateSigleDesk(Bytes(new MessageStruct.OnePersonDeskInfo { deskId = 1, userId = 8, station = 3, userState = (byte)PlayerState.USER_ARGEE }));
+        Assert.Equal(8, GlobalClass.RoomDeskList[1].UserList[3].UserID);
+        Assert.True(GlobalClass.RoomUsersList.Single(u => u.UserID == 8).IsReady);
+
+        room.UpdateSigleDesk(Bytes(new MessageStruct.OnePersonDeskInfo { deskId = 1, station = -1, deskStatus = 1, deskPwd = 1 }));
+        Assert.Equal((byte)1, GlobalClass.RoomDeskList[1].deskStatus);
+        Assert.NotNull(GlobalClass.RoomDeskList[1].UserList[3]);
+
+        room.UpdateSigleDesk(Bytes(new MessageStruct.OnePersonDeskInfo { deskId = 1, userId = 8, station = 3, userState = (byte)PlayerState.USER_LOOK_STATE }));
+        Assert.Null(GlobalClass.RoomDeskList[1].UserList[3]);
+        Assert.Equal(-1, GlobalClass.RoomUsersList.Single(u => u.UserID == 8).DeskNumber);
+    }
+
+    public class BareDoudizhuRoom : DoudizhuRoom
+    {
+        public override void Awake() { }
+        public bool Joining => IsJoinDeskIng;
+        public void StartJoin() => IsJoinDeskIng = true;
+    }
+
+    public class BareYbmjRoom : YBMJRoom
+    {
+        public override void Awake() { }
+        public bool Joining => IsJoinDeskIng;
+        public void StartJoin() => IsJoinDeskIng = true;
+    }
+
+    static string Refusal(System.Action<byte[]> joinDeskResult, int result, int deskId = 0)
+    {
+        GlobalClass.MsgBox = new MessageDialog(100);
+        joinDeskResult(Bytes(new MessageStruct.JoinGameDeskResult { result = result, deskId = deskId }));
+        var buffer = (List<MessageBufferStruct>)typeof(MessageDialog).GetField("MessageBuffer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(GlobalClass.MsgBox);
+        return buffer.Single().Msg;
+    }
+
+    [Fact]
+    public void ARefusedJoinShowsItsReasonAndLetsThePlayerTryAgain()
+    {
+        var ddz = Fresh<BareDoudizhuRoom>();
+        GlobalClass.RoomDeskList.Add(new ClientDeskInfo(0, 0, 0, 50000, 4));
+        ddz.StartJoin();
+        Assert.Equal("此桌已有相同IP玩家，请选择其他游戏桌！", Refusal(ddz.JoinDeskResult, (int)RoomDeskID.JoinDeskError.IP相同));
+        Assert.False(ddz.Joining);
+        Assert.Equal("对不起，本桌有玩家将您加入了黑名单，请选择其它桌就座。", Refusal(ddz.JoinDeskResult, (int)RoomDeskID.JoinDeskError.黑名单));
+        // codes without a sentence of their own show the error's name
+        Assert.Equal("该桌游戏玩家已满", Refusal(ddz.JoinDeskResult, (int)RoomDeskID.JoinDeskError.该桌游戏玩家已满));
+
+        // the mahjong room tells the desk's money limit in units of 10000
+        var ybmj = Fresh<BareYbmjRoom>();
+        GlobalClass.RoomDeskList.Add(new ClientDeskInfo(0, 0, 0, 50000, 4));
+        ybmj.StartJoin();
+        Assert.Equal("您的金币少于5万,无法参与游戏！", Refusal(ybmj.JoinDeskResult, (int)RoomDeskID.JoinDeskError.您的金币不足房主设置的金币限制));
+        Assert.False(ybmj.Joining);
+    }
+}

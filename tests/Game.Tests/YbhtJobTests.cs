@@ -1,0 +1,38 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>The HuaTu (YBHT_Main) jobs of issue 9, each run from the hall on its player script.</summary>
+[Collection("Engine")]
+public class YbhtJobTests
+{
+    static int Count(string output, string text) => Regex.Matches(output, Regex.Escape(text)).Count;
+
+    [Fact]
+    public void SeatedReadyAndDealtTheHandAndTableAreDrawnAndTheFlipDecidesTheLeader()
+    {
+        var run = PlayerRun.Script("ybht-deal.txt");
+        Assert.True(run.Code == 0, run.Output);
+        Assert.Contains("========FaPaiAni=====20====FaPaiAni====45;49;53;57;61;65;69;73;77;81;", run.Output);
+        // refused: one ready and one opening flip only
+        Assert.Equal(1, Count(run.Output, "main=301 assistant=54 "));
+        Assert.Equal(1, Count(run.Output, "main=302 assistant=3001 "));
+    }
+
+    [Fact]
+    public void PlayACardOntoItsMonthsPileSeeTheRivalsMoveAndTrustee()
+    {
+        var run = PlayerRun.Script("ybht-play.txt");
+        Assert.True(run.Code == 0, run.Output);
+        // refused: no tap out of turn nor while trustee is on sends a card
+        Assert.Equal(1, Count(run.Output, "main=302 assistant=3003 "));
+    }
+
+    [Fact]
+    public void GoStopSettlementNextRoundAndLeave()
+    {
+        var run = PlayerRun.Script("ybht-settle.txt");
+        Assert.True(run.Code == 0, run.Output);
+        Assert.Contains("[UILabel jiesuanjinbilabel] 6分  X  2倍  X 10  = 700金币", run.Output);
+        Assert.Equal(1, Count(run.Output, "main=302 assistant=3016 "));
+    }
+}
