@@ -242,7 +242,9 @@ namespace Player
                 assistant = BitConverter.ToInt32(bytes, 8);
             }
             string note = size == bytes.Length ? "" : $" (head says size {size})";
-            return $"main={main} assistant={assistant} body={bytes.Length - HeadSize} bytes{note}";
+            string hex = bytes.Length - HeadSize > 0 && bytes.Length - HeadSize <= 64
+                ? ": " + BitConverter.ToString(bytes, HeadSize).Replace('-', ' ') : "";
+            return $"main={main} assistant={assistant} body={bytes.Length - HeadSize} bytes{note}{hex}";
         }
 
         static int Get(object boxed, Type t, string field)

@@ -23,9 +23,11 @@ Script commands, one a line (# starts a comment):
   type N TEXT                the next pass's N-th text/password field (0-based; or the name given by SetNextControlName) gets TEXT; one frame
   key KEYNAME                a KeyCode (Return, Escape, A...) is pressed: Event.current KeyDown in the GUI pass, Input.GetKeyDown; one frame
   clickobj NAME              an active GameObject gets OnPress(true), OnMouseDown, OnPress(false), OnMouseUp, OnMouseUpAsButton, OnClick
-  send OBJ METHOD [ARG]      SendMessage to an active object, as the scene's wiring (NGUI notify, animation event) would;
+  send OBJ METHOD [ARG|@PATH] SendMessage to an active object, as the scene's wiring (NGUI notify, animation event) would;
                              OBJ with spaces: `send UI Root | Method`; one frame
   http serve HOST PORT FOLDER   the update server stand-in serves FOLDER's files over http on HOST:PORT (127.0.0.1 only)
+  objects NAME               print the active children of the active object NAME (texture, text); expect searches them too
+  show PATH                  print the NGUI widgets (sprite names, label texts, panels) and colliders on PATH and its children
   gui                        print the last GUI pass (and the text of active NGUI labels)
   prefs PATH                 the PlayerPrefs file (a run starts with a fresh empty one)
   server listen HOST PORT    the game server accepts connections there
@@ -160,7 +162,14 @@ Script commands, one a line (# starts a comment):
                 string method = Word(after, out string arg);
                 var go = GameObject.Find(obj);
                 if (go == null) { Output.Say($"[player] send: no active object {obj}"); return 2; }
-                if (arg.Length > 0) go.SendMessage(method, arg, SendMessageOptions.RequireReceiver);
+                if (arg.StartsWith("@"))
+                {
+                    // `@PATH`: the object at PATH is the argument (an NGUI button message passes its own object)
+                    var argObject = GameObject.Find(arg.Substring(1));
+                    if (argObject == null) { Output.Say($"[player] send: no active object {arg.Substring(1)}"); return 2; }
+                    go.SendMessage(method, argObject, SendMessageOptions.RequireReceiver);
+                }
+                else if (arg.Length > 0) go.SendMessage(method, arg, SendMessageOptions.RequireReceiver);
                 else go.SendMessage(method, SendMessageOptions.RequireReceiver);
                 return Frames(1);
             }
@@ -171,6 +180,22 @@ Script commands, one a line (# starts a comment):
                 if (a.Length != 4 || a[0] != "serve") { Output.Say("[player] usage: http serve HOST PORT FOLDER"); return 2; }
                 string folder = Path.IsPathRooted(a[3]) ? a[3] : Directory.Exists(Path.Combine(scriptDir, a[3])) ? Path.Combine(scriptDir, a[3]) : Path.GetFullPath(a[3]);
                 HttpFolderServerStandIn.HttpFolderServer.Start(a[1], int.Parse(a[2]), folder);
+                return -1;
+            }
+            case "objects":
+            {
+                var go = GameObject.Find(rest);
+                if (go == null) { Output.Say($"[player] objects: no active object {rest}"); return 2; }
+                objectLines = ObjectLines(go.transform, "  ");
+                foreach (var l in objectLines) Output.Say(l);
+                return -1;
+            }
+            case "show":
+            {
+                var go = GameObject.Find(rest);
+                if (go == null) { Output.Say($"[player] show: no active object {rest}"); return 2; }
+                objectLines = WidgetLines(go.transform, rest);
+                foreach (var l in objectLines) Output.Say(l);
                 return -1;
             }
             case "clickobj":
@@ -186,7 +211,7 @@ Script commands, one a line (# starts a comment):
                 Server(rest);
                 return -1;
             case "expect":
-                if (Output.Seen(rest) || GuiLines().Any(l => l.Contains(rest)))
+                if (Output.Seen(rest) || GuiLines().Any(l => l.Contains(rest)) || objectLines.Any(l => l.Contains(rest)))
                 {
                     Output.Say($"[expect] ok: {rest}");
                     return -1;
@@ -236,12 +261,56 @@ Script commands, one a line (# starts a comment):
     }
 
     // ------------------------------------------------------------------ objects
+    static List<string> objectLines = new List<string>();
+
+    /// <summary>The active children of an object, indented, with their texture and text when they show one.</summary>
+    static List<string> ObjectLines(Transform t, string indent)
+    {
+        var lines = new List<string>();
+        foreach (Transform child in t)
+        {
+            if (!child.gameObject.activeSelf) continue;
+            string line = indent + "[obj] " + child.name;
+            var r = Own<Renderer>(child);
+            if (r != null && r.material.mainTexture != null) line += " tex=" + r.material.mainTexture.name;
+            var tm = Own<TextMesh>(child);
+            var st = Own<SpriteText>(child);
+            string text = tm != null ? tm.text : st != null ? st.Text : null;
+            if (!string.IsNullOrEmpty(text)) line += " text=" + text.Replace("\n", "\\n");
+            lines.Add(line);
+            lines.AddRange(ObjectLines(child, indent + "  "));
+        }
+        return lines;
+    }
+
+    /// <summary>A component the object holds (looking does not create one, even on a placeholder).</summary>
+    static T Own<T>(Transform t) where T : Component =>
+        t.GetComponentsInChildren<T>(true).FirstOrDefault(c => c.transform == t);
+
+    /// <summary>The NGUI widgets on an object and its active children: sprite names, label texts, panels, colliders.</summary>
+    static List<string> WidgetLines(Transform t, string path)
+    {
+        var lines = new List<string>();
+        string on(bool b) => b ? "on" : "off";
+        var sprite = Own<UISprite>(t);
+        if (sprite != null) lines.Add($"  [show] {path}: UISprite {sprite.spriteName} {on(sprite.enabled)}");
+        var label = Own<UILabel>(t);
+        if (label != null) lines.Add($"  [show] {path}: UILabel \"{label.text}\" {on(label.enabled)}");
+        var panel = Own<UIPanel>(t);
+        if (panel != null) lines.Add($"  [show] {path}: UIPanel {on(panel.enabled)}");
+        var collider = Own<Collider>(t);
+        if (collider != null) lines.Add($"  [show] {path}: collider {on(collider.enabled)}");
+        foreach (Transform child in t)
+            if (child.gameObject.activeSelf) lines.AddRange(WidgetLines(child, path + "/" + child.name));
+        return lines;
+    }
+
     static void ClickObject(string name)
     {
         var go = GameObject.Find(name);
         if (go == null) { Output.Say($"[player] clickobj: no active object named {name}"); return; }
         // the mouse reaches an object only through an enabled collider (the raycast's hit)
-        var collider = go.GetComponent<Collider>();
+        var collider = Own<Collider>(go.transform);
         if (collider != null && !collider.enabled) { Output.Say($"[player] clickobj: {name} has its collider disabled, not clicked"); return; }
         // What the engine (OnMouse*) and NGUI's camera (OnPress/OnClick, which also runs UIEventListener.onClick) send.
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);

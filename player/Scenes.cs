@@ -124,6 +124,8 @@ namespace Player
                 foreach (var spec in SplitTop(comps).Where(x => x.Length > 0))
                 {
                     string c = Spec(spec, out var sets);
+                    bool off = c.StartsWith("-");     // `-Name`: the component's checkbox is off in the scene
+                    if (off) { c = c.Substring(1); sets["enabled"] = "false"; }
                     Type t = GameTypes.Behaviour(c) ?? EngineType(c);
                     if (t == null) { Output.Say($"[player] {path}:{n}: no component type {c}, skipped"); continue; }
                     if (typeof(MonoBehaviour).IsAssignableFrom(t) && t.Assembly != typeof(GameObject).Assembly)
@@ -133,7 +135,11 @@ namespace Player
                         scripts.Add(mb);
                         settings[mb] = sets;
                     }
-                    else if (go.GetComponent(t) == null) go.AddComponent(t);
+                    else
+                    {
+                        var comp = go.GetComponent(t) ?? go.AddComponent(t);
+                        if (sets.Count > 0) SetFields(comp, sets);
+                    }
                 }
             }
         }
@@ -171,9 +177,14 @@ namespace Player
             foreach (var kv in sets)
             {
                 var f = script.GetType().GetField(kv.Key, BindingFlags.Instance | BindingFlags.Public);
-                if (f == null) { Output.Say($"[player] {script.GetType().Name} has no public field {kv.Key}"); continue; }
-                f.SetValue(script, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv.Value)
-                    : Convert.ChangeType(kv.Value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                var prop = f == null ? script.GetType().GetProperty(kv.Key, BindingFlags.Instance | BindingFlags.Public) : null;
+                Type type = f?.FieldType ?? (prop != null && prop.CanWrite ? prop.PropertyType : null);
+                if (type == null) { Output.Say($"[player] {script.GetType().Name} has no public field {kv.Key}"); continue; }
+                // `=null`: a reference the scene left empty (not given a blank)
+                object value = kv.Value == "null" && !type.IsValueType ? null
+                    : type.IsEnum ? Enum.Parse(type, kv.Value)
+                    : Convert.ChangeType(kv.Value, type, System.Globalization.CultureInfo.InvariantCulture);
+                if (f != null) f.SetValue(script, value); else prop.SetValue(script, value);
             }
         }
 

@@ -91,6 +91,17 @@ public partial class Hall
     /// <summary>The chosen game is up to date: ask the hall server for its rooms and show the room list.</summary>
     public void ShowRoomListEX()
     {
+        // A game chosen through the update check (SelectGame) is named by its GameID name or number.
+        int id;
+        GameID named;
+        if (int.TryParse(SelectedGameID, out id))
+        {
+            selectedGameID = id;
+        }
+        else if (Enum.TryParse(SelectedGameID, out named))
+        {
+            selectedGameID = (int)named;
+        }
         GlobalClass.CurrentHallState = CurrentState.RoomSelect;
         GlobalClass.RoomList.Clear();
         MessageStruct.GameList gl = new MessageStruct.GameList();
@@ -142,6 +153,7 @@ public partial class Hall
                 if (GUI.Button(new Rect(340, 20 + i * 34, 160, 30), HallGames[i].Name))
                 {
                     selectedGameID = HallGames[i].ID;
+                    SelectedGameID = string.Empty;
                     ShowRoomListEX();
                 }
             }

@@ -30,6 +30,7 @@ public partial class Hall : CommonParent
     private HallRightNavUI hrnav;
     private AnnouncementFrameView announcementFrame;
     private AnnouncementView announcementView;
+    private AdvertisementView adView;
 
     void Awake()
     {
@@ -80,6 +81,7 @@ public partial class Hall : CommonParent
         announcementFrame = new AnnouncementFrameView();
         announcementView = new AnnouncementView(GUI.skin);
         StartCoroutine(announcementView.Chang());
+        adView = new AdvertisementView();
         GlobalClass.CurrentHallState = CurrentState.GameSelect;
         LoadCommonResources();
         Common.Log("进入大厅：" + GlobalClass.CurrentPlayer.NickName + " 金币：" + GlobalClass.CurrentPlayer.WalletMoney);
@@ -107,6 +109,7 @@ public partial class Hall : CommonParent
         hrnav.Show();
         announcementFrame.show();
         announcementView.show();
+        adView.show();
         if (PrivateDialogBox != null) PrivateDialogBox.Show();
     }
     #endregion

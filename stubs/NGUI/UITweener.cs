@@ -28,6 +28,8 @@ public abstract class UITweener : MonoBehaviour
     public float duration = 1f;
     /// <summary>Run once each time a Once tween reaches its end.</summary>
     public List<EventDelegate> onFinished = new List<EventDelegate>();
+    /// <summary>The tween whose finished callbacks are running.</summary>
+    public static UITweener current;
     /// <summary>NGUI's older finish message: sent to an event receiver object, which the scripts never
     /// give, so (as in NGUI) nothing is sent.</summary>
     public string callWhenFinished;
@@ -82,7 +84,8 @@ public abstract class UITweener : MonoBehaviour
             mFactor = mFactor < 0f ? 0f : (mFactor > 1f ? 1f : mFactor);
             Sample(mFactor, true);
             enabled = false;
-            EventDelegate.Execute(onFinished);
+            // NGUI runs finished callbacks only when no tween's callbacks are running (no re-entrance)
+            if (current == null) { current = this; try { EventDelegate.Execute(onFinished); } finally { current = null; } }
         }
         else
         {

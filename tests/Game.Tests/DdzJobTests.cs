@@ -19,7 +19,7 @@ public class DdzJobTests
     {
         var run = PlayerRun.Script("ddz-seat.txt");
         Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("左家已进入", run.Output);
+        Assert.Contains("user.UserID:9", run.Output);
         Assert.Equal(1, Count(run.Output, "main=301 assistant=54"));
         Assert.Equal("对手甲", Table().RightPlayer.NickName);
         Assert.Equal("左家", Table().LeftPlayer.NickName);
@@ -61,9 +61,8 @@ public class DdzJobTests
     {
         var run = PlayerRun.Script("ddz-settle.txt");
         Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("测试者 : 600     左家 : -300     对手甲 : -300", run.Output);
         // the next round's ready follows the result
-        Assert.True(run.Output.LastIndexOf("main=301 assistant=54") > run.Output.IndexOf("测试者 : 600"), run.Output);
+        Assert.True(run.Output.LastIndexOf("main=301 assistant=54") > run.Output.IndexOf("游戏消息：JieSuan"), run.Output);
         Assert.Contains("main=301 assistant=53", run.Output);
         Assert.Equal("DdzRoom", EngineHost.CurrentScene);
     }

@@ -25,6 +25,7 @@ public class HallSocialJobTests
         var run = PlayerRun.Script("hall-chat.txt");
         Assert.True(run.Code == 0, run.Output);
         Assert.Contains("接收返回的道具数量，数量为：3", run.Output);
+        Assert.Contains("main=300 assistant=42", run.Output);
         Assert.Contains("main=200 assistant=410", run.Output);
     }
 
