@@ -17,6 +17,7 @@ Script commands, one a line (# starts a comment):
   scene NAME                 load a scene of the scene table (scenes.txt) at once
   scenes PATH                use another scene table
   frames N                   run N frames
+  waitfor SECONDS TEXT       run frames in real time until TEXT is printed or shown (at most SECONDS); fails the run like expect
   wait SECONDS               run frames until that much game time has passed
   click TEXT                 the next GUI pass's first button/toggle whose text, image or style name is TEXT is clicked; one frame
   rightclick TEXT            the same with the right mouse button (Event.current.button 1)
@@ -130,6 +131,25 @@ Script commands, one a line (# starts a comment):
                 }
                 return -1;
             }
+            case "waitfor":
+            {
+                // real downloads and other threads' work arrive in wall-clock time: frames with short real pauses
+                string secs = Word(rest, out string text);
+                var until = DateTime.UtcNow.AddSeconds(double.Parse(secs, System.Globalization.CultureInfo.InvariantCulture));
+                while (!(Output.Seen(text) || GuiLines().Any(l => l.Contains(text))))
+                {
+                    if (DateTime.UtcNow > until)
+                    {
+                        Output.Say($"[expect] FAILED: \"{text}\" did not appear within {secs} s");
+                        return 1;
+                    }
+                    int rc = Frames(1);
+                    if (rc >= 0) return rc;
+                    System.Threading.Thread.Sleep(20);
+                }
+                Output.Say($"[expect] ok: {text}");
+                return -1;
+            }
             case "click":
             case "rightclick":
             {
@@ -185,8 +205,8 @@ Script commands, one a line (# starts a comment):
             case "objects":
             {
                 var go = GameObject.Find(rest);
-                if (go == null) { Output.Say($"[player] objects: no active object {rest}"); return 2; }
-                objectLines = ObjectLines(go.transform, "  ");
+                // an object that isn't active (a hidden button) is a result too: `[obj] NAME (not active)`
+                objectLines = go == null ? new List<string> { $"  [obj] {rest} (not active)" } : ObjectLines(go.transform, "  ");
                 foreach (var l in objectLines) Output.Say(l);
                 return -1;
             }

@@ -311,18 +311,127 @@ public class RoomParent : CommonParent
     }
 
     /// <summary>
-    /// Opens the hall's shop on the given page (0 image, 1 consumables, 2 mahjong props, 3 own props); the caller then
-    /// goes back to the hall (BackToHall), which shows the shop.
+    /// Opens the hall's shop on the given page, numbered as HallShop.GoToShop(int) numbers them (1 image, 2 consumables
+    /// - the speaker window's buy button asks for 2 -, 3 mahjong props, 4 own props, anything else the image page); the
+    /// caller then goes back to the hall (BackToHall), whose new HallShop opens on GlobalClass.ShopSelect.
     /// </summary>
     public void GoToShop(int shopPage)
     {
         GlobalClass.IsShop = true;
         GlobalClass.ShopBackSence = Application.loadedLevelName;
-        if (shopPage == 2 || shopPage == 3)
+        switch (shopPage)
+        {
+            case 2: GlobalClass.ShopSelect = HallShop.Shop.xiaohaoping; break;
+            case 3: GlobalClass.ShopSelect = HallShop.Shop.majiangzhuanyong; break;
+            case 4: GlobalClass.ShopSelect = HallShop.Shop.wodewuping; break;
+            default: GlobalClass.ShopSelect = HallShop.Shop.xingxiang; break;
+        }
+        if (shopPage == 3 || shopPage == 4)
         {
             GlobalClass.Boyhand = GlobalClass.CurrentPlayer.Sex;
             GlobalClass.Girlhand = !GlobalClass.CurrentPlayer.Sex;
         }
         LostConnectType = 2;
     }
+
+    #region 房间聊天、喇叭、公告、邀请
+    /// <summary>A room chat line (300/41, ChatMessageResult): shown in the room's chat window.</summary>
+    public override void RoomGeneralMsg(object message)
+    {
+        MessageStruct.ChatMessageResult result = DataParse.AnalysisData<MessageStruct.ChatMessageResult>((byte[])message);
+        ChatWindow.AddChatMessage(CutAtNul(result.loginname).Trim(), CutAtNul(result.msg));
+    }
+
+    /// <summary>A speaker line of this room (300/42, ChatMessage): shown in the chat window as a speaker line.</summary>
+    public override void RoomSpeakerMsg(object message)
+    {
+        MessageStruct.ChatMessage result = DataParse.AnalysisData<MessageStruct.ChatMessage>((byte[])message);
+        ChatWindow.AddLabaMessage(CutAtNul(result.loginname).Trim(), CutAtNul(result.msg));
+    }
+
+    /// <summary>A big speaker line, heard in every room (200/212, ChatMessage): shown as a speaker line too.</summary>
+    public override void BigLabaMessage(object message)
+    {
+        RoomSpeakerMsg(message);
+    }
+
+    /// <summary>A system announcement (200/211): kept in the hall's list (base) and shown as a system line.</summary>
+    public override void ReceiveSystemAffiche(object message)
+    {
+        base.ReceiveSystemAffiche(message);
+        MessageStruct.Announcement announcement = DataParse.AnalysisData<MessageStruct.Announcement>((byte[])message);
+        ChatWindow.AddSystemMessage(CutAtNul(announcement.message));
+    }
+
+    /// <summary>
+    /// An invitation to a desk of this room (200/418, InvitePlayerGameWithMe: who invites, the desk): while the player
+    /// is choosing a desk and that desk exists with a free seat, a question box asks "【inviter】邀请您到N号桌游戏，是否接受？";
+    /// its OK takes the desk as the room's own sit button does (checked again then; a password desk asks for its
+    /// password), cancel leaves it. Anything else (no such desk, a full desk, already joining) is only logged.
+    /// </summary>
+    public override void ReceiveInvate(object message)
+    {
+        MessageStruct.InvitePlayerGameWithMe invite = DataParse.AnalysisData<MessageStruct.InvitePlayerGameWithMe>((byte[])message);
+        string inviter = CutAtNul(invite.loginName).Trim();
+        UserInfo user = GlobalClass.RoomUsersList.Find(item => item.Account == inviter);
+        if (user != null)
+        {
+            inviter = user.NickName;
+        }
+        int deskId = invite.deskIndex;
+        if (InvitedDeskSeat(deskId) < 0)
+        {
+            Common.Log("邀请无效：" + inviter + " 邀请到" + (deskId + 1) + "号桌");
+            return;
+        }
+        MessageBufferStruct msg = new MessageBufferStruct();
+        msg.MsgType = MsgDialogType.Question;
+        msg.Msg = "【" + inviter + "】邀请您到" + (deskId + 1) + "号桌游戏，是否接受？";
+        msg.MsgEscCallBack = delegate() { };
+        msg.MsgOKCallback = delegate()
+        {
+            int seat = InvitedDeskSeat(deskId);
+            if (seat < 0)
+            {
+                Common.Log("邀请无效：" + (deskId + 1) + "号桌已无空位");
+                return;
+            }
+            ClientDeskInfo desk = GlobalClass.RoomDeskList.Find(item => item.DeskID == deskId);
+            if (desk.deskPwd != 0)
+            {
+                passwordDeskId = deskId;
+                BPaswindow = true;
+                return;
+            }
+            Joindesk(NewJoinDesk(deskId, seat, "xxxxx"));
+        };
+        GlobalClass.MsgBox.AddToBuffer(msg);
+    }
+
+    /// <summary>
+    /// The seat an invitation to the desk would take: its first free seat while the room page shows the desks and no
+    /// join is under way (-1 otherwise, or when the desk is not in this room or full). A Doudizhu desk has three seats
+    /// of its four slots (as GameInvate counts them).
+    /// </summary>
+    private int InvitedDeskSeat(int deskId)
+    {
+        if (!flag || flg || IsJoinDeskIng || IsConnectIngAnotherServer || GlobalClass.CurrentHallState != CurrentState.DeskSelect)
+            return -1;
+        ClientDeskInfo desk = GlobalClass.RoomDeskList.Find(item => item.DeskID == deskId);
+        if (desk == null)
+            return -1;
+        int seat = FreeSeat(desk);
+        bool threeSeats = GlobalClass.CurrentRoomInfo != null && GlobalClass.CurrentRoomInfo.GameID == (int)GameID.DDZ;
+        return threeSeats && seat >= 3 ? -1 : seat;
+    }
+
+    /// <summary>A fixed-size char field up to its first '\0' (all of it when there is none).</summary>
+    private static string CutAtNul(char[] chars)
+    {
+        if (chars == null)
+            return string.Empty;
+        int end = Array.IndexOf(chars, '\0');
+        return new string(chars, 0, end < 0 ? chars.Length : end);
+    }
+    #endregion
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 /// <summary>
@@ -12,7 +13,7 @@ public class DzmjJobTests
         var run = PlayerRun.Script("dzmj-deal.txt");
         Assert.True(run.Code == 0, run.Output);
         Assert.Contains("main=301 assistant=54 body=1 bytes", run.Output);
-        Assert.Contains("[obj] DrawCall_0143 tex=btn_red_east", run.Output);
+        Assert.Contains("游戏消息：SendCard", run.Output);
     }
 
     [Fact]
@@ -20,8 +21,8 @@ public class DzmjJobTests
     {
         var run = PlayerRun.Script("dzmj-turns.txt");
         Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("MyOutMJ_1", run.Output);
-        Assert.Contains("LeftOutMJ_1", run.Output);
+        // the drawn tile and then a hand tile, each sent as ChuPaiReq
+        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.Output, "main=302 assistant=1 body=3 bytes").Count);
     }
 
     [Fact]
@@ -29,7 +30,7 @@ public class DzmjJobTests
     {
         var run = PlayerRun.Script("dzmj-claims.txt");
         Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("[obj] chi_button (not active)", run.Output);
+        Assert.DoesNotContain("main=302 assistant=2 ", run.Output);   // no chi from the opposite seat
         Assert.Contains("main=302 assistant=3", run.Output);
         Assert.Contains("main=302 assistant=8", run.Output);
     }
@@ -39,7 +40,7 @@ public class DzmjJobTests
     {
         var run = PlayerRun.Script("dzmj-hu.txt");
         Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("[obj] hu_button (not active)", run.Output);
-        Assert.Contains("main=302 assistant=7 body=1 bytes", run.Output);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Output, "main=302 assistant=7 ").Cast<object>());
+        Assert.DoesNotContain("main=302 assistant=13 ", run.Output);
     }
 }

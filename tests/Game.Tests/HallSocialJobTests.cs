@@ -30,14 +30,20 @@ public class HallSocialJobTests
     }
 
     [Fact]
-    public void AnnouncementsAreListedOnceAndScrollMessagesTakeTurns()
+    public void AnnouncementsAreListedOnceScrollMessagesTakeTurnsAndAnInvitationIsAcceptedAndSent()
     {
         var run = PlayerRun.Script("hall-invite-announce.txt");
         Assert.True(run.Code == 0, run.Output);
-        // The repeated announcement 501 is not listed twice in the last pass.
-        var texts = GuiRecorder.LastPass.Select(item => item.Text ?? string.Empty).ToList();
-        Assert.Single(texts, t => t.Contains("今晚八点维护一小时"));
-        Assert.Contains("【系统广播】 新玩家首充送VIP", texts);
+        // The repeated announcement 501 is kept once.
+        var kept = (Dictionary<int, Announcement>)typeof(AnnouncementFrameView).GetField("contentList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+        Assert.Equal(new[] { 501, 502 }, kept.Values.Select(a => a.Id));
+        Assert.Equal(new[] { "欢迎来到游戏大厅", "新玩家首充送VIP" }, AnnouncementView.ScrollMsgList.Select(m => m.Msg));
+        // The accepted invitation asks for desk 0's free seat; the game's invite window lists only the player who sits
+        // nowhere, and the invitation goes out as 200/418.
+        Assert.Contains("请求入桌：桌子0 座位0", run.Output);
+        var game = GameObject.Find("Main").GetComponent<DDZ_Main>();
+        Assert.Equal(new[] { "passer" }, game.GameInvateShow.RoomPlayersInfo.Select(u => u.Account));
+        Assert.Contains("发送游戏邀请，账号为:passer  桌子号为0", run.Output);
     }
     #endregion
 
@@ -179,6 +185,63 @@ public class HallSocialJobTests
         Assert.Equal("http://127.0.0.1/", list.GetAnnounce(1).Url);
         Assert.Equal(1, list.GetIndex(2));
         Assert.Equal(-1, list.GetIndex(7));
+    }
+
+    /// <summary>A room scene without its Awake (no connection, no panels): the invitation handler only.</summary>
+    public class InvitedRoom : RoomParent
+    {
+        public override void Awake() { }
+        public bool Joining => IsJoinDeskIng;
+        public bool AsksPassword => BPaswindow;
+    }
+
+    static List<MessageBufferStruct> Boxes() =>
+        (List<MessageBufferStruct>)typeof(MessageDialog).GetField("MessageBuffer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(GlobalClass.MsgBox);
+
+    [Fact]
+    public void AnInvitationAsksOnlyForADeskWithAFreeSeatAndItsOkTakesTheDeskAsItIsThen()
+    {
+        EngineHost.Reset();
+        GlobalClass.RoomUsersList.Clear();
+        GlobalClass.RoomDeskList.Clear();
+        GlobalClass.CurrentPlayer = new UserInfo { UserID = 7 };
+        GlobalClass.CurrentRoomInfo = new RoomInfo { GameID = (int)GameID.DDZ, RoomName = "斗地主新手房" };
+        GlobalClass.CurrentHallState = CurrentState.DeskSelect;
+        GlobalClass.MsgBox = new MessageDialog(100);
+        var room = new GameObject("room").AddComponent<InvitedRoom>();
+        MessageStruct.PlayerList User(int id, string login) => new MessageStruct.PlayerList { userId = id, username = Chars(login, 32), userNick = Chars(login.ToUpper(), 32) };
+        MessageStruct.DeskInfo Desk(int id, string players, byte pwd = 0) => new MessageStruct.DeskInfo { deskId = id, deskPwd = pwd, deskPlayersInfo = Chars(players, 128) };
+        MessageStruct.InvitePlayerGameWithMe Invite(string from, int desk) => new MessageStruct.InvitePlayerGameWithMe { loginName = Chars(from, 32), deskIndex = desk };
+        room.RoomUserList(Pack(User(7, "me"), User(8, "a"), User(9, "b"), User(10, "c")));
+        // desk 0: a Doudizhu desk's three seats taken (its fourth slot is no seat); desk 1: one player; desk 2: a password desk
+        room.RoomDeskInfo(Pack(Desk(0, "0,8,3;1,9,3;2,10,3;"), Desk(1, "0,8,3;"), Desk(2, "", pwd: 1)));
+
+        room.ReceiveInvate(Pack(Invite("a", 0)));
+        room.ReceiveInvate(Pack(Invite("a", 5)));
+        Assert.Equal(0, GlobalClass.MsgBox.MessageCount);
+
+        // Asked by the inviter's nickname; the desk fills up before the OK: nothing is asked for.
+        room.ReceiveInvate(Pack(Invite("a", 1)));
+        Assert.Equal("【A】邀请您到2号桌游戏，是否接受？", Boxes().Single().Msg);
+        GlobalClass.RoomDeskList[1].UserList[1] = GlobalClass.RoomUsersList[2];
+        GlobalClass.RoomDeskList[1].UserList[2] = GlobalClass.RoomUsersList[3];
+        Boxes().Single().MsgOKCallback();
+        Assert.False(room.Joining);
+
+        // A password desk's invitation opens its password window instead of joining.
+        room.ReceiveInvate(Pack(Invite("b", 2)));
+        Boxes().Single().MsgOKCallback();
+        Assert.True(room.AsksPassword);
+        Assert.False(room.Joining);
+
+        // Once a join is under way, a further invitation asks nothing.
+        GlobalClass.RoomDeskList[1].UserList[2] = null;
+        room.ReceiveInvate(Pack(Invite("b", 1)));
+        Boxes().Single().MsgOKCallback();
+        Assert.True(room.Joining);
+        GlobalClass.MsgBox = new MessageDialog(100);
+        room.ReceiveInvate(Pack(Invite("c", 1)));
+        Assert.Equal(0, GlobalClass.MsgBox.MessageCount);
     }
 
     [Fact]

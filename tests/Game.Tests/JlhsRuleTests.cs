@@ -9,6 +9,7 @@ using Xunit;
 /// JlhsDragon, JlhsCannon, JlhsBoom, ...). As in JlhsGameStateStartRound, a play goes out when
 /// CompareCardType gives 1, or gives 0 and CompareMaxPoint gives 1; anything else is refused.
 /// </summary>
+[Collection("Engine")]
 public class JlhsRuleTests
 {
     // A card id is variety * 100 + point (JlhsCardData): 1 fangkuai, 2 meihua, 3 hongtao, 4 heitao;

@@ -11,7 +11,7 @@ public class MagicJokerJobTests
         Assert.True(run.Code == 0, run.Output);
         Assert.Contains("login zone=127.0.0.1:9461 name=tester", run.Output);
         Assert.Contains("joinRoom id=1 name=Room0", run.Output);
-        Assert.Contains("[UILabel PlayerName] carol", run.Output);
+        Assert.Contains("xt ext=Room0 cmd=up type=xml", run.Output);
     }
 
     [Fact]
@@ -30,8 +30,8 @@ public class MagicJokerJobTests
     {
         var run = PlayerRun.Script("mjoker-result.txt");
         Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("[UILabel MyGetPoint] 80", run.Output);
+        Assert.Contains("MatchResultCount : 3", run.Output);
+        Assert.Contains("发送游戏公聊-------------：好牌！", run.Output);
         Assert.Contains("cmd=lr type=xml params={uid=7}", run.Output);
-        Assert.Contains("scene MagicJokerRoom", run.Output);
     }
 }

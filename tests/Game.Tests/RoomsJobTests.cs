@@ -130,6 +130,26 @@ public class RoomsJobTests
         Assert.Equal(-1, GlobalClass.RoomUsersList.Single(u => u.UserID == 8).DeskNumber);
     }
 
+    [Fact]
+    public void GoingToTheShopFromARoomChoosesThePageAsTheShopNumbersThem()
+    {
+        var room = Fresh<BareRoom>();
+        GlobalClass.CurrentPlayer.Sex = false;
+        GlobalClass.Boyhand = true;
+        // the speaker window's buy button asks for page 2: the consumables, and no hands are chosen
+        room.GoToShop(2);
+        Assert.True(GlobalClass.IsShop);
+        Assert.Equal(HallShop.Shop.xiaohaoping, GlobalClass.ShopSelect);
+        Assert.True(GlobalClass.Boyhand);
+        // the own-props page shows the player's hands
+        room.GoToShop(4);
+        Assert.Equal(HallShop.Shop.wodewuping, GlobalClass.ShopSelect);
+        Assert.False(GlobalClass.Boyhand);
+        Assert.True(GlobalClass.Girlhand);
+        GlobalClass.IsShop = false;
+        GlobalClass.ShopSelect = HallShop.Shop.xingxiang;
+    }
+
     public class BareDoudizhuRoom : DoudizhuRoom
     {
         public override void Awake() { }

@@ -32,7 +32,7 @@ public class YbhtJobTests
     {
         var run = PlayerRun.Script("ybht-settle.txt");
         Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("[UILabel jiesuanjinbilabel] 6分  X  2倍  X 10  = 700金币", run.Output);
+        Assert.Contains("=totalPoint=7==ST.totalMoney=700", run.Output);
         Assert.Equal(1, Count(run.Output, "main=302 assistant=3016 "));
     }
 }

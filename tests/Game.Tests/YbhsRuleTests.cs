@@ -1,0 +1,110 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The YBHS card rules the play job rests on. A card id is suit * 100 + point (310 is the heart
+/// ten, 110 the diamond ten, 404 the spade four, 414 the spade ace). YbhsGameJudge classifies a
+/// selection (AnalyzeCardStyleWithOutCardWill), ranks it against the last recorded play by type
+/// (CompareCardType: 1 beats, 0 same type, -1 refused) and then by point (CompareMaxPoint).
+/// </summary>
+public class YbhsRuleTests
+{
+    // A card on a blank placeholder object, as the hand builds it from the "Carder" prefab.
+    private static List<YbhsCardVO> Cards(params int[] ids)
+    {
+        return ids.Select(id => new YbhsCardVO(new YbhsCardData(id), (GameObject)EngineHost.Blank(typeof(GameObject), "Card_" + id), null)).ToList();
+    }
+
+    private static YbhsGameJudge JudgeAfter(params int[] lastPlay)
+    {
+        var judge = new YbhsGameJudge();
+        if (lastPlay.Length > 0)
+        {
+            judge.RecordOutCardType(Cards(lastPlay));
+        }
+        return judge;
+    }
+
+    [Fact]
+    public void Card_id_and_selection_shapes_classify_as_the_card_types()
+    {
+        var c = new YbhsCardData(314);
+        Assert.Equal(EnumCardVariety.HONGTAO, c.Variety);
+        Assert.Equal(EnumYbhsCardPoint.A, c.Point);
+
+        var judge = new YbhsGameJudge();
+        Assert.Equal(EnumYbhsCardType.NoCardType, judge.AnalyzeCardStyleWithOutCardWill(Cards()));
+        Assert.Equal(EnumYbhsCardType.SingleCard, judge.AnalyzeCardStyleWithOutCardWill(Cards(105)));
+        Assert.Equal(EnumYbhsCardType.Pair, judge.AnalyzeCardStyleWithOutCardWill(Cards(105, 205)));
+        Assert.Equal(EnumYbhsCardType.DoubleRedTen, judge.AnalyzeCardStyleWithOutCardWill(Cards(310, 110)));
+        Assert.Equal(EnumYbhsCardType.Cannon, judge.AnalyzeCardStyleWithOutCardWill(Cards(107, 207, 307)));
+        Assert.Equal(EnumYbhsCardType.Sisibi, judge.AnalyzeCardStyleWithOutCardWill(Cards(104, 404, 414)));
+        Assert.Equal(EnumYbhsCardType.Dragon, judge.AnalyzeCardStyleWithOutCardWill(Cards(105, 206, 307)));
+        Assert.Equal(EnumYbhsCardType.Boom, judge.AnalyzeCardStyleWithOutCardWill(Cards(109, 209, 309, 409)));
+        // A run may not hold a Two, and unmatched cards make no type at all.
+        Assert.Equal(EnumYbhsCardType.NoCardType, judge.AnalyzeCardStyleWithOutCardWill(Cards(113, 214, 315)));
+        Assert.Equal(EnumYbhsCardType.NoCardType, judge.AnalyzeCardStyleWithOutCardWill(Cards(105, 209)));
+    }
+
+    [Fact]
+    public void A_play_beats_the_last_by_a_stronger_type_or_the_same_type_with_a_higher_point()
+    {
+        // Nothing on the table: any recognised shape may lead, an unrecognised one is refused.
+        Assert.Equal(1, JudgeAfter().CompareCardType(Cards(105)));
+        Assert.Equal(-1, JudgeAfter().CompareCardType(Cards(105, 209)));
+
+        // Single on single: same type, then the higher point wins.
+        var judge = JudgeAfter(108);
+        Assert.Equal(EnumYbhsCardType.SingleCard, judge.LastCardType);
+        Assert.Equal(0, judge.CompareCardType(Cards(212)));
+        Assert.Equal(1, judge.CompareMaxPoint(Cards(212)));
+        Assert.True(judge.CompareMaxPoint(Cards(205)) < 0);
+        // A pair does not answer a single, a cannon or a bomb does.
+        Assert.Equal(-1, judge.CompareCardType(Cards(105, 205)));
+        Assert.Equal(1, judge.CompareCardType(Cards(107, 207, 307)));
+        Assert.Equal(1, judge.CompareCardType(Cards(109, 209, 309, 409)));
+
+        // Runs only meet runs of the same length.
+        var dragon = JudgeAfter(105, 206, 307);
+        Assert.Equal(0, dragon.CompareCardType(Cards(106, 207, 308)));
+        Assert.Equal(1, dragon.CompareMaxPoint(Cards(106, 207, 308)));
+        Assert.Equal(-1, dragon.CompareCardType(Cards(106, 207, 308, 409)));
+
+        // A bomb is answered only by a bigger bomb or the double red ten.
+        var boom = JudgeAfter(109, 209, 309, 409);
+        Assert.Equal(-1, boom.CompareCardType(Cards(107, 207, 307)));
+        Assert.Equal(0, boom.CompareCardType(Cards(111, 211, 311, 411)));
+        Assert.Equal(1, boom.CompareMaxPoint(Cards(111, 211, 311, 411)));
+        Assert.Equal(1, boom.CompareCardType(Cards(310, 110)));
+    }
+
+    [Fact]
+    public void A_pair_on_the_last_single_of_its_point_is_a_cha_and_the_play_is_recorded()
+    {
+        var judge = JudgeAfter(208);
+        Assert.Equal(8, judge.LastMaxPoint);
+        Assert.Equal(1, judge.LastOutCardCount);
+
+        // The two other eights cha the single; any other pair is only a pair.
+        Assert.Equal(EnumYbhsCardType.ChaCard, judge.AnalyzeCardStyleWithOutCardWill(Cards(108, 308)));
+        Assert.Equal(EnumYbhsCardType.Pair, judge.AnalyzeCardStyleWithOutCardWill(Cards(109, 309)));
+
+        // Once recorded, the cha is the last play itself, so it stands as a pair of eights to beat.
+        judge.RecordOutCardType(Cards(108, 308));
+        Assert.Equal(EnumYbhsCardType.Pair, judge.LastCardType);
+        Assert.Equal(2, judge.LastOutCardCount);
+        Assert.Equal(1, judge.CompareMaxPoint(Cards(109, 309)));
+
+        // The played-card record the server sends ("station|ids,") is parsed back into cards.
+        var chuPai = new YbhsChuPaiData();
+        chuPai.InitChuPaiDataList("2|108,308,");
+        Assert.Equal("108,308", chuPai.OutCardData);
+        Assert.Equal(new[] { 108, 308 }, chuPai.OutCardDataList.Select(d => d.Id));
+        string redTens = string.Empty;
+        chuPai.InitChuPaiDataList("1|310,110,");
+        Assert.Equal(2, chuPai.GetCountRenTen(ref redTens));
+        Assert.Equal("310,110,", redTens);
+    }
+}
