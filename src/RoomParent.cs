@@ -64,6 +64,16 @@ public class RoomParent : CommonParent
         index = (int)(Time.time / changeInterval) % 8;
     }
 
+    /// <summary>
+    /// Pumps the room connection's events (base) and the hall connection's, as the game scenes (GameParent) and the hall
+    /// do: what the hall server sends (invitations, big speaker lines, announcements, friends) reaches the room too.
+    /// </summary>
+    public override void FixedUpdate()
+    {
+        base.FixedUpdate();
+        new SmartFox().ProcessEventQueue();
+    }
+
     public virtual void OnGUI()
     {
         if (flag)

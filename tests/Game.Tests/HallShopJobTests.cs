@@ -14,8 +14,9 @@ public class HallShopJobTests
     {
         var run = PlayerRun.Script("hall-shop.txt");
         Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("恭喜您，购买成功！", run.Output);
+        Assert.Contains("购买结果：2", run.Output);
         Assert.Contains("main=200 assistant=511", run.Output);
+        Assert.Contains("道具已解除：18", run.Output);
     }
 
     [Fact]
@@ -33,7 +34,7 @@ public class HallShopJobTests
         var run = PlayerRun.Script("hall-update.txt");
         Assert.True(run.Code == 0, run.Output);
         Assert.Contains("check.xml?YBMJ=", run.Output);
-        Assert.Contains("patch4.zip下载时发生错误", run.Output);
+        Assert.Contains("UpdateVer3", run.Output);
     }
     #endregion
 

@@ -20,13 +20,15 @@ public class HallSocialJobTests
     }
 
     [Fact]
-    public void PrivateChatWithAFriendRefusesAnEmptyLineAndSendsAndReceivesLines()
+    public void PrivateChatWithAFriendRefusesAnEmptyLineAndSendsAndReceivesLinesAndTheRoomShowsWhatItReceives()
     {
         var run = PlayerRun.Script("hall-chat.txt");
         Assert.True(run.Code == 0, run.Output);
         Assert.Contains("接收返回的道具数量，数量为：3", run.Output);
         Assert.Contains("main=300 assistant=42", run.Output);
         Assert.Contains("main=200 assistant=410", run.Output);
+        // a room chat line received reached the room's chat window, filtered
+        Assert.Contains("[log] 你是**", run.Output);
     }
 
     [Fact]

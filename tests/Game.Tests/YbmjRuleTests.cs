@@ -103,4 +103,41 @@ public class YbmjRuleTests
         // a declared 混一色 (1) refuses a win that brings in a second suit
         Assert.False(rule.PiaoTingHu(Tiles("1w 2w 3w 4w 5w 6w 7w 8w 9w E E E 1s"), NoMelds, Tile("1s"), 1));
     }
+
+    // a pung claimed from a discard, as Main keeps it among the melds (DrawPengOrGangPaiMjs)
+    static List<MaJiang> Pung(string tile)
+    {
+        var mj = Tile(tile);
+        mj.Peng = true;
+        return new List<MaJiang> { mj, mj, mj };
+    }
+
+    [Fact]
+    public void An_open_hand_of_pungs_is_offered_piao_ting_and_then_wins_only_on_its_pairs()
+    {
+        var rule = new HuPaiRule();
+        // after the peng of 1w: only throwing the 3w leaves all pungs (kind 2), waiting on either pair
+        var melds = Pung("1w");
+        var hand = Tiles("3w 7s 7s 7s 9b 9b 9b E E C C");
+        Assert.Equal("19", Text(rule.PiaoTing(hand, melds)));
+        Assert.Equal(2, rule.PiaoTingKind(hand, melds, Tile("3w")));
+        var ready = Tiles("7s 7s 7s 9b 9b 9b E E C C");
+        Assert.Equal("65 81", Text(rule.HuTiShiList(ready, melds, 2)));
+        Assert.True(rule.PiaoTingHu(ready, melds, Tile("C"), 2));
+        Assert.False(rule.PiaoTingHu(ready, melds, Tile("P"), 2));
+        // an open hand holding a run offers no piao-ting discard
+        Assert.Equal("", Text(rule.PiaoTing(Tiles("3w 4w 5w 7s 7s 7s 9b 9b 9b E P"), melds)));
+    }
+
+    [Theory]
+    // a closed hand of runs needs a dragon pair (see above); a pung, concealed or claimed, lifts that rule
+    [InlineData("1w 1w 1w 2w 3w 4w 4s 5s 6s 7b 8b 9b 9s", "", "9s", true)]
+    [InlineData("2w 3w 4w 4s 5s 6s 7b 8b 9b 9s", "1w", "9s", true)]
+    // a claimed pung does not make a hand without a terminal or honour win
+    [InlineData("3w 4w 5w 4s 5s 6s 6b 7b 8b 3s", "2w", "3s", false)]
+    public void A_pung_stands_in_for_the_dragon_pair(string hand, string pung, string last, bool hu)
+    {
+        var melds = pung.Length == 0 ? NoMelds : Pung(pung);
+        Assert.Equal(hu, new HuPaiRule().IsHuPai(Tiles(hand), melds, Tile(last)));
+    }
 }

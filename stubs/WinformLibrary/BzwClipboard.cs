@@ -1,3 +1,4 @@
+// Stand-in for the Winform helper library's Clipboard (a Windows desktop library the scripts call): keeps the copied text and logs it.
 namespace Bzw.Winform.Library
 {
     /// <summary>

@@ -1,3 +1,4 @@
+// Stand-in for the Winform helper library's Clipboard under its other namespace: forwards to the one clipboard stand-in.
 namespace Ralbevan.Winform.Library
 {
     /// <summary>
