@@ -27,7 +27,8 @@ Script commands, one a line (# starts a comment):
   send OBJ METHOD [ARG|@PATH] SendMessage to an active object, as the scene's wiring (NGUI notify, animation event) would;
                              OBJ with spaces: `send UI Root | Method`; one frame
   http serve HOST PORT FOLDER   the update server stand-in serves FOLDER's files over http on HOST:PORT (127.0.0.1 only)
-  objects NAME               print the active children of the active object NAME (texture, text); expect searches them too
+  objects NAME               print the active children of the active object NAME (texture, text); expect searches them too;
+                             `objects PREFIX*`: the active root objects whose name starts with PREFIX
   show PATH                  print the NGUI widgets (sprite names, label texts, panels) and colliders on PATH and its children
   gui                        print the last GUI pass (and the text of active NGUI labels)
   prefs PATH                 the PlayerPrefs file (a run starts with a fresh empty one)
@@ -204,6 +205,20 @@ Script commands, one a line (# starts a comment):
             }
             case "objects":
             {
+                if (rest.EndsWith("*"))
+                {
+                    // `objects PREFIX*`: every active root object whose name starts with PREFIX (cards made at run time)
+                    string prefix = rest.TrimEnd('*');
+                    objectLines = new List<string>();
+                    foreach (var root in SceneObjects())
+                        if (root.transform.parent == null && root.activeInHierarchy && root.name.StartsWith(prefix))
+                        {
+                            objectLines.AddRange(ObjectLine(root.transform, "  "));
+                            objectLines.AddRange(ObjectLines(root.transform, "    "));
+                        }
+                    foreach (var l in objectLines) Output.Say(l);
+                    return -1;
+                }
                 var go = GameObject.Find(rest);
                 // an object that isn't active (a hidden button) is a result too: `[obj] NAME (not active)`
                 objectLines = go == null ? new List<string> { $"  [obj] {rest} (not active)" } : ObjectLines(go.transform, "  ");
@@ -290,6 +305,16 @@ Script commands, one a line (# starts a comment):
         foreach (Transform child in t)
         {
             if (!child.gameObject.activeSelf) continue;
+            lines.AddRange(ObjectLine(child, indent));
+            lines.AddRange(ObjectLines(child, indent + "  "));
+        }
+        return lines;
+    }
+
+    static List<string> ObjectLine(Transform child, string indent)
+    {
+        var lines = new List<string>();
+        {
             string line = indent + "[obj] " + child.name;
             var r = Own<Renderer>(child);
             if (r != null && r.material.mainTexture != null) line += " tex=" + r.material.mainTexture.name;
@@ -298,7 +323,6 @@ Script commands, one a line (# starts a comment):
             string text = tm != null ? tm.text : st != null ? st.Text : null;
             if (!string.IsNullOrEmpty(text)) line += " text=" + text.Replace("\n", "\\n");
             lines.Add(line);
-            lines.AddRange(ObjectLines(child, indent + "  "));
         }
         return lines;
     }

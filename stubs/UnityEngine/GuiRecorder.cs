@@ -129,7 +129,7 @@ namespace UnityEngine
                 Kind = kind,
                 Rect = rect,
                 Text = content?.text,
-                Image = ImageName(content?.image),
+                Image = ImageName(content?.image) ?? (string.IsNullOrEmpty(style?.name) ? ImageName(style?.normal?.background) : null),
                 Style = style?.name,
                 Depth = depth,
                 ControlName = GUI.TakeNextControlName(),

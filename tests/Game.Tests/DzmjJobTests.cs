@@ -26,13 +26,15 @@ public class DzmjJobTests
     }
 
     [Fact]
-    public void PengIsOfferedAndSentDropIsSentAndARefusedClaimShowsNoButton()
+    public void PengIsOfferedAndSentDropIsSentChiIsChosenAmongRunsAndARefusedClaimShowsNoButton()
     {
         var run = PlayerRun.Script("dzmj-claims.txt");
         Assert.True(run.Code == 0, run.Output);
-        Assert.DoesNotContain("main=302 assistant=2 ", run.Output);   // no chi from the opposite seat
         Assert.Contains("main=302 assistant=3", run.Output);
         Assert.Contains("main=302 assistant=8", run.Output);
+        // one chi only, the left seat's 5w, with the run picked in the chooser (6w 4w); none from the opposite seat
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Output, "main=302 assistant=2 ").Cast<object>());
+        Assert.Contains("main=302 assistant=2 body=4 bytes: 16 14 00 00", run.Output);
     }
 
     [Fact]
@@ -42,5 +44,39 @@ public class DzmjJobTests
         Assert.True(run.Code == 0, run.Output);
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Output, "main=302 assistant=7 ").Cast<object>());
         Assert.DoesNotContain("main=302 assistant=13 ", run.Output);
+        Assert.Contains("[SpriteText zongdianshu] *20", run.Output);   // ZiMoEnd's settlement
+    }
+
+    [Fact]
+    public void GangsAreOfferedWhenTheRulesAllowAndSentAndTingIsDeclaredBeforeTheDiscard()
+    {
+        var run = PlayerRun.Script("dzmj-gang-ting.txt");
+        Assert.True(run.Code == 0, run.Output);
+        // ming gang on the 9s only (two 1s make no gang), an gang, jia gang with the 1s, then ting
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Output, "main=302 assistant=4 ").Cast<object>());
+        Assert.Contains("main=302 assistant=6 body=4 bytes: 31 31 31 31", run.Output);
+        Assert.Contains("main=302 assistant=5 body=4 bytes: 21 00 00 00", run.Output);
+        Assert.Contains("main=302 assistant=9 body=2 bytes: 00 01", run.Output);
+    }
+
+    [Fact]
+    public void HuOnADiscardShowsTheSettlementThenNextRoundThenLiujuThenLeave()
+    {
+        var run = PlayerRun.Script("dzmj-settle.txt");
+        Assert.True(run.Code == 0, run.Output);
+        Assert.Contains("[SpriteText zongdianshu] *4", run.Output);
+        Assert.Contains("main=301 assistant=53 body=1 bytes: 00", run.Output);
+        Assert.Contains("scene DzmjRoom", run.Output);
+    }
+
+    [Fact]
+    public void PeiPaiQiSendsAHandOnlyWithTheRightCountAndTurnAndRestoreShouPaiReplacesTheHand()
+    {
+        var run = PlayerRun.Script("dzmj-peipai.txt");
+        Assert.True(run.Code == 0, run.Output);
+        // three 确定 on the hand window, two refused (12 tiles; OutCardIndex -1 = my seat - 1), one sent
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Output, "main=302 assistant=11 ").Cast<object>());
+        Assert.True(run.Output.IndexOf("main=302 assistant=11 ") > run.Output.IndexOf("OtherSendPai"), run.Output);
+        Assert.Contains("main=302 assistant=10 ", run.Output);
     }
 }

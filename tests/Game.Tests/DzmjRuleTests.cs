@@ -101,4 +101,15 @@ public class DzmjRuleTests
         // fourteen tiles: only discarding the 9s leaves a waiting hand
         Assert.Equal("41", Text(Dzmj_LanPaiRule.HuPaiTiShi(Tiles("1w 2w 3w 4w 5w 6w 7w 8w 9w 1b 1b 5s 6s 9s"))));
     }
+
+    [Fact]
+    public void Ting_on_a_draw_or_after_a_claim_lists_the_discards_that_leave_a_waiting_hand()
+    {
+        // on a draw (hand + drawn tile): after melds 1w 3w E S + 2w - either wind may go
+        Assert.Equal("65 66", Text(Dzmj_LanPaiRule.TingPai(Tiles("1w 3w E S"), Tile("2w"))));
+        Assert.Equal("", Text(Dzmj_LanPaiRule.TingPai(Tiles("1w 4w E S"), Tile("7w"))));
+        // after a claim (the hand alone, before the discard)
+        Assert.Equal("65 66", Text(Dzmj_LanPaiRule.TingPai(Tiles("1w 2w 3w E S"))));
+        Assert.Equal("", Text(Dzmj_LanPaiRule.TingPai(Tiles("1w 3w 9s E S C 7b 9b"))));
+    }
 }

@@ -95,4 +95,36 @@ public class JlhsRuleTests
         judge.RecordOutCardType(Cards(103, 203, 303, 403));
         Assert.True(Accepted(judge, Cards(110, 310)));           // the double red ten beats a bomb
     }
+    [Fact]
+    public void Singles_follow_by_point_and_a_red_ten_beats_any_single_but_not_another_red_ten()
+    {
+        var judge = new JlhsGameJudge();
+        judge.RecordOutCardType(Cards(109));                      // a single nine
+        Assert.True(Accepted(judge, Cards(213)));                // a king
+        Assert.False(Accepted(judge, Cards(408)));               // an eight
+        Assert.False(Accepted(judge, Cards(113, 213)));          // a pair cannot follow a single
+        Assert.True(Accepted(judge, Cards(310)));                // the red ten of hearts
+        judge.RecordOutCardType(Cards(310));
+        Assert.False(Accepted(judge, Cards(110)));               // red ten on red ten: no point order
+        Assert.False(Accepted(judge, Cards(215)));               // a two is still a plain single
+        Assert.True(Accepted(judge, Cards(105, 205, 305)));      // a cannon does
+    }
+
+    [Fact]
+    public void The_judge_reads_the_servers_liang_and_jiu_results()
+    {
+        // as JlhsMain passes them on: "seat|ids;" for each liang, "seat|ids," for the jiu, in NUL-padded char fields
+        var judge = new JlhsGameJudge();
+        judge.RecordLiangCardResult("0|310;2|110;\0\0".ToCharArray());
+        Assert.Equal(2, judge.LiangPaiDataList.Count);
+        Assert.Equal("310", judge.LiangPaiDataList[0].Cards);
+        Assert.Equal("110", judge.LiangPaiDataList[1].Cards);
+        judge.RecordLiangCardResult(new char[16]);                 // nothing shown: nothing recorded
+        Assert.Equal(2, judge.LiangPaiDataList.Count);
+
+        Assert.Null(judge.JiuPaiData);
+        judge.RecordJiuCardResult("0|107,207,307,\0".ToCharArray());
+        Assert.Equal("107,207,307", judge.JiuPaiData.Cards);
+        Assert.Equal(3, judge.JiuPaiData.CardCount);
+    }
 }
