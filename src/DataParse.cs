@@ -28,6 +28,7 @@ public static class DataParse
         IntPtr ptr = Marshal.AllocHGlobal(size);
         try
         {
+            Marshal.Copy(bytes, 0, ptr, size);     // padding and empty bodies go out as zeros
             Marshal.StructureToPtr(boxed, ptr, false);
             Marshal.Copy(ptr, bytes, 0, size);
         }

@@ -153,8 +153,8 @@ public partial class Hall
                 if (GUI.Button(new Rect(340, 20 + i * 34, 160, 30), HallGames[i].Name))
                 {
                     selectedGameID = HallGames[i].ID;
-                    SelectedGameID = string.Empty;
-                    ShowRoomListEX();
+                    // The game's update is checked first: GameUpdateEX calls ShowRoomListEX once it is up to date.
+                    SelectGame(((GameID)HallGames[i].ID).ToString());
                 }
             }
         }

@@ -161,8 +161,9 @@ public partial class YBHT_Main : GameParent
                                 refreshcountAni(MY_pi_count);
                                 Debug.Log("===菊花根的转换结果=1111==(Convert.ToInt32(n) +2).ToString()==" + (Convert.ToInt32(n) + 2).ToString());
                                 // The gen label is only updated while it is shown in the
-                                // hierarchy. Hidden labels keep their old text.
-                                if (MY_gen_count.activeInHierarchy)
+                                // hierarchy. Hidden labels keep their old text. Init never looks the
+                                // gen counters up (they stay null), so a missing one is skipped too.
+                                if (MY_gen_count != null && MY_gen_count.activeInHierarchy)
                                 {
                                     MY_gen_count.GetComponentInChildren<UILabel>().text = Convert.ToInt32(p_data.genpoint).ToString();
                                     refreshcountAni(MY_gen_count);
@@ -227,7 +228,7 @@ public partial class YBHT_Main : GameParent
                                 // opponent's totals.
                                 gendiguangpoint_DM = gendiguangpoint_DM + (2 - (genpoint_DM - genpointNew));
                                 refreshcountAni(DM_pi_count);
-                                if (DM_gen_count.activeInHierarchy)
+                                if (DM_gen_count != null && DM_gen_count.activeInHierarchy)
                                 {
                                    
                                         DM_gen_count.GetComponentInChildren<UILabel>().text = Convert.ToInt32(p_data.genpoint).ToString();

@@ -44,7 +44,7 @@ public class DzmjJobTests
         Assert.True(run.Code == 0, run.Output);
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Output, "main=302 assistant=7 ").Cast<object>());
         Assert.DoesNotContain("main=302 assistant=13 ", run.Output);
-        Assert.Contains("[SpriteText zongdianshu] *20", run.Output);   // ZiMoEnd's settlement
+        Assert.Contains("番型prefab:fan_13   fb_16", run.Output);   // ZiMoEnd's settlement shows the fan
     }
 
     [Fact]
@@ -64,9 +64,10 @@ public class DzmjJobTests
     {
         var run = PlayerRun.Script("dzmj-settle.txt");
         Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("[SpriteText zongdianshu] *4", run.Output);
+        Assert.Contains("番型prefab:fan_10   fb_2", run.Output);
         Assert.Contains("main=301 assistant=53 body=1 bytes: 00", run.Output);
-        Assert.Contains("scene DzmjRoom", run.Output);
+        // the room asks for its data again once LeaveDeskResult has taken the player back to DzmjRoom
+        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.Output, "请求房间数据").Count);
     }
 
     [Fact]

@@ -29,6 +29,15 @@ public class HallShopJobTests
     }
 
     [Fact]
+    public void AtTheTableTheMatchRankWindowListsTheRanksAndTheTaskButtonCountsToItsReward()
+    {
+        var run = PlayerRun.Script("hall-tasks-game.txt");
+        Assert.True(run.Code == 0, run.Output);
+        Assert.Contains("RoomConfig.gameCount:19", run.Output);
+        Assert.Contains("奖励提示", run.Output);
+    }
+
+    [Fact]
     public void ChoosingAGameFetchesItsUpdatesShowsTheProgressAndReportsAMissingFile()
     {
         var run = PlayerRun.Script("hall-update.txt");

@@ -32,7 +32,7 @@ public class HallSocialJobTests
     }
 
     [Fact]
-    public void AnnouncementsAreListedOnceScrollMessagesTakeTurnsAndAnInvitationIsAcceptedAndSent()
+    public void AnnouncementsAreListedOnceScrollMessagesTakeTurnsTheAdvertShowsAndAnInvitationIsAcceptedAndSent()
     {
         var run = PlayerRun.Script("hall-invite-announce.txt");
         Assert.True(run.Code == 0, run.Output);
@@ -40,6 +40,8 @@ public class HallSocialJobTests
         var kept = (Dictionary<int, Announcement>)typeof(AnnouncementFrameView).GetField("contentList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
         Assert.Equal(new[] { 501, 502 }, kept.Values.Select(a => a.Id));
         Assert.Equal(new[] { "欢迎来到游戏大厅", "新玩家首充送VIP" }, AnnouncementView.ScrollMsgList.Select(m => m.Msg));
+        // The advert banner was clicked with no activity page set: nothing opened.
+        Assert.DoesNotContain("Application.OpenURL", run.Output);
         // The accepted invitation asks for desk 0's free seat; the game's invite window lists only the player who sits
         // nowhere, and the invitation goes out as 200/418.
         Assert.Contains("请求入桌：桌子0 座位0", run.Output);
