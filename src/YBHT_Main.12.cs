@@ -911,10 +911,11 @@ public partial class YBHT_Main : GameParent {
 		
 		if(oneGo != null)
 		{
-		NGUITools.SetActive(oneGo ,false);
-		// Rewinds both tweens so the next 1-go display starts from the beginning state.
+		// Rewinds both tweens so the next 1-go display starts from the beginning state (before hiding it: the
+		// child lookup only sees active objects).
 		oneGo.GetComponent<TweenScale>().ResetToBeginning();
 		FindChild(oneGo , "guangquan").GetComponent<TweenAlpha>().ResetToBeginning();
+		NGUITools.SetActive(oneGo ,false);
 		NGUITools.Destroy(onegopersion);
 		}
 	}

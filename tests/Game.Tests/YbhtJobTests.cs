@@ -28,6 +28,19 @@ public class YbhtJobTests
     }
 
     [Fact]
+    public void ChiChoiceBombShakeGenAndPresidentChosenAndSentTheRivalsBombAndShakeShown()
+    {
+        var run = PlayerRun.Script("ybht-moves.txt");
+        Assert.True(run.Code == 0, run.Output);
+        Assert.Contains("main=302 assistant=3004 body=1 bytes: 2C", run.Output);
+        Assert.Contains("main=302 assistant=3005 body=3 bytes: 35 36 37", run.Output);
+        // refused: no card from the hand closed by the shake panel, one shake, one gen answer
+        Assert.Equal(3, Count(run.Output, "main=302 assistant=3003 "));
+        Assert.Equal(1, Count(run.Output, "main=302 assistant=3006 "));
+        Assert.Equal(1, Count(run.Output, "main=302 assistant=3007 "));
+    }
+
+    [Fact]
     public void GoStopSettlementNextRoundAndLeave()
     {
         var run = PlayerRun.Script("ybht-settle.txt");

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -74,5 +75,73 @@ public class YbhtRuleTests
         Assert.Empty(Pile(","));
         // A piece that is not a number is skipped.
         Assert.Equal(new[] { 60 }, Pile("x,60,").Select(c => c.Level));
+    }
+}
+
+/// <summary>
+/// The rules the HuaTu moves rest on: the pile a hand card goes to is the first table card of its
+/// month (none: three of a month are offered as a shake instead of a bomb, a single card takes a
+/// free pile), and a pile's cards are told apart by kind (a third card on two pi is taken at once,
+/// on any other two the player chooses), a card's kind being the last list that holds it.
+/// </summary>
+[Collection("Engine")]
+public class YbhtMoveRuleTests
+{
+    public YbhtMoveRuleTests() { EngineHost.Reset(); }
+
+    static readonly BindingFlags Own = BindingFlags.Instance | BindingFlags.NonPublic;
+
+    static GameObject Cards(string name, params (string name, byte level)[] cards)
+    {
+        var parent = new GameObject(name);
+        foreach (var (cardName, level) in cards)
+        {
+            var card = new GameObject(cardName);
+            card.transform.parent = parent.transform;
+            card.AddComponent<CardDataValue>().Data = new YBHTCard(level);
+        }
+        return parent;
+    }
+
+    static GameObject PileFor(GameObject hand, GameObject table, string handCard)
+    {
+        var main = (YBHT_Main)FormatterServices.GetUninitializedObject(typeof(YBHT_Main));
+        typeof(YBHT_Main).GetField("MyShouPai", Own).SetValue(main, hand);
+        typeof(YBHT_Main).GetField("CommonCard", Own).SetValue(main, table);
+        var tapped = hand.transform.Find(handCard).gameObject;
+        return (GameObject)typeof(YBHT_Main).GetMethod("AniSpToGgp", Own).Invoke(main, new object[] { tapped });
+    }
+
+    [Fact]
+    public void A_hand_card_goes_to_the_first_table_card_of_its_month_or_to_none()
+    {
+        var table = Cards("CommonCard", ("1", 44), ("2", 45), ("3", 53), ("4", 52));
+        var hand = Cards("MyShouPai", ("1", 46), ("2", 54), ("3", 81));
+        // month 1: the first of the pile's two cards; month 3: the first table card of the month,
+        // whatever its level
+        Assert.Equal("1", PileFor(hand, table, "1").name);
+        Assert.Equal("3", PileFor(hand, table, "2").name);
+        // month 10 is not on the table: no pile (the shake prompt / a free pile)
+        Assert.Null(PileFor(hand, table, "3"));
+    }
+
+    [Fact]
+    public void A_card_takes_the_kind_of_the_last_list_holding_it_and_an_unlisted_card_is_guang()
+    {
+        var main = (YBHT_Main)FormatterServices.GetUninitializedObject(typeof(YBHT_Main));
+        main.GuangList = new List<byte> { 44 };
+        main.GenList = new List<byte> { 48, 49 };
+        main.DiList = new List<byte> { 45, 49 };
+        main.PiList = new List<byte> { 46, 92 };
+        main.BoomList = new List<byte> { 92 };
+        Assert.Equal(YBHTKind.光, main.GetYBHTKind(44));
+        Assert.Equal(YBHTKind.根, main.GetYBHTKind(48));
+        Assert.Equal(YBHTKind.地, main.GetYBHTKind(45));
+        Assert.Equal(YBHTKind.皮, main.GetYBHTKind(46));
+        Assert.Equal(YBHTKind.特殊, main.GetYBHTKind(92));
+        // in two lists: the later one wins
+        Assert.Equal(YBHTKind.地, main.GetYBHTKind(49));
+        // in none: 光, not 无
+        Assert.Equal(YBHTKind.光, main.GetYBHTKind(99));
     }
 }
