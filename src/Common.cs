@@ -5,7 +5,6 @@ using System.IO.Compression;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
-using System.Security.Cryptography;
 using System.Text;
 using UnityEngine;
 
@@ -27,16 +26,7 @@ public static class Common
     /// <summary>MD5 of the UTF-8 text as 32 lower-case hex digits (the signature of site links).</summary>
     public static string Encrypt(string text)
     {
-        using (MD5 md5 = MD5.Create())
-        {
-            byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(text ?? string.Empty));
-            StringBuilder sb = new StringBuilder(hash.Length * 2);
-            foreach (byte b in hash)
-            {
-                sb.Append(b.ToString("x2"));
-            }
-            return sb.ToString();
-        }
+        return DataParse.Encrypt(text);
     }
     #endregion
 

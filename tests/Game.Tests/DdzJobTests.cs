@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -12,7 +11,6 @@ public class DdzJobTests
 {
     static DDZ_Main Table() => Camera.mainCamera.GetComponent<DDZ_Main>();
 
-    static int Count(string output, string text) => Regex.Matches(output, Regex.Escape(text)).Count;
 
     [Fact]
     public void Seat_and_ready_shows_the_players_and_sends_ready()
@@ -20,7 +18,7 @@ public class DdzJobTests
         var run = PlayerRun.Script("ddz-seat.txt");
         Assert.True(run.Code == 0, run.Output);
         Assert.Contains("user.UserID:9", run.Output);
-        Assert.Equal(1, Count(run.Output, "main=301 assistant=54"));
+        Assert.Equal(1, PlayerRun.Count(run.Output, "main=301 assistant=54"));
         Assert.Equal("对手甲", Table().RightPlayer.NickName);
         Assert.Equal("左家", Table().LeftPlayer.NickName);
     }
@@ -47,9 +45,9 @@ public class DdzJobTests
         var run = PlayerRun.Script("ddz-play.txt");
         Assert.True(run.Code == 0, run.Output);
         // sent: 7 7 7 + 3, one pass, the hinted 8 - the refused plays sent nothing
-        Assert.Equal(3, Count(run.Output, "main=302 assistant=152"));
+        Assert.Equal(3, PlayerRun.Count(run.Output, "main=302 assistant=152"));
         Assert.Contains("不符合出牌规则提示：", run.Output);
-        Assert.Equal(2, Count(run.Output, "main=301 assistant=55"));
+        Assert.Equal(2, PlayerRun.Count(run.Output, "main=301 assistant=55"));
         var table = Table();
         Assert.Equal(15, table.MyListCards.Count);
         Assert.Equal("12", table.JiShuQi[1].GetComponent<SpriteText>().Text);   // 左家: 17 - 4 - 1

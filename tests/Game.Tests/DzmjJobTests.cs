@@ -22,7 +22,7 @@ public class DzmjJobTests
         var run = PlayerRun.Script("dzmj-turns.txt");
         Assert.True(run.Code == 0, run.Output);
         // the drawn tile and then a hand tile, each sent as ChuPaiReq
-        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.Output, "main=302 assistant=1 body=3 bytes").Count);
+        Assert.Equal(2, PlayerRun.Count(run.Output, "main=302 assistant=1 body=3 bytes"));
     }
 
     [Fact]
@@ -33,7 +33,7 @@ public class DzmjJobTests
         Assert.Contains("main=302 assistant=3", run.Output);
         Assert.Contains("main=302 assistant=8", run.Output);
         // one chi only, the left seat's 5w, with the run picked in the chooser (6w 4w); none from the opposite seat
-        Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Output, "main=302 assistant=2 ").Cast<object>());
+        Assert.Equal(1, PlayerRun.Count(run.Output, "main=302 assistant=2 "));
         Assert.Contains("main=302 assistant=2 body=4 bytes: 16 14 00 00", run.Output);
     }
 
@@ -42,7 +42,7 @@ public class DzmjJobTests
     {
         var run = PlayerRun.Script("dzmj-hu.txt");
         Assert.True(run.Code == 0, run.Output);
-        Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Output, "main=302 assistant=7 ").Cast<object>());
+        Assert.Equal(1, PlayerRun.Count(run.Output, "main=302 assistant=7 "));
         Assert.DoesNotContain("main=302 assistant=13 ", run.Output);
         Assert.Contains("番型prefab:fan_13   fb_16", run.Output);   // ZiMoEnd's settlement shows the fan
     }
@@ -53,7 +53,7 @@ public class DzmjJobTests
         var run = PlayerRun.Script("dzmj-gang-ting.txt");
         Assert.True(run.Code == 0, run.Output);
         // ming gang on the 9s only (two 1s make no gang), an gang, jia gang with the 1s, then ting
-        Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Output, "main=302 assistant=4 ").Cast<object>());
+        Assert.Equal(1, PlayerRun.Count(run.Output, "main=302 assistant=4 "));
         Assert.Contains("main=302 assistant=6 body=4 bytes: 31 31 31 31", run.Output);
         Assert.Contains("main=302 assistant=5 body=4 bytes: 21 00 00 00", run.Output);
         Assert.Contains("main=302 assistant=9 body=2 bytes: 00 01", run.Output);
@@ -67,7 +67,7 @@ public class DzmjJobTests
         Assert.Contains("番型prefab:fan_10   fb_2", run.Output);
         Assert.Contains("main=301 assistant=53 body=1 bytes: 00", run.Output);
         // the room asks for its data again once LeaveDeskResult has taken the player back to DzmjRoom
-        Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(run.Output, "请求房间数据").Count);
+        Assert.Equal(2, PlayerRun.Count(run.Output, "请求房间数据"));
     }
 
     [Fact]
@@ -76,7 +76,7 @@ public class DzmjJobTests
         var run = PlayerRun.Script("dzmj-peipai.txt");
         Assert.True(run.Code == 0, run.Output);
         // three 确定 on the hand window, two refused (12 tiles; OutCardIndex -1 = my seat - 1), one sent
-        Assert.Single(System.Text.RegularExpressions.Regex.Matches(run.Output, "main=302 assistant=11 ").Cast<object>());
+        Assert.Equal(1, PlayerRun.Count(run.Output, "main=302 assistant=11 "));
         Assert.True(run.Output.IndexOf("main=302 assistant=11 ") > run.Output.IndexOf("OtherSendPai"), run.Output);
         Assert.Contains("main=302 assistant=10 ", run.Output);
     }

@@ -1,11 +1,9 @@
-using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>The 吉林红十 (JlhsMain) jobs of issue 11, each run from the hall on its player script.</summary>
 [Collection("Engine")]
 public class JlhsJobTests
 {
-    static int Count(string output, string text) => Regex.Matches(output, Regex.Escape(text)).Count;
 
     [Fact]
     public void SeatedARoleChosenShuffledAndDealtTwice()
@@ -13,8 +11,8 @@ public class JlhsJobTests
         var run = PlayerRun.Script("jlhs-deal.txt");
         Assert.True(run.Code == 0, run.Output);
         // refused: the taken role's head sends nothing, so the one role request is role 1
-        Assert.Equal(1, Count(run.Output, "main=302 assistant=130 "));
-        Assert.Equal(2, Count(run.Output, "OnResponseDeal"));
+        Assert.Equal(1, PlayerRun.Count(run.Output, "main=302 assistant=130 "));
+        Assert.Equal(2, PlayerRun.Count(run.Output, "OnResponseDeal"));
     }
 
     [Fact]
@@ -22,9 +20,9 @@ public class JlhsJobTests
     {
         var run = PlayerRun.Script("jlhs-bid.txt");
         Assert.True(run.Code == 0, run.Output);
-        Assert.Equal(1, Count(run.Output, "main=302 assistant=106 "));
+        Assert.Equal(1, PlayerRun.Count(run.Output, "main=302 assistant=106 "));
         // refused: the single card sent no jiu request, only the cannon did
-        Assert.Equal(1, Count(run.Output, "main=302 assistant=108 "));
+        Assert.Equal(1, PlayerRun.Count(run.Output, "main=302 assistant=108 "));
     }
 
     [Fact]
@@ -33,9 +31,9 @@ public class JlhsJobTests
         var run = PlayerRun.Script("jlhs-play.txt");
         Assert.True(run.Code == 0, run.Output);
         // the two refused plays sent nothing: only the sixes and the nines went out
-        Assert.Equal(2, Count(run.Output, "main=302 assistant=117 "));
+        Assert.Equal(2, PlayerRun.Count(run.Output, "main=302 assistant=117 "));
         // passes: 不出, two time-outs and the hosted turn
-        Assert.Equal(4, Count(run.Output, "main=302 assistant=135 "));
+        Assert.Equal(4, PlayerRun.Count(run.Output, "main=302 assistant=135 "));
     }
 
     [Fact]
@@ -44,6 +42,6 @@ public class JlhsJobTests
         var run = PlayerRun.Script("jlhs-end.txt");
         Assert.True(run.Code == 0, run.Output);
         Assert.Contains("吉林红十====================================结算", run.Output);
-        Assert.Equal(1, Count(run.Output, "main=301 assistant=53 "));
+        Assert.Equal(1, PlayerRun.Count(run.Output, "main=301 assistant=53 "));
     }
 }

@@ -29,4 +29,8 @@ public static class PlayerRun
         int code = Program.Run(Path.Combine(root, "player", "scripts", name), prefsPath);
         return (code, Program.ProgramOutput);
     }
+
+    /// <summary>How many times the run printed TEXT (e.g. a request sent: "main=302 assistant=117 ").</summary>
+    public static int Count(string output, string text) =>
+        System.Text.RegularExpressions.Regex.Matches(output, System.Text.RegularExpressions.Regex.Escape(text)).Count;
 }

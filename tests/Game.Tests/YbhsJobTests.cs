@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>The 延边红十 (YbhsMain) jobs of issue 10, each run from the hall on its player script.</summary>
@@ -7,7 +6,7 @@ public class YbhsJobTests
 {
     // Requests the client sent (the player prints them as "[sent] ... => main=M assistant=A ...").
     static int Sent(string output, int main, int assistant) =>
-        Regex.Matches(output, Regex.Escape($"=> main={main} assistant={assistant} ")).Count;
+        PlayerRun.Count(output, $"=> main={main} assistant={assistant} ");
 
     [Fact]
     public void SeatedTheRolesAreShownARoleIsChosenAndTheHandIsDealt()
