@@ -13,7 +13,7 @@ public class YbhsJobTests
     {
         var run = PlayerRun.Script("ybhs-deal.txt");
         Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("玩家手牌：103,203,105,206,307,108,208,409,310,111,412,113,214;", run.Output);
+        Assert.Contains("玩家手牌：103,203,105,206,309,108,208,409,310,111,412,113,214;", run.Output);
         // refused: the head of a role another player holds takes no click - only role 2 is asked for
         Assert.Equal(1, Sent(run.Output, 302, 130));
     }
@@ -31,12 +31,30 @@ public class YbhsJobTests
     }
 
     [Fact]
+    public void JiuSentWithACannonAndTheLiangSideSurrenders()
+    {
+        var run = PlayerRun.Script("ybhs-jiu-surrender.txt");
+        Assert.True(run.Code == 0, run.Output);
+        // refused: the pair of fives is no jiu - only the cannon is sent
+        Assert.Equal(1, Sent(run.Output, 302, 108));
+        Assert.Contains("body=16 bytes: 31 30 35 2C 32 30 35 2C 33 30 35 2C 20 20 20 20", run.Output);
+        Assert.Equal(2, PlayerRun.Count(run.Output, "OnResponseGetQiuCardResult"));
+        // the second round: a pass in the bid, then the surrender
+        Assert.Equal(1, Sent(run.Output, 302, 125));
+        Assert.Equal(1, Sent(run.Output, 302, 112));
+        Assert.Equal(0, Sent(run.Output, 302, 114));
+    }
+
+    [Fact]
     public void PlayRoundsAnIllegalPlayIsRefusedAndTrusteeTakesOver()
     {
         var run = PlayerRun.Script("ybhs-play.txt");
         Assert.True(run.Code == 0, run.Output);
-        // the two pairs and the timed-out single; the three-and-eight is refused on the client
-        Assert.Equal(3, Sent(run.Output, 302, 117));
+        // the two pairs, the timed-out single, the cha and the gou; the three-and-eight is refused on the client,
+        // and the cha button of a player holding one six only is not there to send anything
+        Assert.Equal(5, Sent(run.Output, 302, 117));
+        Assert.Contains("客户端请求出牌---309,409,", run.Output);
+        Assert.Contains("客户端请求出牌---206,", run.Output);
     }
 
     [Fact]

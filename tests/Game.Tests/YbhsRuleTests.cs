@@ -133,4 +133,32 @@ public class YbhsRuleTests
         Assert.True(YbhsDragon.IsEffectiveCardType(Cards(109, 210, 311)));
         Assert.False(YbhsDragon.IsEffectiveCardType(Cards(109, 210, 312)));
     }
+    [Fact]
+    public void The_hand_decides_the_liang_jiu_cha_and_gou_offers()
+    {
+        YbhsCardListVO Hand(params int[] ids)
+        {
+            var hand = new YbhsCardListVO();
+            foreach (var card in Cards(ids)) hand.AddCard(card);
+            return hand;
+        }
+
+        // Liang needs a red ten (the heart or the diamond ten); a black ten is no liang.
+        Assert.True(Hand(103, 310, 412).HasRenTenCard());
+        Assert.False(Hand(103, 410, 210).HasRenTenCard());
+        // Jiu needs a cannon (three of a point), a bomb (four) or an ace with two fours; a pair is none of them.
+        var cannon = Hand(103, 203, 105, 205, 305, 206, 214);
+        Assert.True(cannon.HasCannon());
+        Assert.False(cannon.HasBoom());
+        Assert.False(cannon.HasA44());
+        Assert.True(Hand(109, 209, 309, 409, 111).HasBoom());
+        Assert.True(Hand(104, 404, 414).HasA44());
+        Assert.False(Hand(104, 414, 205).HasA44());
+        // Cha on a single: the hand's cards of that point (two offer the cha, one does not); gou: any one left.
+        var hand = Hand(105, 206, 309, 409, 111);
+        Assert.Equal(new[] { 309, 409 }, hand.GetChaCardVO(EnumYbhsCardPoint.Nine).Select(c => c.cardData.Id));
+        Assert.Single(hand.GetChaCardVO(EnumYbhsCardPoint.Six));
+        Assert.Equal(new[] { 206 }, hand.GetGouCardVO(EnumYbhsCardPoint.Six).Select(c => c.cardData.Id));
+        Assert.Empty(hand.GetGouCardVO(EnumYbhsCardPoint.Eight));
+    }
 }
