@@ -27,8 +27,16 @@ namespace UnityEngine
 
         // ------------------------------------------------------------------ frame
         /// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, FixedUpdate, OnGUI, destroys, level load.</summary>
+        /// <summary>The thread that runs the frames. The engine's objects belong to it: called from another thread
+        /// (a finalizer), Destroy and SetActive do nothing, as the engine refuses them there. Not logged: finalizers
+        /// also run at exit, when the console may be gone.</summary>
+        static int mainThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
+
+        internal static bool OffMainThread(string what) => System.Threading.Thread.CurrentThread.ManagedThreadId != mainThread;
+
         public static void Frame()
         {
+            mainThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
             Time.Advance(DeltaTime);
             foreach (var b in behaviours.ToArray()) EnsureStarted(b);
             Pass("Update");
@@ -97,6 +105,7 @@ namespace UnityEngine
         /// <summary>Clears every object, time, input, pending loads/destroys and the scene (for tests).</summary>
         public static void Reset()
         {
+            mainThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); pendingOps.Clear();
             pendingLoad = null; CurrentScene = ""; heldWakes = null;
             Application.loadedLevelName = ""; Application.quitRequested = false;

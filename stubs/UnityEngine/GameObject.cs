@@ -43,7 +43,7 @@ namespace UnityEngine
         public bool active { get => activeInHierarchy; set => SetActive(value); }
         public void SetActive(bool value)
         {
-            if (activeSelfFlag == value) return;
+            if (activeSelfFlag == value || EngineHost.OffMainThread("SetActive")) return;
             bool was = activeInHierarchy;
             activeSelfFlag = value;
             if (was != activeInHierarchy) EngineHost.ActivationChanged(this, !was);
