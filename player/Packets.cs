@@ -16,8 +16,8 @@ namespace Player
     {
         const int HeadSize = 20;
 
-        static Type HeadType => GameTypes.Named("MessageStruct.NetMessageHead").FirstOrDefault(t => t.IsValueType);
-        static Type DataParseType => GameTypes.Named("DataParse").FirstOrDefault();
+        static readonly MethodInfo DataPackage = typeof(DataParse).GetMethods()
+            .First(x => x.Name == "DataPackage" && x.IsGenericMethodDefinition && x.GetParameters().Length == 1);
 
         /// <summary>The struct type named (by name, full name or nested name like MessageStruct.PlayerList).</summary>
         public static Type StructType(string name)
@@ -40,36 +40,10 @@ namespace Player
                     for (int i = 0; i < data.Count; i++) body.AddRange(Pack(type, Fill(type, data[i])));
                 else body.AddRange(Pack(type, Fill(type, data.IsObject ? data : null)));
             }
-            var headType = HeadType;
-            byte[] head;
-            if (headType == null)
-            {
-                Output.Say("[player] MessageStruct.NetMessageHead is not in the build: head written as 3 ints + 8 zero bytes");
-                head = new byte[HeadSize];
-                BitConverter.GetBytes(HeadSize + body.Count).CopyTo(head, 0);
-                BitConverter.GetBytes(main).CopyTo(head, 4);
-                BitConverter.GetBytes(assistant).CopyTo(head, 8);
-            }
-            else
-            {
-                object h = New(headType);
-                Set(h, headType, "uMessageSize", HeadSize + body.Count);
-                Set(h, headType, "bMainID", main);
-                Set(h, headType, "bAssistantID", assistant);
-                head = Pack(headType, h);
-            }
+            byte[] head = DataParse.DataPackage(new MessageStruct.NetMessageHead
+                { uMessageSize = HeadSize + body.Count, bMainID = main, bAssistantID = assistant });
             return Convert.ToBase64String(head.Concat(body).ToArray());
         }
-
-        static void Set(object boxed, Type t, string field, int value)
-        {
-            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (f == null) throw new MissingFieldException(t.FullName, field);
-            f.SetValue(boxed, Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture));
-        }
-
-        /// <summary>The project's DataParse.DataPackage&lt;T&gt;(T) (Marshal when DataParse is not in the build yet).</summary>
-        static bool warnedPack;
 
         static byte[] Pack(Type type, object value) => FillWholeStrings(type, value, PackStruct(type, value));
 
@@ -90,27 +64,11 @@ namespace Player
             return bytes;
         }
 
+        /// <summary>The project's DataParse.DataPackage&lt;T&gt;(T) for the struct type named at run time.</summary>
         static byte[] PackStruct(Type type, object value)
         {
-            var m = DataParseType?.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
-                .FirstOrDefault(x => x.Name == "DataPackage" && x.IsGenericMethodDefinition && x.GetParameters().Length == 1);
-            if (m != null)
-            {
-                try { return (byte[])m.MakeGenericMethod(type).Invoke(null, new[] { value }); }
-                catch (TargetInvocationException e) when (e.InnerException != null) { throw e.InnerException; }
-            }
-            if (!warnedPack) Output.Say("[player] DataParse.DataPackage is not in the build: packed with Marshal.StructureToPtr");
-            warnedPack = true;
-            int size = Marshal.SizeOf(type);
-            IntPtr p = Marshal.AllocHGlobal(size);
-            try
-            {
-                Marshal.StructureToPtr(value, p, false);
-                var bytes = new byte[size];
-                Marshal.Copy(p, bytes, 0, size);
-                return bytes;
-            }
-            finally { Marshal.FreeHGlobal(p); }
+            try { return (byte[])DataPackage.MakeGenericMethod(type).Invoke(null, new[] { value }); }
+            catch (TargetInvocationException e) when (e.InnerException != null) { throw e.InnerException; }
         }
 
         /// <summary>A new struct with every fixed-size array allocated (SizeConst) and nested structs built.</summary>
@@ -221,36 +179,13 @@ namespace Player
             try { bytes = Convert.FromBase64String(base64); }
             catch (FormatException) { return null; }
             if (bytes.Length < HeadSize) return null;
-            int size, main, assistant;
-            var headType = HeadType;
-            var analyse = DataParseType?.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
-                .FirstOrDefault(x => x.Name == "AnalysisData" && x.IsGenericMethodDefinition && x.GetParameters().Length == 1
-                                     && x.GetParameters()[0].ParameterType == typeof(byte[]));
-            if (headType != null && analyse != null)
-            {
-                object h;
-                try { h = analyse.MakeGenericMethod(headType).Invoke(null, new object[] { bytes.Take(HeadSize).ToArray() }); }
-                catch (TargetInvocationException) { return null; }
-                size = Get(h, headType, "uMessageSize");
-                main = Get(h, headType, "bMainID");
-                assistant = Get(h, headType, "bAssistantID");
-            }
-            else
-            {
-                size = BitConverter.ToInt32(bytes, 0);
-                main = BitConverter.ToInt32(bytes, 4);
-                assistant = BitConverter.ToInt32(bytes, 8);
-            }
+            var head = DataParse.AnalysisData<MessageStruct.NetMessageHead>(bytes.Take(HeadSize).ToArray());
+            int size = head.uMessageSize, main = head.bMainID, assistant = head.bAssistantID;
             string note = size == bytes.Length ? "" : $" (head says size {size})";
             string hex = bytes.Length - HeadSize > 0 && bytes.Length - HeadSize <= 64
                 ? ": " + BitConverter.ToString(bytes, HeadSize).Replace('-', ' ') : "";
             return $"main={main} assistant={assistant} body={bytes.Length - HeadSize} bytes{note}{hex}";
         }
 
-        static int Get(object boxed, Type t, string field)
-        {
-            var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            return f == null ? -1 : Convert.ToInt32(f.GetValue(boxed), CultureInfo.InvariantCulture);
-        }
     }
 }

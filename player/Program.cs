@@ -72,9 +72,8 @@ Script commands, one a line (# starts a comment):
         if (table != null) Scenes.Load(table);
         else Output.Say("[player] no scenes.txt found next to the script or the player");
         GameServer.RequestSent += OnRequest;
-        string[] args = { scriptPath };
 
-        var lines = File.ReadAllLines(args[0]);
+        var lines = File.ReadAllLines(scriptPath);
         for (int i = 0; i < lines.Length; i++)
         {
             string line = lines[i].Trim();
@@ -210,10 +209,10 @@ Script commands, one a line (# starts a comment):
                     // `objects PREFIX*`: every active root object whose name starts with PREFIX (cards made at run time)
                     string prefix = rest.TrimEnd('*');
                     objectLines = new List<string>();
-                    foreach (var root in SceneObjects())
+                    foreach (var root in EngineHost.SceneObjects())
                         if (root.transform.parent == null && root.activeInHierarchy && root.name.StartsWith(prefix))
                         {
-                            objectLines.AddRange(ObjectLine(root.transform, "  "));
+                            objectLines.Add(ObjectLine(root.transform, "  "));
                             objectLines.AddRange(ObjectLines(root.transform, "    "));
                         }
                     foreach (var l in objectLines) Output.Say(l);
@@ -305,26 +304,22 @@ Script commands, one a line (# starts a comment):
         foreach (Transform child in t)
         {
             if (!child.gameObject.activeSelf) continue;
-            lines.AddRange(ObjectLine(child, indent));
+            lines.Add(ObjectLine(child, indent));
             lines.AddRange(ObjectLines(child, indent + "  "));
         }
         return lines;
     }
 
-    static List<string> ObjectLine(Transform child, string indent)
+    static string ObjectLine(Transform child, string indent)
     {
-        var lines = new List<string>();
-        {
-            string line = indent + "[obj] " + child.name;
-            var r = Own<Renderer>(child);
-            if (r != null && r.material.mainTexture != null) line += " tex=" + r.material.mainTexture.name;
-            var tm = Own<TextMesh>(child);
-            var st = Own<SpriteText>(child);
-            string text = tm != null ? tm.text : st != null ? st.Text : null;
-            if (!string.IsNullOrEmpty(text)) line += " text=" + text.Replace("\n", "\\n");
-            lines.Add(line);
-        }
-        return lines;
+        string line = indent + "[obj] " + child.name;
+        var r = Own<Renderer>(child);
+        if (r != null && r.material.mainTexture != null) line += " tex=" + r.material.mainTexture.name;
+        var tm = Own<TextMesh>(child);
+        var st = Own<SpriteText>(child);
+        string text = tm != null ? tm.text : st != null ? st.Text : null;
+        if (!string.IsNullOrEmpty(text)) line += " text=" + text.Replace("\n", "\\n");
+        return line;
     }
 
     /// <summary>A component the object holds (looking does not create one, even on a placeholder).</summary>
@@ -372,15 +367,13 @@ Script commands, one a line (# starts a comment):
         var pass = GuiRecorder.LastPass;
         lines.Add($"[gui] frame {Time.frameCount}, scene {EngineHost.CurrentScene}: {pass.Count} item(s)");
         lines.AddRange(pass.Select(item => item.ToString()));
-        foreach (var root in SceneObjects())
+        // the NGUI labels and the 3D table's texts
+        foreach (var root in EngineHost.SceneObjects())
             if (root.transform.parent == null && root.activeInHierarchy)
+            {
                 foreach (UILabel label in root.GetComponentsInChildren<UILabel>())
                     if (label.enabled && !string.IsNullOrEmpty(label.text))
                         lines.Add($"  [UILabel {label.gameObject.name}] {label.text.Replace("\n", "\\n")}");
-        // the 3D table's texts
-        foreach (var root in SceneObjects())
-            if (root.transform.parent == null && root.activeInHierarchy)
-            {
                 foreach (SpriteText st in root.GetComponentsInChildren<SpriteText>())
                     if (!string.IsNullOrEmpty(st.Text)) lines.Add($"  [SpriteText {st.gameObject.name}] {st.Text.Replace("\n", "\\n")}");
                 foreach (TextMesh tm in root.GetComponentsInChildren<TextMesh>())
@@ -389,12 +382,6 @@ Script commands, one a line (# starts a comment):
         return lines;
     }
 
-    /// <summary>The scene's objects (the engine stand-in keeps the list internal; read by reflection).</summary>
-    static IEnumerable<GameObject> SceneObjects()
-    {
-        var m = typeof(EngineHost).GetMethod("SceneObjects", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-        return m?.Invoke(null, null) as IEnumerable<GameObject> ?? Enumerable.Empty<GameObject>();
-    }
 
     // ------------------------------------------------------------------ server
     static readonly Regex CmdRe = new Regex(@"\bcmd=(\S+)");

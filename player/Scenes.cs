@@ -42,9 +42,6 @@ namespace Player
                     list.AddRange(SplitTop(p).Where(s => s.Length > 0));
                 }
                 EngineHost.Scenes[def.Name] = () => Build(def);
-                foreach (var s in def.Scripts.Select(x => Spec(x, out _)))
-                    if (GameTypes.Behaviour(s) == null)
-                        Output.Say($"[player] scene {def.Name}: script {s} is not in the build; it will be skipped");
             }
         }
 
@@ -107,12 +104,7 @@ namespace Player
                 n++;
                 string text = StripComment(rawLine);
                 if (text.Trim().Length == 0) continue;
-                int indent = text.Length - text.TrimStart().Length;
-                string line = text.Trim(), comps = null, tag = null;
-                int colon = line.IndexOf(':');
-                if (colon >= 0) { comps = line.Substring(colon + 1); line = line.Substring(0, colon).Trim(); }
-                int at = line.IndexOf(" @");
-                if (at >= 0) { tag = line.Substring(at + 2).Trim(); line = line.Substring(0, at).Trim(); }
+                var (indent, line, tag, comps) = EngineHost.ParseTreeLine(text);
                 var go = (GameObject)UnityEngine.Object.Instantiate((GameObject)EngineHost.Blank(typeof(GameObject), line));
                 go.name = line;
                 if (tag != null) go.tag = tag;

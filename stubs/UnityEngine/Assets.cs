@@ -78,12 +78,7 @@ namespace UnityEngine
             var stack = new List<(int indent, Transform t)>();
             foreach (var raw in lines)
             {
-                int indent = raw.Length - raw.TrimStart().Length;
-                string line = raw.Trim(), comps = null, tag = null;
-                int colon = line.IndexOf(':');
-                if (colon >= 0) { comps = line.Substring(colon + 1); line = line.Substring(0, colon).Trim(); }
-                int at = line.IndexOf(" @");
-                if (at >= 0) { tag = line.Substring(at + 2).Trim(); line = line.Substring(0, at).Trim(); }
+                var (indent, line, tag, comps) = EngineHost.ParseTreeLine(raw);
                 while (stack.Count > 0 && stack[stack.Count - 1].indent >= indent) stack.RemoveAt(stack.Count - 1);
                 Transform parent = stack.Count > 0 ? stack[stack.Count - 1].t : root.transform;
                 Transform child = EngineHost.BlankChild(parent, line);

@@ -171,7 +171,21 @@ namespace UnityEngine
         }
 
         // ------------------------------------------------------------------ object registry
-        internal static IEnumerable<GameObject> SceneObjects() => objects.Where(o => !o.destroyed).ToArray();
+        /// <summary>One line of the placeholder art's tree syntax (a bundle prefab's children, the player's scene files):
+        /// `Name [@Tag] [: Component, ...]`, indented under its parent; components is null without a ':'.</summary>
+        public static (int indent, string name, string tag, string components) ParseTreeLine(string raw)
+        {
+            int indent = raw.Length - raw.TrimStart().Length;
+            string line = raw.Trim(), comps = null, tag = null;
+            int colon = line.IndexOf(':');
+            if (colon >= 0) { comps = line.Substring(colon + 1); line = line.Substring(0, colon).Trim(); }
+            int at = line.IndexOf(" @");
+            if (at >= 0) { tag = line.Substring(at + 2).Trim(); line = line.Substring(0, at).Trim(); }
+            return (indent, line, tag, comps);
+        }
+
+        /// <summary>The scene's live objects, in creation order (for the player's listings).</summary>
+        public static IEnumerable<GameObject> SceneObjects() => objects.Where(o => !o.destroyed).ToArray();
 
         internal static void Register(GameObject go)
         {
