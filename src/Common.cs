@@ -5,7 +5,6 @@ using System.IO.Compression;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
-using System.Text;
 using UnityEngine;
 
 /// <summary>
@@ -601,74 +600,28 @@ public static class Common
 
     #region 更新包
     /// <summary>
-    /// Unpacks a zip update package into the directory, overwriting files (stored and deflated
-    /// entries, read from the zip's central directory). Throws when the file is not a zip.
+    /// Unpacks a zip update package into the directory, overwriting files. Throws when the file is
+    /// not a zip.
     /// </summary>
     public static void UnzipItem(string zipFile, string destDirectory)
     {
-        byte[] zip = File.ReadAllBytes(zipFile);
-        int end = -1;
-        for (int i = zip.Length - 22; i >= 0 && i >= zip.Length - 22 - 65535; i--)
+        using (ZipArchive archive = ZipFile.OpenRead(zipFile))
         {
-            if (BitConverter.ToUInt32(zip, i) == 0x06054b50)
+            foreach (ZipArchiveEntry entry in archive.Entries)
             {
-                end = i;
-                break;
-            }
-        }
-        if (end < 0)
-        {
-            throw new InvalidDataException("不是zip文件：" + zipFile);
-        }
-        int entries = BitConverter.ToUInt16(zip, end + 10);
-        int pos = (int)BitConverter.ToUInt32(zip, end + 16);
-        for (int n = 0; n < entries; n++)
-        {
-            if (BitConverter.ToUInt32(zip, pos) != 0x02014b50)
-            {
-                throw new InvalidDataException("zip目录损坏：" + zipFile);
-            }
-            int method = BitConverter.ToUInt16(zip, pos + 10);
-            int compressedSize = (int)BitConverter.ToUInt32(zip, pos + 20);
-            int size = (int)BitConverter.ToUInt32(zip, pos + 24);
-            int nameLength = BitConverter.ToUInt16(zip, pos + 28);
-            int extraLength = BitConverter.ToUInt16(zip, pos + 30);
-            int commentLength = BitConverter.ToUInt16(zip, pos + 32);
-            int local = (int)BitConverter.ToUInt32(zip, pos + 42);
-            string name = Encoding.UTF8.GetString(zip, pos + 46, nameLength).Replace('\\', '/');
-            pos += 46 + nameLength + extraLength + commentLength;
-
-            string target = Path.Combine(destDirectory, name);
-            if (name.EndsWith("/"))
-            {
-                Directory.CreateDirectory(target);
-                continue;
-            }
-            string dir = Path.GetDirectoryName(target);
-            if (!string.IsNullOrEmpty(dir))
-            {
-                Directory.CreateDirectory(dir);
-            }
-            int dataStart = local + 30 + BitConverter.ToUInt16(zip, local + 26) + BitConverter.ToUInt16(zip, local + 28);
-            if (method == 0)
-            {
-                using (FileStream output = File.Create(target))
+                string name = entry.FullName.Replace('\\', '/');
+                string target = Path.Combine(destDirectory, name);
+                if (name.EndsWith("/"))
                 {
-                    output.Write(zip, dataStart, size);
+                    Directory.CreateDirectory(target);
+                    continue;
                 }
-            }
-            else if (method == 8)
-            {
-                using (MemoryStream input = new MemoryStream(zip, dataStart, compressedSize))
-                using (DeflateStream inflate = new DeflateStream(input, CompressionMode.Decompress))
-                using (FileStream output = File.Create(target))
+                string dir = Path.GetDirectoryName(target);
+                if (!string.IsNullOrEmpty(dir))
                 {
-                    inflate.CopyTo(output);
+                    Directory.CreateDirectory(dir);
                 }
-            }
-            else
-            {
-                throw new NotSupportedException("不支持的压缩方式 " + method + "：" + name);
+                entry.ExtractToFile(target, true);
             }
         }
     }

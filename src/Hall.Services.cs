@@ -127,14 +127,7 @@ public partial class Hall
     public void UseItemResult(object message)
     {
         MessageStruct.UseItem used = DataParse.AnalysisData<MessageStruct.UseItem>((byte[])message);
-        int index = GlobalClass.MyUsingItemList.FindIndex(item => item.propID == used.propID);
-        if (index >= 0)
-        {
-            MessageStruct.MyUsingItemList inUse = GlobalClass.MyUsingItemList[index];
-            inUse.isEquip = 1;
-            GlobalClass.MyUsingItemList[index] = inUse;
-        }
-        else
+        if (!MarkWorn(used.propID, 1))
         {
             int mine = GlobalClass.MyItemList.FindIndex(item => item.propID == used.propID);
             if (mine >= 0)
@@ -156,17 +149,25 @@ public partial class Hall
         RefreshShopPage();
     }
 
+    /// <summary>Sets isEquip of the prop in use with that ID; false when no prop in use has it.</summary>
+    private static bool MarkWorn(int propID, int isEquip)
+    {
+        int index = GlobalClass.MyUsingItemList.FindIndex(item => item.propID == propID);
+        if (index < 0)
+        {
+            return false;
+        }
+        MessageStruct.MyUsingItemList inUse = GlobalClass.MyUsingItemList[index];
+        inUse.isEquip = isEquip;
+        GlobalClass.MyUsingItemList[index] = inUse;
+        return true;
+    }
+
     /// <summary>A prop was taken off (CancelItem: its ID): no longer worn, and off the shop's hand.</summary>
     public void CancelItemResult(object message)
     {
         MessageStruct.CancelItem cancelled = DataParse.AnalysisData<MessageStruct.CancelItem>((byte[])message);
-        int index = GlobalClass.MyUsingItemList.FindIndex(item => item.propID == cancelled.propID);
-        if (index >= 0)
-        {
-            MessageStruct.MyUsingItemList inUse = GlobalClass.MyUsingItemList[index];
-            inUse.isEquip = 0;
-            GlobalClass.MyUsingItemList[index] = inUse;
-        }
+        MarkWorn(cancelled.propID, 0);
         Common.Log("道具已解除：" + cancelled.propID);
         if (Shop != null && GlobalClass.IsShop)
         {
