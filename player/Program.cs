@@ -60,6 +60,24 @@ Script commands, one a line (# starts a comment):
     /// <summary>Runs a script from a fresh start of the engine and the server stand-in (used by Main and the tests).</summary>
     public static int Run(string scriptPath, string prefsPath)
     {
+        try { return RunScript(scriptPath, prefsPath); }
+        finally { StopHeartbeat(); }
+    }
+
+    /// <summary>
+    /// The program's heartbeat thread (CommonParent.StartHeart, started after the hall login) runs for the program's
+    /// life: it ends with the run, as it would with the process.
+    /// </summary>
+    public static void StopHeartbeat()
+    {
+        var thread = typeof(CommonParent).GetField("Heartthread", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) as System.Threading.Thread;
+        if (thread == null) return;
+        thread.Abort();
+        thread.Join();
+    }
+
+    static int RunScript(string scriptPath, string prefsPath)
+    {
         Output.Install();
         EngineHost.Reset();
         EngineHost.Scenes.Clear();

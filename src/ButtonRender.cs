@@ -4,7 +4,8 @@ using UnityEngine;
 /// A button drawn from one sheet of button images. Each row of the sheet is one look of the button
 /// (the trustee button uses row 4 for "trustee off" and row 5 for "trustee on"), each column one
 /// state of that look (column 0 the normal state; ChangeButtonRender shows column 3 at x = 0.75).
-/// RenderBtn shows the cell at the given texture offset; the current row and state are shown again
+/// RenderBtn shows the cell at the given texture offset (the renderer's material offset, as the
+/// mahjong tiles are shown); the current row and state are shown again
 /// whenever CurrentRowIndex or CurrentButton changes.
 /// </summary>
 public class ButtonRender : MonoBehaviour
@@ -13,9 +14,6 @@ public class ButtonRender : MonoBehaviour
     public int ColumnCount = 4;
     public int CurrentRowIndex;
     public int CurrentButton;
-
-    /// <summary>The texture offset last shown.</summary>
-    public Vector2 Offset;
 
     int shownRow = -1;
     int shownButton = -1;
@@ -28,7 +26,7 @@ public class ButtonRender : MonoBehaviour
 
     public void RenderBtn(Vector2 offset)
     {
-        Offset = offset;
+        renderer.material.SetTextureOffset("_MainTex", offset);
     }
 
     void Update()

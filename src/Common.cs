@@ -396,28 +396,6 @@ public static class Common
         return value / 10f;
     }
 
-    /// <summary>
-    /// The level table of a game: GlobalClass.GameLevelConfig[gameId] when the settings gave one,
-    /// else the common table (level n needs 100 * (2^(n-1) - 1) experience, 10 levels), which is
-    /// then stored there for the game.
-    /// </summary>
-    public static List<ExperienceLevel> GetLevelTable(int gameId)
-    {
-        string key = gameId.ToString();
-        List<ExperienceLevel> table;
-        if (GlobalClass.GameLevelConfig.TryGetValue(key, out table) && table != null && table.Count > 0)
-        {
-            return table;
-        }
-        table = new List<ExperienceLevel>();
-        for (int level = 1; level <= 10; level++)
-        {
-            table.Add(new ExperienceLevel(level, 100 * ((1 << (level - 1)) - 1)));
-        }
-        GlobalClass.GameLevelConfig[key] = table;
-        return table;
-    }
-
     /// <summary>The level reached with that much experience in the game (1 at least).</summary>
     public static int GetExperienceLevel(int gameId, int experience)
     {
@@ -443,7 +421,7 @@ public static class Common
 
     private static void LevelOf(int gameId, int experience, out int level, out int nextLevelExperience)
     {
-        List<ExperienceLevel> table = GetLevelTable(gameId);
+        List<ExperienceLevel> table = GlobalClass.GameLevelConfig[gameId.ToString()];
         level = table[0].Level;
         nextLevelExperience = table[table.Count - 1].Experience;
         for (int i = 0; i < table.Count; i++)

@@ -1691,10 +1691,13 @@ public class CommonParent : MonoBehaviour
     /// </summary>
     public void StartHeart()
 	{
-        // This loop never ends, so each call starts another thread that sends heartbeats forever.
-        Thread Heartthread = new Thread(SendHeartData);
+        // This loop never ends, so each call starts another thread that sends heartbeats for the
+        // program's life: it is started once, after the hall login (LoginClass.JumpHallSence).
+        Heartthread = new Thread(SendHeartData);
         Heartthread.Start();
 	}
+    /// <summary>The heartbeat thread (the host ends it with the program).</summary>
+    private static Thread Heartthread;
     /// <summary>
     /// 客户端自动断开连接
     /// </summary>

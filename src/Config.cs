@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using LitJson;
 
 /// <summary>
 /// 客户端配置：the hall settings in Config/Config.xml (server address, port, zone, extension
@@ -10,6 +11,10 @@ public class Config
 {
     /// <summary>配置文件的位置，相对工作目录。</summary>
     public const string CONFIG_FILE = "Config/Config.xml";
+
+    /// <summary>各游戏的快捷聊天短语与等级表（JSON，以游戏编号为键），相对工作目录。</summary>
+    public const string GAME_CHAT_FILE = "Config/GameChatConfig.json";
+    public const string GAME_LEVEL_FILE = "Config/GameLevelConfig.json";
 
     private static Config instance;
     private readonly string xml;
@@ -36,6 +41,12 @@ public class Config
             return string.Empty;
         }
         return XmlHelper.Read(xml, nodePath, string.Empty).Trim();
+    }
+
+    /// <summary>A JSON settings file (found as FindFile finds it) read into T.</summary>
+    public static T ReadJson<T>(string relativePath)
+    {
+        return JsonMapper.ToObject<T>(File.ReadAllText(FindFile(relativePath)));
     }
 
     /// <summary>

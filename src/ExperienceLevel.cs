@@ -9,10 +9,4 @@ public class ExperienceLevel
     public ExperienceLevel()
     {
     }
-
-    public ExperienceLevel(int level, int experience)
-    {
-        Level = level;
-        Experience = experience;
-    }
 }

@@ -32,8 +32,8 @@ public static partial class GlobalClass
     /// <summary>Every game of the hall (ID and name).</summary>
     public static List<GameInfo> AllGamesInfo = new List<GameInfo>();
 
-    /// <summary>Words not allowed in chat, separated by '|'.</summary>
-    public static string GameFilter = "操你|傻逼|他妈的";
+    /// <summary>Words not allowed in chat, separated by '|' (settings: Config/GameFilter).</summary>
+    public static string GameFilter = Config.GetInstance().GetNodeValue("Config/GameFilter");
 
     /// <summary>Which list the hall's right panel shows.</summary>
     public static RightNavState RNavState = RightNavState.ShowPlayerlist;
@@ -125,11 +125,11 @@ public static partial class GlobalClass
     /// <summary>Game settings sent by the server (base score...).</summary>
     public static MessageStruct.MaJiangSettingData ConfigData;
 
-    /// <summary>Quick chat phrases per game ID.</summary>
-    public static Dictionary<string, List<GameChatPhrase>> GameChatConfig = new Dictionary<string, List<GameChatPhrase>>();
+    /// <summary>Quick chat phrases per game ID (settings: Config/GameChatConfig.json).</summary>
+    public static Dictionary<string, List<GameChatPhrase>> GameChatConfig = Config.ReadJson<Dictionary<string, List<GameChatPhrase>>>(Config.GAME_CHAT_FILE);
 
-    /// <summary>Experience needed per level, per game ID (see Common.GetExperienceLevel).</summary>
-    public static Dictionary<string, List<ExperienceLevel>> GameLevelConfig = new Dictionary<string, List<ExperienceLevel>>();
+    /// <summary>Experience needed per level, per game ID (settings: Config/GameLevelConfig.json; see Common.GetExperienceLevel).</summary>
+    public static Dictionary<string, List<ExperienceLevel>> GameLevelConfig = Config.ReadJson<Dictionary<string, List<ExperienceLevel>>>(Config.GAME_LEVEL_FILE);
     #endregion
 
     #region 好友与聊天

@@ -199,7 +199,6 @@ public partial class Hall
         isEnteringRoom = true;
         IsConnectIngAnotherServer = true;
         GlobalClass.CurrentRoomInfo = room;
-        Common.GetLevelTable(room.GameID);    // the game's level table, read by its scene's config data
         Common.Log("进入房间：" + room.RoomName);
         ConnectServer(room.ServiceIP, room.ServicePort);
     }

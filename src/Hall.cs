@@ -31,6 +31,8 @@ public partial class Hall : CommonParent
     private AnnouncementFrameView announcementFrame;
     private AnnouncementView announcementView;
     private AdvertisementView adView;
+    /// <summary>The logo, the menu (its settings window) and the screenshot button at the top of the hall page.</summary>
+    private readonly ToolBar toolBar = new ToolBar();
 
     void Awake()
     {
@@ -93,23 +95,20 @@ public partial class Hall : CommonParent
         GlobalClass.CurrentHallState = CurrentState.GameSelect;
     }
 
-    /// <summary>The logged-in hall: who the player is, their money, and the rooms when a game is chosen.</summary>
+    /// <summary>The logged-in hall: the links and the online count, the player's info, the rooms when a game is chosen, the tool bar.</summary>
     private void ShowHall()
     {
         if (ShowServices()) return;     // the open shop covers the whole hall page
         UserInfo me = GlobalClass.CurrentPlayer;
-        GUI.Label(new Rect(20, 20, 300, 24), "昵称：" + me.NickName);
         GUI.Label(new Rect(20, 48, 300, 24), "账号：" + me.Account);
-        GUI.Label(new Rect(20, 76, 300, 24), "金币：" + me.WalletMoney);
-        GUI.Label(new Rect(20, 104, 300, 24), "神奇币：" + me.ShenqiBi);
-        GUI.Label(new Rect(20, 132, 300, 24), "奖券：" + me.JiangJuan);
-        GUI.Label(new Rect(20, 160, 300, 24), "在线人数：" + GlobalClass.HallInfo.onlinePlayers);
+        UICommon.Default.ShowPublicElement();
         ShowGamesAndRooms();
         UICommon.Default.ShowMyInfo(this);
         hrnav.Show();
         announcementFrame.show();
         announcementView.show();
         adView.show();
+        toolBar.show();
         if (PrivateDialogBox != null) PrivateDialogBox.Show();
     }
     #endregion

@@ -22,7 +22,7 @@ public class JlhsGameConfigData
 	{
         // The level table is read by position. GetLevelAndExp relies on its entries being ordered
         // by rising Experience.
-        updateLevelExpNeed = GlobalClass.GameLevelConfig["10102010"];
+        updateLevelExpNeed = GlobalClass.GameLevelConfig["10101010"];
 
 	}
 

@@ -386,6 +386,7 @@ class LoginClass
 		PlayerPrefs.SetString ("playerlogininfolist", HistoryPlayers.ToString ());
 
 		ParentObject.HallClient.SendData(200,215);
+		ParentObject.StartHeart();
 		if (GlobalClass.LoadLoginRes) {
 			JumpHallSenceHelp ();
 		}else{
@@ -411,6 +412,7 @@ class LoginClass
 	public void LoginFail(object message)
 	{
 		Qipaotishi = qipao.Error;
+		IsStartLoadIng = false;
 		ParentObject.StartCoroutine(ShowQipao(2.5f));
 	}
 	

@@ -91,7 +91,7 @@ public class MessageDialog
             }
             if (GUI.Button(closebtnrect, string.Empty, closebtnskin))
             {//点击了右上角关闭按钮时 执行消息没按钮时的回调函数
-                if (msg.MsgType == MsgDialogType.Note)
+                if (msg.MsgType == MsgDialogType.Infomation)
                 {
                     if (msg.MsgOKCallback != null) msg.MsgOKCallback();
                 }
@@ -157,7 +157,7 @@ public class MessageDialog
                 this.Close();
             }
         }
-        else if (msg.MsgType == MsgDialogType.Note || msg.MsgType == MsgDialogType.JinBiBuZu || msg.MsgType == MsgDialogType.Prize || msg.MsgType == MsgDialogType.MatchTip)
+        else if (msg.MsgType == MsgDialogType.Infomation || msg.MsgType == MsgDialogType.JinBiBuZu || msg.MsgType == MsgDialogType.Prize || msg.MsgType == MsgDialogType.MatchTip)
         {//只有确定没按钮的提示或是金币不足提示框，消息内容包含充值的操作按钮要及时执行对应的操作调用函数
             string styleName = string.Empty;
             Rect position = new Rect(126, 143, 94, 37);

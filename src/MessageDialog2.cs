@@ -68,7 +68,7 @@ public class MessageDialog2
                 this.Close();
             }
         }
-        else if (msg.MsgType == MsgDialogType.Note)
+        else if (msg.MsgType == MsgDialogType.Infomation)
         {//只有确定没按钮的提示
             if (GUI.Button(new Rect(114, 147, 74f, 27f), string.Empty, "bt_confirm"))
             {//点击了确定按钮时

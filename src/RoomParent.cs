@@ -24,6 +24,8 @@ public class RoomParent : CommonParent
     protected HallRightNavUI hrnav;
     /// <summary>The room chat window (room chat and the speaker window).</summary>
     protected RoomChatWindow ChatWindow;
+    /// <summary>The logo, the menu (its settings window) and the screenshot button at the top of the room page.</summary>
+    private readonly ToolBar toolBar = new ToolBar();
 
     /// <summary>The 1-based number of the desk being drawn (the last one drawn after ShowDesktopsList).</summary>
     protected int DeskNum;
@@ -84,13 +86,13 @@ public class RoomParent : CommonParent
         GlobalClass.MsgBox.Show();
     }
 
-    /// <summary>The room page: the room and the player, the buttons, the desks, the chat and the right panel.</summary>
+    /// <summary>The room page: the links and the player's info, the room, the buttons, the desks, the chat, the right panel and the tool bar.</summary>
     private void ShowRoom()
     {
         RoomInfo room = GlobalClass.CurrentRoomInfo;
-        UserInfo me = GlobalClass.CurrentPlayer;
+        UICommon.Default.ShowPublicElement();
+        UICommon.Default.ShowMyInfo(this);
         GUI.Label(new Rect(16, 20, 400, 24), "房间：" + room.RoomName);
-        GUI.Label(new Rect(16, 48, 400, 24), "昵称：" + me.NickName + "  金币：" + me.WalletMoney);
         if (GUI.Button(new Rect(16, 230, 90, 30), "返回大厅"))
         {
             LeaveRoom();
@@ -117,6 +119,7 @@ public class RoomParent : CommonParent
         }
         ChatWindow.Draw();
         hrnav.Show();
+        toolBar.show();
     }
 
     /// <summary>

@@ -18,7 +18,7 @@ public enum ShowQualityEnum
 
 public enum MsgDialogType
 {
-    Infomation, Question, Alert, JinBiBuZu, Prize,MatchTip, Note
+    Infomation, Question, Alert, JinBiBuZu, Prize,MatchTip
 }
 
 public enum HuMenSoundEnum

@@ -60,6 +60,7 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => props[name] = value;
         public float GetFloat(string name) => props.TryGetValue(name, out var v) && v is float f ? f : 0f;
         public void SetTextureOffset(string name, Vector2 offset) => props[name + "_Offset"] = offset;
+        public Vector2 GetTextureOffset(string name) => props.TryGetValue(name + "_Offset", out var v) && v is Vector2 o ? o : Vector2.zero;
         public void SetTextureScale(string name, Vector2 scale) => props[name + "_Scale"] = scale;
         public bool SetPass(int pass) => true;
 

@@ -5,7 +5,8 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 
 // Runs one of the player's scripts (player/scripts/NAME) in-process, from a fresh start of the program: the engine and
-// server stand-ins are reset by the player, the program's own static state here, as a new process would have it.
+// server stand-ins are reset by the player, the program's own static state here (a heartbeat thread left running
+// stopped first), as a new process would have it.
 public static class PlayerRun
 {
     public static string RepoRoot => FindRoot();
@@ -23,6 +24,7 @@ public static class PlayerRun
     {
         string root = RepoRoot;
         Directory.SetCurrentDirectory(root);
+        Program.StopHeartbeat();
         foreach (var type in typeof(GlobalClass).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
             if (type.TypeInitializer != null && type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Any(f => !f.IsLiteral))
                 type.TypeInitializer.Invoke(null, null);
