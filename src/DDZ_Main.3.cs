@@ -18,7 +18,7 @@ public partial class DDZ_Main : GameParent
     /// </summary>
     void Tips_Method(ref DdzRule.CardPatterns hisp, ref List<Card> tempCardList, ref bool isTishi, List<Card> history)
     {
-        // Error as the pattern to beat means there is nothing to follow, so the hint is every card
+        // None as the pattern to beat means there is nothing to follow, so the hint is every card
         // sharing the Level of the last card in the hand list.
         if (hisp == DdzRule.CardPatterns.None)
         {

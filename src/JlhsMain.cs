@@ -1297,11 +1297,11 @@ public class JlhsMain : GameParent
 
             if (num > 0)
             {
-                GameView.RolesVO.RolesVO[(int)JlhsGameConfigData.GetPlayerDirection(station)].CurrectState = JlhsRoleStateEnum.Waitting;
+                GameView.RolesVO.RolesVO[(int)YbhsGameConfigData.GetPlayerDirection(station)].CurrectState = JlhsRoleStateEnum.Waitting;
             }
             else if (num == 0)
             {
-                GameView.RolesVO.RolesVO[(int)JlhsGameConfigData.GetPlayerDirection(station)].CurrectState = JlhsRoleStateEnum.SitDown;
+                GameView.RolesVO.RolesVO[(int)YbhsGameConfigData.GetPlayerDirection(station)].CurrectState = JlhsRoleStateEnum.SitDown;
             }
 
         }

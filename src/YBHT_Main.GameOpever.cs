@@ -238,7 +238,7 @@ public partial class YBHT_Main : GameParent
     }
     /// <summary>
     /// Draw variant of the lucky-card message, parsed with the same layout. Both cards use 1.1s, or
-    /// 2.1s before the first game (GameCount of 0), so the two GGpAni coroutines start together.
+    /// 2.1s before the first game (GameCount of 0), so the two DelayDrawCommonCard coroutines start together.
     /// </summary>
     public void TABLE_LUCKY_DRAW_CARD(System.Object message)
     {

@@ -1319,7 +1319,7 @@ public class YbhsMain : GameParent
                 int _roleID = int.Parse(roles[1]);
                 // Two classes are used for the direction lookup here and in the rank loop
                 // (JlhsGameConfigData); the rest of this method uses YbhsGameConfigData.
-                int _dir = (int)YbhsGameConfigData.GetPlayerDirection(physicsIndex);
+                int _dir = (int)JlhsGameConfigData.GetPlayerDirection(physicsIndex);
 
                 int Level_id = -1; int CurrectExp = -1;
                 int MyExp = 0;
@@ -1438,7 +1438,7 @@ public class YbhsMain : GameParent
             for (var j = 0; j < ranks.Length; j++)
             {
                 rank_physics = int.Parse(ranks[j]);
-                rank_dir = (int)YbhsGameConfigData.GetPlayerDirection(rank_physics);
+                rank_dir = (int)JlhsGameConfigData.GetPlayerDirection(rank_physics);
                 GameView.RolesVO.RolesVO[rank_dir].DisplayRank(j + 1);
             }
         }
