@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+using static PlayerRun;
 
 /// <summary>
 /// The mahjong rules Dzmj_Main asks before it offers a claim or a win: Dzmj_LanPaiRule's chi, peng
@@ -8,34 +9,6 @@ using Xunit;
 /// </summary>
 public class DzmjRuleTests
 {
-    // "1w 2s 3b E C h1" -> tiles: w wan, s suo, b bing (number first), E S W N the winds,
-    // C F P the dragons (中 发 白), h1..h8 the flowers; the codes DZMJ_PeiPaiQi builds.
-    static List<MaJiang> Tiles(string text)
-    {
-        var honours = new Dictionary<string, int>
-        {
-            { "E", Suite.ZiSe + 1 }, { "S", Suite.ZiSe + 2 }, { "W", Suite.ZiSe + 3 }, { "N", Suite.ZiSe + 4 },
-            { "C", Suite.ShiSe + 1 }, { "F", Suite.ShiSe + 2 }, { "P", Suite.ShiSe + 3 },
-        };
-        var tiles = new List<MaJiang>();
-        foreach (string t in text.Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries))
-        {
-            if (honours.ContainsKey(t)) tiles.Add(new MaJiang(honours[t]));
-            else if (t[0] == 'h') tiles.Add(new MaJiang(Suite.HuaSe + int.Parse(t.Substring(1))));
-            else
-            {
-                int num = int.Parse(t.Substring(0, t.Length - 1));
-                int suite = t.EndsWith("w") ? Suite.Wan : t.EndsWith("s") ? Suite.Suo : Suite.Bing;
-                tiles.Add(new MaJiang(suite + num));
-            }
-        }
-        return tiles;
-    }
-
-    static MaJiang Tile(string text) { return Tiles(text)[0]; }
-
-    static string Text(IEnumerable<MaJiang> tiles) { return string.Join(" ", tiles.Select(m => m.ToInt())); }
-
     [Theory]
     // every run the discard completes is offered, two tiles a run
     [InlineData("3w 4w 6w 7w 1b", "5w", "23 22 22 20 20 19")]

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static PlayerRun;
 
 // Issue 5 jobs 1, 2 and 6 (hall-services A): the shop, tasks and ranks, the update check - each run from the player's
 // start on its script - and the rules they rest on: how the hall files the shop's props and the player's props, the
@@ -77,8 +78,6 @@ public class HallShopJobTests
         propID = id, categoryID = category, isShow = isShow, isMoneyProp = moneyProp, propName = ("道具" + id).PadRight(32, '\0').ToCharArray(),
         Intro = new char[128], price = 1000, sex = 3,
     };
-
-    static byte[] Pack<T>(params T[] items) where T : struct => items.SelectMany(i => DataParse.DataPackage(i)).ToArray();
 
     /// <summary>What the message box shows now (its label texts).</summary>
     static string[] MessageBoxTexts()
@@ -194,6 +193,7 @@ public class HallShopJobTests
         GuiRecorder.BeginPass(); rank.ShowRank(); GuiRecorder.EndPass();
         GuiRecorder.BeginPass(); rank.ShowRank(); GuiRecorder.EndPass();
         var texts = GuiRecorder.LastPass.Select(item => item.Text ?? string.Empty).ToList();
+        Assert.Contains("甲", texts);
         Assert.True(texts.IndexOf("甲") < texts.IndexOf("乙"));
         Assert.Contains("15,000", texts);
         Assert.Contains("1", texts);

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static PlayerRun;
 
 // Issue 5 jobs 3-5 (hall-services B): friends, chat, announcements - each run from the player's start on its
 // script - and the rules those jobs rest on: how the hall's handlers file friends, status changes, deletions and
@@ -68,8 +69,6 @@ public class HallSocialJobTests
     {
         userId = id, loginName = Chars(login, 32), userNick = Chars(login.ToUpper(), 32), status = status, groupid = group, isVip = vip
     };
-
-    static byte[] Pack<T>(params T[] items) where T : struct => items.SelectMany(i => DataParse.DataPackage(i)).ToArray();
 
     [Fact]
     public void FriendListFilesGroupOneAsFriendsTheRestAsBlacklistAndReplacesARepeatedEntry()
@@ -198,9 +197,6 @@ public class HallSocialJobTests
         public bool Joining => IsJoinDeskIng;
         public bool AsksPassword => BPaswindow;
     }
-
-    static List<MessageBufferStruct> Boxes() =>
-        (List<MessageBufferStruct>)typeof(MessageDialog).GetField("MessageBuffer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(GlobalClass.MsgBox);
 
     [Fact]
     public void AnInvitationAsksOnlyForADeskWithAFreeSeatAndItsOkTakesTheDeskAsItIsThen()

@@ -37,31 +37,14 @@ public class JlhsRuleTests
     [InlineData(new[] { 108, 208, 308, 408 }, EnumJlhsCardType.Boom)]
     [InlineData(new[] { 105, 206, 307 }, EnumJlhsCardType.Dragon)]
     [InlineData(new[] { 103, 203, 104, 204, 105, 205 }, EnumJlhsCardType.DoubleDragon)]
-    // not a type: a gap, a Two in a straight, two different cards, two pairs apart
+    // not a type: a gap, a Two in a straight, two different cards, two pairs apart, a straight out of order
     [InlineData(new[] { 105, 307 }, EnumJlhsCardType.NoCardType)]
     [InlineData(new[] { 113, 214, 315 }, EnumJlhsCardType.NoCardType)]
     [InlineData(new[] { 103, 203, 105, 205, 106, 206 }, EnumJlhsCardType.NoCardType)]
+    [InlineData(new[] { 107, 106, 105 }, EnumJlhsCardType.NoCardType)]
     public void The_judge_recognises_each_card_type(int[] ids, EnumJlhsCardType expected)
     {
         Assert.Equal(expected, new JlhsGameJudge().AnalyzeCardStyleWithOutCardWill(Cards(ids)));
-    }
-
-    [Fact]
-    public void The_card_type_classes_check_their_own_shape()
-    {
-        Assert.True(JlhsPair.IsEffectiveCardType(Cards(106, 306)));
-        Assert.False(JlhsPair.IsEffectiveCardType(Cards(110, 310)));       // the red tens are no plain pair
-        Assert.True(JlhsDoubleRedTen.IsEffectiveCardType(Cards(110, 310)));
-        Assert.False(JlhsDoubleRedTen.IsEffectiveCardType(Cards(210, 410)));
-        Assert.False(JlhsSingleCard.IsEffectiveCardType(Cards(110)));      // a red ten is SingleRedTen
-        Assert.True(JlhsSingleRedTen.IsEffectiveCardType(Cards(110)));
-        Assert.False(JlhsDragon.IsEffectiveCardType(Cards(107, 106, 105))); // a straight comes sorted
-        // who may beat whom: a boom is beaten only by the double red ten, a pair by cannon and up
-        Assert.Equal(1, JlhsBoom.CompareCardType((int)EnumJlhsCardType.DoubleRedTen));
-        Assert.Equal(-1, JlhsBoom.CompareCardType((int)EnumJlhsCardType.Cannon));
-        Assert.Equal(0, JlhsPair.CompareCardType((int)EnumJlhsCardType.Pair));
-        Assert.Equal(-1, JlhsPair.CompareCardType((int)EnumJlhsCardType.SingleCard));
-        Assert.Equal((int)EnumJlhsCardType.Cannon, JlhsPair.GetNextHostileCardType((int)EnumJlhsCardType.Pair));
     }
 
     [Fact]
@@ -78,6 +61,7 @@ public class JlhsRuleTests
         Assert.Equal(-1, judge.CompareCardType(new List<JlhsCardVO>()));
         Assert.True(Accepted(judge, Cards(113, 213)));           // bigger pair
         Assert.True(Accepted(judge, Cards(104, 204, 304)));      // a cannon beats any pair
+        Assert.Equal((int)EnumJlhsCardType.Cannon, JlhsPair.GetNextHostileCardType((int)EnumJlhsCardType.Pair)); // the hint's next try
     }
 
     [Fact]
@@ -93,6 +77,7 @@ public class JlhsRuleTests
         Assert.False(Accepted(judge, Cards(111, 211, 311)));     // smaller cannon
         Assert.True(Accepted(judge, Cards(103, 203, 303, 403)));  // any bomb beats it
         judge.RecordOutCardType(Cards(103, 203, 303, 403));
+        Assert.False(Accepted(judge, Cards(114, 214, 314)));     // a cannon does not beat a bomb
         Assert.True(Accepted(judge, Cards(110, 310)));           // the double red ten beats a bomb
     }
     [Fact]

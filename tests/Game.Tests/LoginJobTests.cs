@@ -4,14 +4,7 @@ using Xunit;
 public class LoginJobTests
 {
     [Fact]
-    public void TheHallStartsOnTheLoginWindow()
-    {
-        var run = PlayerRun.Script("../example.txt");
-        Assert.True(run.Code == 0, run.Output);
-    }
-
-    [Fact]
-    public void LoggingInShowsThePlayersNameAndMoneyFromTheServer()
+    public void TheHallStartsOnTheLoginWindowAndLoggingInShowsThePlayersNameAndMoneyFromTheServer()
     {
         var run = PlayerRun.Script("login.txt");
         Assert.True(run.Code == 0, run.Output);

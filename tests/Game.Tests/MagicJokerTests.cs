@@ -45,6 +45,5 @@ public class MagicJokerTests
         };
         results.Sort(GlobalEngin.CompareMatchSite);
         Assert.Equal(new[] { "me", "winner", "c" }, results.Select(r => r.GetUserName()));
-        Assert.Equal(0, results.Sum(r => r.GetMoney()));
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -6,6 +7,7 @@ using System.Runtime.CompilerServices;
 
 // Runs one of the player's scripts (player/scripts/NAME) in-process, from a fresh start of the program: the engine and
 // server stand-ins are reset by the player, the program's own static state here, as a new process would have it.
+// Below, the helpers more than one test file draws on (`using static PlayerRun;`).
 public static class PlayerRun
 {
     public static string RepoRoot => FindRoot();
@@ -33,4 +35,42 @@ public static class PlayerRun
     /// <summary>How many times the run printed TEXT (e.g. a request sent: "main=302 assistant=117 ").</summary>
     public static int Count(string output, string text) =>
         System.Text.RegularExpressions.Regex.Matches(output, System.Text.RegularExpressions.Regex.Escape(text)).Count;
+
+    /// <summary>Requests the client sent (the player prints them as "[sent] ... => main=M assistant=A ...").</summary>
+    public static int Sent(string output, int main, int assistant) => Count(output, $"=> main={main} assistant={assistant} ");
+
+    /// <summary>A message body as the server sends it: the structs packed by DataParse one after another.</summary>
+    public static byte[] Pack<T>(params T[] items) where T : struct => items.SelectMany(i => DataParse.DataPackage(i)).ToArray();
+
+    /// <summary>The message box's queued messages (GlobalClass.MsgBox's MessageBuffer).</summary>
+    public static List<MessageBufferStruct> Boxes() =>
+        (List<MessageBufferStruct>)typeof(MessageDialog).GetField("MessageBuffer", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(GlobalClass.MsgBox);
+
+    // "1w 2s 3b E C h1" -> mahjong tiles: w wan, s suo, b bing (number first), E S W N the winds,
+    // C F P the dragons (中 发 白), h1..h8 the flowers; the codes DZMJ_PeiPaiQi builds.
+    public static List<MaJiang> Tiles(string text)
+    {
+        var honours = new Dictionary<string, int>
+        {
+            { "E", Suite.ZiSe + 1 }, { "S", Suite.ZiSe + 2 }, { "W", Suite.ZiSe + 3 }, { "N", Suite.ZiSe + 4 },
+            { "C", Suite.ShiSe + 1 }, { "F", Suite.ShiSe + 2 }, { "P", Suite.ShiSe + 3 },
+        };
+        var tiles = new List<MaJiang>();
+        foreach (string t in text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+        {
+            if (honours.ContainsKey(t)) tiles.Add(new MaJiang(honours[t]));
+            else if (t[0] == 'h') tiles.Add(new MaJiang(Suite.HuaSe + int.Parse(t.Substring(1))));
+            else
+            {
+                int num = int.Parse(t.Substring(0, t.Length - 1));
+                int suite = t.EndsWith("w") ? Suite.Wan : t.EndsWith("s") ? Suite.Suo : Suite.Bing;
+                tiles.Add(new MaJiang(suite + num));
+            }
+        }
+        return tiles;
+    }
+
+    public static MaJiang Tile(string text) { return Tiles(text)[0]; }
+
+    public static string Text(IEnumerable<MaJiang> tiles) { return string.Join(" ", tiles.Select(m => m.ToInt())); }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static PlayerRun;
 
 // Issue 4: from the hall into a game. One test a job (each runs a player script from the start: log in, choose a game
 // and a room, take a desk; the script's `expect` lines check what the GUI shows, the test the log), then the rules those jobs rest on: the desk data parsed into GlobalClass.RoomDeskList and
@@ -74,8 +75,6 @@ public class RoomsJobTests
     static MessageStruct.DeskInfo Desk(int id, string players = "", byte pwd = 0, byte status = 0) =>
         new MessageStruct.DeskInfo { deskId = id, deskPwd = pwd, deskStatus = status, deskPlayersInfo = DataParse.InitCharArray(players.ToCharArray(), 128, '\0') };
 
-    static byte[] Bytes<T>(params T[] items) where T : struct => items.SelectMany(i => DataParse.DataPackage(i)).ToArray();
-
     static T Fresh<T>() where T : Component
     {
         EngineHost.Reset();
@@ -93,9 +92,9 @@ public class RoomsJobTests
     public void DeskDataSeatsTheRoomsUsersByTheirSeatAndReadyState()
     {
         var room = Fresh<BareRoom>();
-        room.RoomUserList(Bytes(Player(7, "me"), Player(8, "east")));
+        room.RoomUserList(Pack(Player(7, "me"), Player(8, "east")));
         // "seat,userId,state;": user 8 ready (3) at seat 2 of desk 1; user 99 is not in the room and is left out
-        room.RoomDeskInfo(Bytes(Desk(0), Desk(1, "2,8,3;0,99,1;", pwd: 1, status: 1)));
+        room.RoomDeskInfo(Pack(Desk(0), Desk(1, "2,8,3;0,99,1;", pwd: 1, status: 1)));
 
         Assert.Equal(new[] { 0, 1 }, GlobalClass.RoomDeskList.Select(d => d.DeskID));
         ClientDeskInfo desk = GlobalClass.RoomDeskList[1];
@@ -114,18 +113,18 @@ public class RoomsJobTests
     public void ASingleDeskUpdateSeatsOrUnseatsOnePlayerAndStationMinusOneOnlyChangesTheDesk()
     {
         var room = Fresh<BareRoom>();
-        room.RoomUserList(Bytes(Player(7, "me"), Player(8, "east")));
-        room.RoomDeskInfo(Bytes(Desk(0), Desk(1)));
+        room.RoomUserList(Pack(Player(7, "me"), Player(8, "east")));
+        room.RoomDeskInfo(Pack(Desk(0), Desk(1)));
 
-        room.UpdateSigleDesk(Bytes(new MessageStruct.OnePersonDeskInfo { deskId = 1, userId = 8, station = 3, userState = (byte)PlayerState.USER_ARGEE }));
+        room.UpdateSigleDesk(Pack(new MessageStruct.OnePersonDeskInfo { deskId = 1, userId = 8, station = 3, userState = (byte)PlayerState.USER_ARGEE }));
         Assert.Equal(8, GlobalClass.RoomDeskList[1].UserList[3].UserID);
         Assert.True(GlobalClass.RoomUsersList.Single(u => u.UserID == 8).IsReady);
 
-        room.UpdateSigleDesk(Bytes(new MessageStruct.OnePersonDeskInfo { deskId = 1, station = -1, deskStatus = 1, deskPwd = 1 }));
+        room.UpdateSigleDesk(Pack(new MessageStruct.OnePersonDeskInfo { deskId = 1, station = -1, deskStatus = 1, deskPwd = 1 }));
         Assert.Equal((byte)1, GlobalClass.RoomDeskList[1].deskStatus);
         Assert.NotNull(GlobalClass.RoomDeskList[1].UserList[3]);
 
-        room.UpdateSigleDesk(Bytes(new MessageStruct.OnePersonDeskInfo { deskId = 1, userId = 8, station = 3, userState = (byte)PlayerState.USER_LOOK_STATE }));
+        room.UpdateSigleDesk(Pack(new MessageStruct.OnePersonDeskInfo { deskId = 1, userId = 8, station = 3, userState = (byte)PlayerState.USER_LOOK_STATE }));
         Assert.Null(GlobalClass.RoomDeskList[1].UserList[3]);
         Assert.Equal(-1, GlobalClass.RoomUsersList.Single(u => u.UserID == 8).DeskNumber);
     }
@@ -167,9 +166,8 @@ public class RoomsJobTests
     static string Refusal(System.Action<byte[]> joinDeskResult, int result, int deskId = 0)
     {
         GlobalClass.MsgBox = new MessageDialog(100);
-        joinDeskResult(Bytes(new MessageStruct.JoinGameDeskResult { result = result, deskId = deskId }));
-        var buffer = (List<MessageBufferStruct>)typeof(MessageDialog).GetField("MessageBuffer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(GlobalClass.MsgBox);
-        return buffer.Single().Msg;
+        joinDeskResult(Pack(new MessageStruct.JoinGameDeskResult { result = result, deskId = deskId }));
+        return Boxes().Single().Msg;
     }
 
     [Fact]

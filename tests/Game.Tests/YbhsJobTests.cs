@@ -1,13 +1,10 @@
 using Xunit;
+using static PlayerRun;
 
 /// <summary>The 延边红十 (YbhsMain) jobs of issue 10, each run from the hall on its player script.</summary>
 [Collection("Engine")]
 public class YbhsJobTests
 {
-    // Requests the client sent (the player prints them as "[sent] ... => main=M assistant=A ...").
-    static int Sent(string output, int main, int assistant) =>
-        PlayerRun.Count(output, $"=> main={main} assistant={assistant} ");
-
     [Fact]
     public void SeatedTheRolesAreShownARoleIsChosenAndTheHandIsDealt()
     {

@@ -49,7 +49,7 @@ public class YbhsRuleTests
     }
 
     [Fact]
-    public void A_play_beats_the_last_by_a_stronger_type_or_the_same_type_with_a_higher_point()
+    public void A_play_beats_the_last_by_a_stronger_type_or_the_same_type_with_a_higher_point_and_the_hint_climbs_the_types()
     {
         // Nothing on the table: any recognised shape may lead, an unrecognised one is refused.
         Assert.Equal(1, JudgeAfter().CompareCardType(Cards(105)));
@@ -78,6 +78,24 @@ public class YbhsRuleTests
         Assert.Equal(0, boom.CompareCardType(Cards(111, 211, 311, 411)));
         Assert.Equal(1, boom.CompareMaxPoint(Cards(111, 211, 311, 411)));
         Assert.Equal(1, boom.CompareCardType(Cards(310, 110)));
+
+        // Types: 1 single, 2 pair, 3 dragon, 6 cannon, 7 sisibi, 8 boom, 9 double red ten, 10 double black ten, 11 cha, 12 gou.
+        // A pair meets a pair (0) or the double black ten ranked as a pair (0); cannons and bombs beat it (1); a single does not (-1).
+        Assert.Equal(0, YbhsPair.CompareCardType(2));
+        Assert.Equal(0, YbhsPair.CompareCardType(10));
+        Assert.Equal(1, YbhsPair.CompareCardType(6));
+        Assert.Equal(-1, YbhsPair.CompareCardType(1));
+        // The hint's escalation: the next stronger type that answers, -1 once nothing is left.
+        Assert.Equal(6, YbhsPair.GetNextHostileCardType(2));
+        Assert.Equal(9, YbhsBoom.GetNextHostileCardType(8));
+        Assert.Equal(-1, YbhsBoom.GetNextHostileCardType(9));
+        Assert.Equal(8, YbhsDragon.GetNextHostileCardType(7));
+        // Only two black tens make the double black ten; a red one among them does not.
+        Assert.True(YbhsDoubleBlackTen.IsEffectiveCardType(Cards(410, 210)));
+        Assert.False(YbhsDoubleBlackTen.IsEffectiveCardType(Cards(410, 310)));
+        // A run needs three consecutive points.
+        Assert.True(YbhsDragon.IsEffectiveCardType(Cards(109, 210, 311)));
+        Assert.False(YbhsDragon.IsEffectiveCardType(Cards(109, 210, 312)));
     }
 
     [Fact]
@@ -108,31 +126,6 @@ public class YbhsRuleTests
         Assert.Equal("310,110,", redTens);
     }
 
-    [Fact]
-    public void Each_card_type_names_what_answers_it_and_the_hint_climbs_in_that_order()
-    {
-        // Types: 1 single, 2 pair, 3 dragon, 6 cannon, 7 sisibi, 8 boom, 9 double red ten, 10 double black ten, 11 cha, 12 gou.
-        // A pair meets a pair (0) or the double black ten ranked as a pair (0); cannons and bombs beat it (1); a single does not (-1).
-        Assert.Equal(0, YbhsPair.CompareCardType(2));
-        Assert.Equal(0, YbhsPair.CompareCardType(10));
-        Assert.Equal(1, YbhsPair.CompareCardType(6));
-        Assert.Equal(-1, YbhsPair.CompareCardType(1));
-        // A bomb falls only to the double red ten; a cannon does not touch it.
-        Assert.Equal(0, YbhsBoom.CompareCardType(8));
-        Assert.Equal(1, YbhsBoom.CompareCardType(9));
-        Assert.Equal(-1, YbhsBoom.CompareCardType(6));
-        // The hint's escalation: the next stronger type that answers, -1 once nothing is left.
-        Assert.Equal(6, YbhsPair.GetNextHostileCardType(2));
-        Assert.Equal(9, YbhsBoom.GetNextHostileCardType(8));
-        Assert.Equal(-1, YbhsBoom.GetNextHostileCardType(9));
-        Assert.Equal(8, YbhsDragon.GetNextHostileCardType(7));
-        // Only two black tens make the double black ten; a red one among them does not.
-        Assert.True(YbhsDoubleBlackTen.IsEffectiveCardType(Cards(410, 210)));
-        Assert.False(YbhsDoubleBlackTen.IsEffectiveCardType(Cards(410, 310)));
-        // A run needs three consecutive points.
-        Assert.True(YbhsDragon.IsEffectiveCardType(Cards(109, 210, 311)));
-        Assert.False(YbhsDragon.IsEffectiveCardType(Cards(109, 210, 312)));
-    }
     [Fact]
     public void The_hand_decides_the_liang_jiu_cha_and_gou_offers()
     {

@@ -12,32 +12,18 @@ using Xunit;
 /// </summary>
 public class YbhtRuleTests
 {
-    [Theory]
-    [InlineData(44, 1, 1)]
-    [InlineData(47, 1, 4)]
-    [InlineData(48, 2, 1)]
-    [InlineData(51, 2, 4)]
-    [InlineData(50, 2, 3)]
-    [InlineData(88, 12, 1)]
-    [InlineData(91, 12, 4)]
-    [InlineData(92, 13, 1)]
-    [InlineData(93, 13, 2)]
-    public void Card_byte_decodes_to_suit_digit_and_keeps_level(byte code, int suit, int digit)
-    {
-        var card = new YBHTCard(code);
-        Assert.Equal(suit, card.Suits);
-        Assert.Equal(digit, card.Digit);
-        Assert.Equal(code, card.Level);
-    }
-
     [Fact]
-    public void The_48_ordinary_cards_make_twelve_suits_of_four()
+    public void Card_bytes_decode_to_twelve_suits_of_four_and_the_specials_keep_their_level()
     {
-        var bySuit = Enumerable.Range(44, 48).Select(b => new YBHTCard((byte)b)).GroupBy(c => c.Suits).ToList();
+        // 44-47 are suit 1 digits 1 to 4, 48-51 suit 2, ... 88-91 suit 12; each keeps its byte as its level.
+        var ordinary = Enumerable.Range(44, 48).Select(b => new YBHTCard((byte)b)).ToList();
+        var bySuit = ordinary.GroupBy(c => c.Suits).ToList();
         Assert.Equal(Enumerable.Range(1, 12), bySuit.Select(g => g.Key));
         Assert.All(bySuit, g => Assert.Equal(new[] { 1, 2, 3, 4 }, g.Select(c => c.Digit)));
-        // No special card shares a suit with an ordinary one, so a special never matches a pile.
-        Assert.DoesNotContain(new YBHTCard(92).Suits, bySuit.Select(g => g.Key));
+        Assert.Equal(Enumerable.Range(44, 48), ordinary.Select(c => c.Level));
+        // The specials 92 and 93 are suit 13, digits 1 and 2, and keep their level. No special shares a suit with an
+        // ordinary card, so a special never matches a pile.
+        Assert.Equal(new[] { (13, 1, 92), (13, 2, 93) }, new[] { new YBHTCard(92), new YBHTCard(93) }.Select(c => (c.Suits, c.Digit, c.Level)));
         Assert.DoesNotContain(new YBHTCard(99).Suits, bySuit.Select(g => g.Key));
     }
 

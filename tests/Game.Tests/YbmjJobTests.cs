@@ -82,8 +82,7 @@ public class YbmjJobTests
     {
         var run = PlayerRun.Script("ybmj-peipai.txt");
         Assert.True(run.Code == 0, run.Output);
-        var sentHands = System.Text.RegularExpressions.Regex.Matches(run.Output, @"\[sent\].*main=302 assistant=11 ");
-        Assert.Single(sentHands);                                                       // 5 tiles and my turn refused
+        Assert.Equal(1, PlayerRun.Sent(run.Output, 302, 11));                          // 5 tiles and my turn refused
         Assert.Contains("31 37 2C 31 38 2C 31 39 2C 33 36", run.Output);                // "17,18,19,36...
         Assert.Contains("main=302 assistant=10 body=45 bytes: 36 35 61", run.Output);
         Assert.DoesNotContain("main=302 assistant=20", run.Output);

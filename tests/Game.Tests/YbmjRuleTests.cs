@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+using static PlayerRun;
 
 /// <summary>
 /// HuPaiRule as the YBMJ Main asks it before it offers a claim, a ting or piao-ting, or a win
@@ -8,28 +9,6 @@ using Xunit;
 /// </summary>
 public class YbmjRuleTests
 {
-    // "1w 2s 3b E C" -> w wan, s suo, b bing (number first), E S W N winds, C F P dragons (中 发 白).
-    static List<MaJiang> Tiles(string text)
-    {
-        var honours = new Dictionary<string, int>
-        {
-            { "E", Suite.ZiSe + 1 }, { "S", Suite.ZiSe + 2 }, { "W", Suite.ZiSe + 3 }, { "N", Suite.ZiSe + 4 },
-            { "C", Suite.ShiSe + 1 }, { "F", Suite.ShiSe + 2 }, { "P", Suite.ShiSe + 3 },
-        };
-        var tiles = new List<MaJiang>();
-        foreach (string t in text.Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries))
-        {
-            if (honours.ContainsKey(t)) { tiles.Add(new MaJiang(honours[t])); continue; }
-            int num = int.Parse(t.Substring(0, t.Length - 1));
-            tiles.Add(new MaJiang((t.EndsWith("w") ? Suite.Wan : t.EndsWith("s") ? Suite.Suo : Suite.Bing) + num));
-        }
-        return tiles;
-    }
-
-    static MaJiang Tile(string text) { return Tiles(text)[0]; }
-
-    static string Text(IEnumerable<MaJiang> tiles) { return string.Join(" ", tiles.Select(m => m.ToInt())); }
-
     static readonly List<MaJiang> NoMelds = new List<MaJiang>();
 
     [Fact]
