@@ -4,13 +4,4 @@
 public class GameChatPhrase
 {
     public string str = string.Empty;
-
-    public GameChatPhrase()
-    {
-    }
-
-    public GameChatPhrase(string text)
-    {
-        str = text;
-    }
 }

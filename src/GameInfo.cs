@@ -5,14 +5,4 @@ public class GameInfo
 {
     public string ID = string.Empty;
     public string Name = string.Empty;
-
-    public GameInfo()
-    {
-    }
-
-    public GameInfo(string id, string name)
-    {
-        ID = id;
-        Name = name;
-    }
 }

@@ -820,11 +820,6 @@ public class YbhsGameStateStartRound : IDisposable, IYbhsGameState
 	}
 	#endregion
 
-	public bool IsDisposed
-	{
-		get { return this.isDisposed; }
-	}
-
 	public void Dispose()
 	{
 		Dispose(true);

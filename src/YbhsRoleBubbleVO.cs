@@ -308,17 +308,6 @@ public class YbhsRoleBubbleVO : IDisposable
 
     #region 析构函数与 Dispose 方法
 
-    /// <summary>
-    /// 是否已经释放
-    /// </summary>
-    public bool IsDisposed
-    {
-        get
-        {
-            return isDisposed;
-        }
-    }
-
     public void Dispose()
     {
         Dispose(true);

@@ -350,14 +350,6 @@ public class YbhsRoleButtonVO : IDisposable
     }
 
     /// <summary>
-    /// 显示 灰色 放弃 按钮（灰色按钮只切换显示）
-    /// </summary>
-    public void DisplayButtonFangQiGray()
-    {
-        ButtonFangQiGray.active = true;
-    }
-
-    /// <summary>
     /// 隐藏 揪牌 按钮
     /// </summary>
     public void HideButtonJiuPai()
@@ -389,14 +381,6 @@ public class YbhsRoleButtonVO : IDisposable
         {
             ButtonJiuPaiGray.active = false;
         }
-    }
-
-    /// <summary>
-    /// 显示 灰色 揪牌 按钮（灰色按钮只切换显示）
-    /// </summary>
-    public void DisplayButtonJiuPaiGray()
-    {
-        ButtonJiuPaiGray.active = true;
     }
 
     /// <summary>
@@ -434,14 +418,6 @@ public class YbhsRoleButtonVO : IDisposable
     }
 
     /// <summary>
-    /// 显示 灰色 亮牌 按钮（灰色按钮只切换显示）
-    /// </summary>
-    public void DisplayButtonLiangPaiGray()
-    {
-        ButtonLiangPaiGray.active = true;
-    }
-
-    /// <summary>
     /// 隐藏 顶牌 按钮
     /// </summary>
     public void HideButtonDingPai()
@@ -476,14 +452,6 @@ public class YbhsRoleButtonVO : IDisposable
     }
 
     /// <summary>
-    /// 显示 灰色 顶牌 按钮（灰色按钮只切换显示）
-    /// </summary>
-    public void DisplayButtonDingPaiGray()
-    {
-        ButtonDingPaiGray.active = true;
-    }
-
-    /// <summary>
     /// 隐藏 投降 按钮
     /// </summary>
     public void HideButtonTouXiang()
@@ -515,14 +483,6 @@ public class YbhsRoleButtonVO : IDisposable
         {
             ButtonTouXiangGray.active = false;
         }
-    }
-
-    /// <summary>
-    /// 显示 灰色 投降 按钮（灰色按钮只切换显示）
-    /// </summary>
-    public void DisplayButtonTouXiangGray()
-    {
-        ButtonTouXiangGray.active = true;
     }
 
     /// <summary>
@@ -572,17 +532,6 @@ public class YbhsRoleButtonVO : IDisposable
     }
 
     #region 析构函数与 Dispose 方法
-
-    /// <summary>
-    /// 是否已经释放
-    /// </summary>
-    public bool IsDisposed
-    {
-        get
-        {
-            return isDisposed;
-        }
-    }
 
     public void Dispose()
     {

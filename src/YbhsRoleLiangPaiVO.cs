@@ -191,11 +191,6 @@ public class YbhsRoleLiangPaiVO : IDisposable
 
     #region IDisposable 成员
 
-    public bool IsDisposed
-    {
-        get { return isDisposed; }
-    }
-
     public void Dispose()
     {
         Dispose(true);

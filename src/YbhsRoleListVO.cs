@@ -47,14 +47,6 @@ public class YbhsRoleListVO : IDisposable
 
     #region IDisposable 成员
 
-    public bool IsDisposed
-    {
-        get
-        {
-            return isDisposed;
-        }
-    }
-
     public void Dispose()
     {
         Dispose(true);

@@ -181,10 +181,6 @@ public class YbhsRoleMiniInfoVO : IDisposable {
     }
 
     #region 回收相关
-    public bool IsDisposed {
-        get { return isDisposed; }
-    }
-
     public void Dispose() {
         Dispose(true);
         GC.SuppressFinalize(this);

@@ -54,10 +54,6 @@ public class YbhsRoleRankVO : IDisposable {
 
     #region 回收相关
 
-    public bool IsDisposed {
-        get { return isDisposed; }
-    }
-
     public void Dispose() {
         Dispose(true);
         GC.SuppressFinalize(this);

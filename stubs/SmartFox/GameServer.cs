@@ -1,4 +1,4 @@
-// Stand-in for the SmartFox game server (not a SmartFox type): in-process, records requests, sends only what a script or test says.
+// Stand-in for the SmartFox game server (not a SmartFox type): in-process, reports each request, sends only what a script or test says.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,7 +11,7 @@ namespace SmartFoxServerStandIn
 {
     /// <summary>
     /// Listens on the addresses given to Listen; a client's Connect to one of them succeeds, any other fails.
-    /// Every request a connected client sends is kept in Requests as one line (and raised through RequestSent):
+    /// Every request a connected client sends is raised through RequestSent as one line:
     /// <c>connect 127.0.0.1:9339</c>, <c>login zone=Z name=N pwd=P</c>, <c>logout</c>, <c>disconnect</c>,
     /// <c>xt ext=E cmd=C type=T [params={k=v, ...}]</c>, <c>joinRoom id=1 name=R</c> (or <c>joinRoom room=R</c> for a
     /// room the client doesn't know), <c>autoJoin</c>.
@@ -24,13 +24,6 @@ namespace SmartFoxServerStandIn
         private static readonly object sync = new object();
         private static readonly HashSet<string> listening = new HashSet<string>();
         private static readonly List<SmartFoxClient> clients = new List<SmartFoxClient>();
-        private static readonly List<string> requests = new List<string>();
-
-        /// <summary>Every request line so far, oldest first.</summary>
-        public static List<string> Requests
-        {
-            get { return requests; }
-        }
 
         /// <summary>Raised with each request line as it is recorded.</summary>
         public static event Action<string> RequestSent;
@@ -42,7 +35,7 @@ namespace SmartFoxServerStandIn
                 listening.Add(Address(host, port));
         }
 
-        /// <summary>Back to the start: no addresses, no requests, no RequestSent handlers; every client is closed
+        /// <summary>Back to the start: no addresses, no RequestSent handlers; every client is closed
         /// (without an event) and its queue emptied. SFSEvent's handlers are left as they are.</summary>
         public static void Reset()
         {
@@ -50,7 +43,6 @@ namespace SmartFoxServerStandIn
             lock (sync)
             {
                 listening.Clear();
-                requests.Clear();
                 old = clients.ToList();
                 clients.Clear();
             }
@@ -107,12 +99,6 @@ namespace SmartFoxServerStandIn
             });
         }
 
-        /// <summary>onUserLeaveRoom(roomId, userId, userName).</summary>
-        public static bool SendUserLeaveRoom(int roomId, int userId, string userName)
-        {
-            return Deliver("user leave room", c => () => SFSEvent.onUserLeaveRoom?.Invoke(roomId, userId, userName));
-        }
-
         /// <summary>An extension response in "str" format: onExtensionResponse(new string[] { "xt", "-1", base64 }, "str").
         /// base64 = the 20-byte NetMessageHead followed by the body.</summary>
         public static bool SendPacket(string base64)
@@ -165,8 +151,6 @@ namespace SmartFoxServerStandIn
 
         internal static void Record(string line)
         {
-            lock (sync)
-                requests.Add(line);
             RequestSent?.Invoke(line);
         }
 
