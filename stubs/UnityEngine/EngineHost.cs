@@ -36,11 +36,24 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            // the frame thread's context while the frame runs (the host's own, e.g. a test runner's, between frames)
+            var outer = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            try { RunFrame(); }
+            finally { System.Threading.SynchronizationContext.SetSynchronizationContext(outer); }
+        }
+
+        /// <summary>The frame thread's context: the scripts' asynchronous work posts its callbacks to the frame loop.</summary>
+        static readonly UnitySynchronizationContext context = new UnitySynchronizationContext();
+
+        static void RunFrame()
+        {
             mainThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
             Time.Advance(DeltaTime);
             foreach (var b in behaviours.ToArray()) EnsureStarted(b);
             Pass("Update");
             RunCoroutines();
+            context.Exec();
             RunInvokes();
             Pass("LateUpdate");
             Pass("FixedUpdate");
@@ -107,7 +120,7 @@ namespace UnityEngine
         {
             mainThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); pendingOps.Clear();
-            pendingLoad = null; CurrentScene = ""; heldWakes = null;
+            pendingLoad = null; CurrentScene = ""; heldWakes = null; context.Clear();
             Application.loadedLevelName = ""; Application.quitRequested = false;
             Time.Reset(); Input.Reset(); Screen.Reset();
             GuiRecorder.Reset();

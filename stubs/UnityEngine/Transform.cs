@@ -47,7 +47,7 @@ namespace UnityEngine
         internal Transform FindRaw(string path)
         {
             Transform t = this;
-            foreach (var part in path.Split('/'))
+            foreach (var part in path.Split(new[] { '/' }, System.StringSplitOptions.RemoveEmptyEntries))   // "a/b/" is a/b
             {
                 Transform found = null;
                 foreach (var c in t.children) if (!c.destroyed && c.gameObject.name == part) { found = c; break; }
