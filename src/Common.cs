@@ -312,6 +312,15 @@ public static class Common
         }
     }
 
+    /// <summary>A fixed-size char field up to its first '\0' (all of it when there is none).</summary>
+    public static string CutAtNul(char[] chars)
+    {
+        if (chars == null)
+            return string.Empty;
+        int end = Array.IndexOf(chars, '\0');
+        return new string(chars, 0, end < 0 ? chars.Length : end);
+    }
+
     /// <summary>Length of the text in bytes as the server counts it: 1 for ASCII, 2 for any other character.</summary>
     public static int GetByteLengthOfString(string text)
     {

@@ -42,6 +42,8 @@ public class CommonParent : MonoBehaviour
 	public TalkBoxToFriend PrivateDialogBox;    //私聊窗口
 	
 	protected bool IsConnectIngAnotherServer = false;  //是否正在重连
+    protected bool BChangeRoom = false;
+    protected bool BChangeRoomIng = false;
 	
 	protected int  ReConnectPort = 0;      //重连端口
 	protected string ReConnectIP = string.Empty; //重连IP
@@ -155,6 +157,102 @@ public class CommonParent : MonoBehaviour
         }
         string message = Convert.ToBase64String(Wholemessage);
         SmartClient.SendXtMessage(Config.GetInstance().GetNodeValue("Config/Hall/ExtentionName"), message, null, "str");
+    }
+
+    /// <summary>
+    /// 桌子信息
+    /// </summary>
+    /// <param name="message"></param>
+    public virtual void RoomDeskInfo(object message)
+    {
+        // The whole desk list is rebuilt from this message, so desks missing from it disappear.
+        GlobalClass.RoomDeskList.Clear();
+        List<MessageStruct.DeskInfo> deskList = DataParse.ByteListToStructList<MessageStruct.DeskInfo>((byte[])message);
+        foreach (MessageStruct.DeskInfo info in deskList)
+        {
+            // Every desk gets four seats, even in three-seat games; ChangeDesk caps the count to 3
+            // for DDZ.
+            ClientDeskInfo o = new ClientDeskInfo(4);
+            o.DeskID = info.deskId;
+            o.deskPwd = info.deskPwd;
+            o.moneylimi = info.moenylimi;
+            o.deskStatus = info.deskStatus;
+            if (info.isGuiBin == 1)
+            {
+                o.guiBin = true;
+            }
+            else o.guiBin = false;
+
+            if (info.bJiaBei == 1)
+            {
+                o.bJiabei = true;
+            }
+            else o.bJiabei = false;
+
+            // Format read here: entries of "seat,userId,status" separated by ';', with a trailing
+            // ';' removed by the Substring. For example, "0,123,3;2,456,1;" seats user 123 at seat
+            // 0 as ready (status 3) and user 456 at seat 2 as not ready.
+            string deskPlayers = new string(info.deskPlayersInfo).Trim('\0');
+            if (deskPlayers.Length > 0)
+            {
+                string[] deskPlayersInfo = deskPlayers.Substring(0, deskPlayers.Length - 1).Split(';');
+                for (int i = 0; i < deskPlayersInfo.Length; i++)
+                {
+                    String[] strSingleUser = deskPlayersInfo[i].Split(',');
+                    // Users not yet in RoomUsersList are skipped, so their seat shows as empty.
+                    // int.Parse throws on a malformed field.
+                    UserInfo user = GlobalClass.RoomUsersList.Find(item => item.UserID == int.Parse(strSingleUser[1]));
+                    if (user == null)
+                    {
+                        continue;
+                    }
+                    user.DeskNumber = info.deskId;
+                    user.IsReady = strSingleUser[2] == "3" ? true : false;
+                    user.DeskIndex = (DeskPosition)(int.Parse(strSingleUser[0]));
+                    o.UserList[int.Parse(strSingleUser[0])] = user;
+                }
+            }
+            // Contains and Remove go through ClientDeskInfo's equality, which is not shown here.
+            if (GlobalClass.RoomDeskList.Contains(o))
+            {
+                GlobalClass.RoomDeskList.Remove(o);
+            }
+            GlobalClass.RoomDeskList.Add(o);
+        }
+        // After a room change, the client asks to be seated at any desk with quickJoin, without
+        // the player choosing.
+        if (BChangeRoom || BChangeRoomIng)
+        {
+            MessageStruct.JoinDesk pro;
+            pro = new MessageStruct.JoinDesk();
+            pro.quickJoin = 1;
+            SendData(pro, 300, 30);
+
+            GlobalClass.IsStartHeartSend = false;
+            GlobalClass.IsRequestDeskData = true;
+        }
+    }
+
+    /// <summary>A room of a room list (200/206, GameRoomInfo) as RoomInfo: GameParent's and the hall's GameRoomList.</summary>
+    protected static RoomInfo NewRoomInfo(MessageStruct.GameRoomInfo roomInfo)
+    {
+        RoomInfo room = new RoomInfo();
+        room.Coin = roomInfo.coin;
+        room.GameID = roomInfo.uGameID;
+        room.Maxuser = roomInfo.maxRoomPlayers;
+        room.RoomID = roomInfo.uRoomID;
+        room.Yiquan = Convert.ToBoolean(roomInfo.isOneRound);
+        room.RoomName = new string(roomInfo.szGameRoomName).Trim('\0');
+        room.ServiceIP = new string(roomInfo.szServiceIP).Trim('\0');
+        room.ServicePort = roomInfo.uServicePort;
+        room.OnlineUser = roomInfo.uPeopleCount;
+        room.ApplyMoney = roomInfo.applyMoney;
+        room.LimitMoney = roomInfo.limitMoney;
+        room.Tax = roomInfo.serversMoney;
+        room.bMatchRoom = roomInfo.bMatchRoom == 1 ? true : false;
+        room.BeginTime = new string(roomInfo.beginTime).Trim('\0');
+        room.EndTime = new string(roomInfo.endTime).Trim('\0');
+        return room;
     }
 
     /// <summary>

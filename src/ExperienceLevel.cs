@@ -5,8 +5,4 @@ public class ExperienceLevel
 {
     public int Level;
     public int Experience;
-
-    public ExperienceLevel()
-    {
-    }
 }

@@ -21,4 +21,6 @@ public enum GameID
     DZMJ = 20000400,
     /// <summary>吉林麻将</summary>
     JLMJ = 20002400,
+    /// <summary>魔将</summary>
+    MJoker = 30000003,
 }

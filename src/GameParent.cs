@@ -31,7 +31,6 @@ public class GameParent : CommonParent
 
     private GameObject ReConnectObject;
     protected bool BChangeDesk = false;
-    protected bool BChangeRoom = false;
     protected GameRank gameRank;
     private bool bHallConnceting = false;
     private bool IsBigRoomConnect = false;
@@ -42,7 +41,6 @@ public class GameParent : CommonParent
     public List<FriendInfo> OnlineFriends = new List<FriendInfo>();
     public GameTask RoomTaskInstance;
     private bool bServerReset = false;
-    protected bool BChangeRoomIng = false;
     private RoomInfo MatchRoom;
     protected bool isGamingTip;
     public int KickUserDeskIndex=-1;
@@ -860,80 +858,6 @@ public class GameParent : CommonParent
     }
 
     /// <summary>
-    /// 桌子信息
-    /// </summary>
-    /// <param name="message"></param>
-    public void RoomDeskInfo(object message)
-    {
-        // The whole desk list is rebuilt from this message, so desks missing from it disappear.
-        GlobalClass.RoomDeskList.Clear();
-        List<MessageStruct.DeskInfo> deskList = DataParse.ByteListToStructList<MessageStruct.DeskInfo>((byte[])message);
-        foreach (MessageStruct.DeskInfo info in deskList)
-        {
-            // Every desk gets four seats, even in three-seat games; ChangeDesk caps the count to 3
-            // for DDZ.
-            ClientDeskInfo o = new ClientDeskInfo(4);
-            o.DeskID = info.deskId;
-            o.deskPwd = info.deskPwd;
-            o.moneylimi = info.moenylimi;
-            o.deskStatus = info.deskStatus;
-            if (info.isGuiBin == 1)
-            {
-                o.guiBin = true;
-            }
-            else o.guiBin = false;
-
-            if (info.bJiaBei == 1)
-            {
-                o.bJiabei = true;
-            }
-            else o.bJiabei = false;
-
-            // Format read here: entries of "seat,userId,status" separated by ';', with a trailing
-            // ';' removed by the Substring. For example, "0,123,3;2,456,1;" seats user 123 at seat
-            // 0 as ready (status 3) and user 456 at seat 2 as not ready.
-            string deskPlayers = new string(info.deskPlayersInfo).Trim('\0');
-            if (deskPlayers.Length > 0)
-            {
-                string[] deskPlayersInfo = deskPlayers.Substring(0, deskPlayers.Length - 1).Split(';');
-                for (int i = 0; i < deskPlayersInfo.Length; i++)
-                {
-                    String[] strSingleUser = deskPlayersInfo[i].Split(',');
-                    // Users not yet in RoomUsersList are skipped, so their seat shows as empty.
-                    // int.Parse throws on a malformed field.
-                    UserInfo user = GlobalClass.RoomUsersList.Find(item => item.UserID == int.Parse(strSingleUser[1]));
-                    if (user == null)
-                    {
-                        continue;
-                    }
-                    user.DeskNumber = info.deskId;
-                    user.IsReady = strSingleUser[2] == "3" ? true : false;
-                    user.DeskIndex = (DeskPosition)(int.Parse(strSingleUser[0]));
-                    o.UserList[int.Parse(strSingleUser[0])] = user;
-                }
-            }
-            // Contains and Remove go through ClientDeskInfo's equality, which is not shown here.
-            if (GlobalClass.RoomDeskList.Contains(o))
-            {
-                GlobalClass.RoomDeskList.Remove(o);
-            }
-            GlobalClass.RoomDeskList.Add(o);
-        }
-        // After a room change, the client asks to be seated at any desk with quickJoin, without
-        // the player choosing.
-        if (BChangeRoom || BChangeRoomIng)
-        {
-            MessageStruct.JoinDesk pro;
-            pro = new MessageStruct.JoinDesk();
-            pro.quickJoin = 1;
-            SendData(pro, 300, 30);
-
-            GlobalClass.IsStartHeartSend = false;
-            GlobalClass.IsRequestDeskData = true;
-        }
-    }
-
-    /// <summary>
     /// 进入游戏桌子返回
     /// </summary>
     /// <param name="message"></param>
@@ -1115,22 +1039,7 @@ public class GameParent : CommonParent
         foreach (GameRoomInfo roomInfo in GRoom_Info)
         {
             Common.Log("房间名称：___" + new string(roomInfo.szGameRoomName).Trim('\0') + "IP：" + new string(roomInfo.szServiceIP).Trim('\0') + "___Port：" + roomInfo.uServicePort + "___金币限制:"+roomInfo.limitMoney);
-            RoomInfo room = new RoomInfo();
-            room.Coin = roomInfo.coin;
-            room.GameID = roomInfo.uGameID;
-            room.Maxuser = roomInfo.maxRoomPlayers;
-            room.RoomID = roomInfo.uRoomID;
-            room.Yiquan = Convert.ToBoolean(roomInfo.isOneRound);
-            room.RoomName = new string(roomInfo.szGameRoomName).Trim('\0');
-            room.ServiceIP = new string(roomInfo.szServiceIP).Trim('\0');
-            room.ServicePort = roomInfo.uServicePort;
-            room.OnlineUser = roomInfo.uPeopleCount;
-            room.ApplyMoney = roomInfo.applyMoney;
-            room.LimitMoney = roomInfo.limitMoney;
-            room.Tax = roomInfo.serversMoney;
-            room.bMatchRoom = roomInfo.bMatchRoom == 1 ? true : false;
-            room.BeginTime = new string(roomInfo.beginTime).Trim('\0');
-            room.EndTime = new string(roomInfo.endTime).Trim('\0');
+            RoomInfo room = NewRoomInfo(roomInfo);
             if (room.bMatchRoom)
             {
                 // For match rooms, the last 5 characters of the times are dropped. For example,

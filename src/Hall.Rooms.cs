@@ -34,7 +34,7 @@ public partial class Hall
         new HallGame((int)GameID.YBHU, "延边花图", "HuaTuRoom"),
         new HallGame((int)GameID.ybhs, "延边红十", "YanBianHongShiRoom"),
         new HallGame((int)GameID.jlhs, "吉林红十", "JiLinHongShiRoom"),
-        new HallGame(30000003, "魔将", "MagicJokerRoom"),
+        new HallGame((int)GameID.MJoker, "魔将", "MagicJokerRoom"),
     };
 
     /// <summary>The game whose rooms the hall shows (kept across scene loads, so the hall comes back to it).</summary>
@@ -120,22 +120,7 @@ public partial class Hall
             {
                 continue;
             }
-            RoomInfo room = new RoomInfo();
-            room.RoomID = roomInfo.uRoomID;
-            room.GameID = roomInfo.uGameID;
-            room.RoomName = new string(roomInfo.szGameRoomName ?? new char[0]).Trim('\0');
-            room.ServiceIP = new string(roomInfo.szServiceIP ?? new char[0]).Trim('\0');
-            room.ServicePort = roomInfo.uServicePort;
-            room.Coin = roomInfo.coin;
-            room.Maxuser = roomInfo.maxRoomPlayers;
-            room.OnlineUser = roomInfo.uPeopleCount;
-            room.Yiquan = roomInfo.isOneRound != 0;
-            room.LimitMoney = roomInfo.limitMoney;
-            room.ApplyMoney = roomInfo.applyMoney;
-            room.Tax = roomInfo.serversMoney;
-            room.bMatchRoom = roomInfo.bMatchRoom == 1;
-            room.BeginTime = new string(roomInfo.beginTime ?? new char[0]).Trim('\0');
-            room.EndTime = new string(roomInfo.endTime ?? new char[0]).Trim('\0');
+            RoomInfo room = NewRoomInfo(roomInfo);
             GlobalClass.RoomList.Remove(room);
             GlobalClass.RoomList.Add(room);
         }

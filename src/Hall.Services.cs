@@ -206,7 +206,7 @@ public partial class Hall
     public override void CompleatMisssionMessage(object message)
     {
         MessageStruct.taskSystemTip tip = DataParse.AnalysisData<MessageStruct.taskSystemTip>((byte[])message);
-        string content = new string(tip.Content ?? new char[0]).Trim('\0').Trim();
+        string content = Common.CutAtNul(tip.Content).Trim();
         if (content.Length == 0)
         {
             return;

@@ -181,12 +181,12 @@ public partial class Hall : CommonParent
     {
         UserInfo me = GlobalClass.CurrentPlayer;
         me.UserID = play.userId;
-        string account = new string(play.username ?? new char[0]).Trim('\0');
+        string account = Common.CutAtNul(play.username);
         if (account.Length > 0)
         {
             me.Account = account;
         }
-        me.NickName = new string(play.userNick ?? new char[0]).Trim('\0');
+        me.NickName = Common.CutAtNul(play.userNick);
         me.Sex = Convert.ToBoolean(play.bBoy);
         me.WalletMoney = play.money;
         me.ShenqiBi = Common.SQChu10(play.virtualMoney);
@@ -197,7 +197,7 @@ public partial class Hall : CommonParent
         me.MidCount = play.uMidCount;
         me.EscapeCount = play.uCutCount;
         me.Experience = play.experience;
-        me.LogoName = new string(play.logoID ?? new char[0]).Trim('\0');
+        me.LogoName = Common.CutAtNul(play.logoID);
     }
     #endregion
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using SmartFoxClientAPI.Data;
@@ -265,41 +264,10 @@ public class RoomParent : CommonParent
     {
     }
 
-    /// <summary>
-    /// The room's desks (300/11, DeskInfo[]): the list is rebuilt, each desk with four seats; its players come from
-    /// "seat,userId,state;" entries of users the room's user list (300/12) holds (state 3 = ready).
-    /// </summary>
-    public virtual void RoomDeskInfo(object message)
+    /// <summary>The room's desks (300/11, DeskInfo[], read as CommonParent reads them): the desks show from now on.</summary>
+    public override void RoomDeskInfo(object message)
     {
-        GlobalClass.RoomDeskList.Clear();
-        List<MessageStruct.DeskInfo> deskList = DataParse.ByteListToStructList<MessageStruct.DeskInfo>((byte[])message);
-        foreach (MessageStruct.DeskInfo info in deskList)
-        {
-            ClientDeskInfo desk = new ClientDeskInfo(4);
-            desk.DeskID = info.deskId;
-            desk.deskPwd = info.deskPwd;
-            desk.moneylimi = info.moenylimi;
-            desk.deskStatus = info.deskStatus;
-            desk.guiBin = info.isGuiBin == 1;
-            desk.bJiabei = info.bJiaBei == 1;
-            string deskPlayers = new string(info.deskPlayersInfo ?? new char[0]).Trim('\0');
-            if (deskPlayers.Length > 0)
-            {
-                foreach (string entry in deskPlayers.TrimEnd(';').Split(';'))
-                {
-                    string[] fields = entry.Split(',');
-                    UserInfo user = GlobalClass.RoomUsersList.Find(item => item.UserID == int.Parse(fields[1]));
-                    if (user == null)
-                        continue;
-                    int seat = int.Parse(fields[0]);
-                    user.DeskNumber = info.deskId;
-                    user.IsReady = fields[2] == "3";
-                    user.DeskIndex = (DeskPosition)seat;
-                    desk.UserList[seat] = user;
-                }
-            }
-            GlobalClass.RoomDeskList.Add(desk);
-        }
+        base.RoomDeskInfo(message);
         flg = false;
         Common.Log("桌子列表：" + GlobalClass.RoomDeskList.Count + " 张");
     }
@@ -352,14 +320,14 @@ public class RoomParent : CommonParent
     public override void RoomGeneralMsg(object message)
     {
         MessageStruct.ChatMessageResult result = DataParse.AnalysisData<MessageStruct.ChatMessageResult>((byte[])message);
-        ChatWindow.AddChatMessage(CutAtNul(result.loginname).Trim(), CutAtNul(result.msg));
+        ChatWindow.AddChatMessage(Common.CutAtNul(result.loginname).Trim(), Common.CutAtNul(result.msg));
     }
 
     /// <summary>A speaker line of this room (300/42, ChatMessage): shown in the chat window as a speaker line.</summary>
     public override void RoomSpeakerMsg(object message)
     {
         MessageStruct.ChatMessage result = DataParse.AnalysisData<MessageStruct.ChatMessage>((byte[])message);
-        ChatWindow.AddLabaMessage(CutAtNul(result.loginname).Trim(), CutAtNul(result.msg));
+        ChatWindow.AddLabaMessage(Common.CutAtNul(result.loginname).Trim(), Common.CutAtNul(result.msg));
     }
 
     /// <summary>A big speaker line, heard in every room (200/212, ChatMessage): shown as a speaker line too.</summary>
@@ -373,7 +341,7 @@ public class RoomParent : CommonParent
     {
         base.ReceiveSystemAffiche(message);
         MessageStruct.Announcement announcement = DataParse.AnalysisData<MessageStruct.Announcement>((byte[])message);
-        ChatWindow.AddSystemMessage(CutAtNul(announcement.message));
+        ChatWindow.AddSystemMessage(Common.CutAtNul(announcement.message));
     }
 
     /// <summary>
@@ -385,7 +353,7 @@ public class RoomParent : CommonParent
     public override void ReceiveInvate(object message)
     {
         MessageStruct.InvitePlayerGameWithMe invite = DataParse.AnalysisData<MessageStruct.InvitePlayerGameWithMe>((byte[])message);
-        string inviter = CutAtNul(invite.loginName).Trim();
+        string inviter = Common.CutAtNul(invite.loginName).Trim();
         UserInfo user = GlobalClass.RoomUsersList.Find(item => item.Account == inviter);
         if (user != null)
         {
@@ -438,13 +406,5 @@ public class RoomParent : CommonParent
         return threeSeats && seat >= 3 ? -1 : seat;
     }
 
-    /// <summary>A fixed-size char field up to its first '\0' (all of it when there is none).</summary>
-    private static string CutAtNul(char[] chars)
-    {
-        if (chars == null)
-            return string.Empty;
-        int end = Array.IndexOf(chars, '\0');
-        return new string(chars, 0, end < 0 ? chars.Length : end);
-    }
     #endregion
 }
