@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
@@ -36,14 +35,7 @@ public class DataParseTests
         var result = new MessageStruct.ChatMessageResult();
         result.loginname = "friend".ToCharArray();
         result.msg = "在吗".ToCharArray();
-        byte[] body = DataParse.DataPackage(result);
-        byte[] head = DataParse.DataPackage(new MessageStruct.NetMessageHead
-        {
-            uMessageSize = 20 + body.Length,
-            bMainID = (int)MessageMainID.System,
-            bAssistantID = (int)MessageID.AssistantID.ReceiveChatMessage,
-        });
-        object data = new string[] { "xt", "-1", Convert.ToBase64String(head.Concat(body).ToArray()) };
+        object data = PlayerRun.Packet(result, (int)MessageMainID.System, (int)MessageID.AssistantID.ReceiveChatMessage);
 
         byte[] gotBody;
         byte[] gotHead = DataParse.ReceiveData(data, out gotBody);
@@ -51,7 +43,7 @@ public class DataParseTests
         var r = DataParse.AnalysisData<MessageStruct.ChatMessageResult>(gotBody);
 
         Assert.Equal(20, gotHead.Length);
-        Assert.Equal(20 + body.Length, h.uMessageSize);
+        Assert.Equal(20 + DataParse.DataPackage(result).Length, h.uMessageSize);
         Assert.Equal(200, h.bMainID);
         Assert.Equal("ReceiveChatMessage", ((MessageID.AssistantID)h.bAssistantID).ToString());
         Assert.Equal("friend", Text(r.loginname));

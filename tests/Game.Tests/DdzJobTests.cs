@@ -15,10 +15,9 @@ public class DdzJobTests
     [Fact]
     public void Seat_and_ready_shows_the_players_and_sends_ready()
     {
-        var run = PlayerRun.Script("ddz-seat.txt");
-        Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("user.UserID:9", run.Output);
-        Assert.Equal(1, PlayerRun.Count(run.Output, "main=301 assistant=54"));
+        var log = PlayerRun.Script("ddz-seat.txt");
+        Assert.Contains("user.UserID:9", log);
+        Assert.Equal(1, PlayerRun.Count(log, "main=301 assistant=54"));
         Assert.Equal("对手甲", Table().RightPlayer.NickName);
         Assert.Equal("左家", Table().LeftPlayer.NickName);
     }
@@ -26,9 +25,8 @@ public class DdzJobTests
     [Fact]
     public void Deal_and_bid_sorts_the_hand_sends_the_bid_and_gives_the_landlord_the_bottom_cards()
     {
-        var run = PlayerRun.Script("ddz-bid.txt");
-        Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("main=302 assistant=150", run.Output);
+        var log = PlayerRun.Script("ddz-bid.txt");
+        Assert.Contains("main=302 assistant=150", log);
         var table = Table();
         // 17 dealt + 3 bottom cards, drawn highest first: big joker, 2, A ... the two 3s
         int[] levels = Enumerable.Range(0, table.MyCardsDic.Count)
@@ -42,12 +40,11 @@ public class DdzJobTests
     [Fact]
     public void Play_refuses_a_smaller_and_an_illegal_play_and_sends_the_legal_ones()
     {
-        var run = PlayerRun.Script("ddz-play.txt");
-        Assert.True(run.Code == 0, run.Output);
+        var log = PlayerRun.Script("ddz-play.txt");
         // sent: 7 7 7 + 3, one pass, the hinted 8 - the refused plays sent nothing
-        Assert.Equal(3, PlayerRun.Count(run.Output, "main=302 assistant=152"));
-        Assert.Contains("不符合出牌规则提示：", run.Output);
-        Assert.Equal(2, PlayerRun.Count(run.Output, "main=301 assistant=55"));
+        Assert.Equal(3, PlayerRun.Count(log, "main=302 assistant=152"));
+        Assert.Contains("不符合出牌规则提示：", log);
+        Assert.Equal(2, PlayerRun.Count(log, "main=301 assistant=55"));
         var table = Table();
         Assert.Equal(15, table.MyListCards.Count);
         Assert.Equal("12", table.JiShuQi[1].GetComponent<SpriteText>().Text);   // 左家: 17 - 4 - 1
@@ -55,13 +52,22 @@ public class DdzJobTests
     }
 
     [Fact]
+    public void A_bomb_and_a_rocket_show_their_cards_and_leave_them_on_their_sides()
+    {
+        var log = PlayerRun.Script("ddz-bomb.txt");
+        // the three 5s and the rocket: the pair that can't beat the bomb sent nothing
+        Assert.Equal(2, PlayerRun.Count(log, "main=302 assistant=152"));
+        Assert.Equal(new[] { "KingCarder1", "KingCarder2", "KingCarder3", "KingCarder4" }, PlayerRun.Children("PaiParent/RightOutCardsParent").Where(n => n.StartsWith("King")));
+        Assert.Equal(new[] { "RocketCarder1", "RocketCarder2" }, PlayerRun.Children("PaiParent/SelfOutCardsParent").Where(n => n.StartsWith("Rocket")));
+    }
+
+    [Fact]
     public void Settle_shows_the_money_then_next_round_and_leaving()
     {
-        var run = PlayerRun.Script("ddz-settle.txt");
-        Assert.True(run.Code == 0, run.Output);
+        var log = PlayerRun.Script("ddz-settle.txt");
         // the next round's ready follows the result
-        Assert.True(run.Output.LastIndexOf("main=301 assistant=54") > run.Output.IndexOf("游戏消息：JieSuan"), run.Output);
-        Assert.Contains("main=301 assistant=53", run.Output);
+        Assert.True(log.LastIndexOf("main=301 assistant=54") > log.IndexOf("游戏消息：JieSuan"), log);
+        Assert.Contains("main=301 assistant=53", log);
         Assert.Equal("DdzRoom", EngineHost.CurrentScene);
     }
 }

@@ -1,7 +1,7 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static PlayerRun;
 
 // CommonParent.OnExtensionResponse turns a packet's assistant ID into a method name through the enum its main ID
 // selects and calls that public method on the running scene script with the body bytes.
@@ -14,15 +14,6 @@ public class DispatchTests
         public void LobbyLoginSuccess(object body) => Calls.Add("LobbyLoginSuccess " + ((byte[])body).Length);
         public void JoinDeskResult(object body) => Calls.Add("JoinDeskResult");
         public void UserJoin(object body) => Calls.Add("UserJoin " + DataParse.AnalysisData<MessageStruct.UserAction>((byte[])body).station);
-    }
-
-    static string[] Packet<T>(T body, int main, int assistant) where T : struct
-    {
-        byte[] b = DataParse.DataPackage(body);
-        byte[] head = DataParse.DataPackage(new MessageStruct.NetMessageHead { uMessageSize = 20 + b.Length, bMainID = main, bAssistantID = assistant });
-        var all = new byte[head.Length + b.Length];
-        head.CopyTo(all, 0); b.CopyTo(all, head.Length);
-        return new[] { "xt", "-1", Convert.ToBase64String(all) };
     }
 
     [Fact]

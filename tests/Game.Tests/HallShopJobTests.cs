@@ -1,3 +1,5 @@
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -13,38 +15,84 @@ public class HallShopJobTests
     [Fact]
     public void ShopListsTheServersPropsBuysPresentsCountsWearsAndRefusesWhatTheMoneyCannotPay()
     {
-        var run = PlayerRun.Script("hall-shop.txt");
-        Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("购买结果：2", run.Output);
-        Assert.Contains("main=200 assistant=511", run.Output);
-        Assert.Contains("道具已解除：18", run.Output);
+        var log = Script("hall-shop.txt");
+        Assert.Contains("购买结果：2", log);
+        Assert.Contains("main=200 assistant=511", log);
+        Assert.Contains("道具已解除：18", log);
+    }
+
+    [Fact]
+    public void AGirlWearsAndTakesOffARingAndABraceletButNotASecondBraceletInUse()
+    {
+        var log = Script("hall-shop-girl.txt");
+        // worn: the ring, the bracelet again (the spare bracelet was refused); taken off: the bracelet twice, the ring
+        Assert.Equal(2, Count(log, "main=200 assistant=507"));
+        Assert.Equal(3, Count(log, "main=200 assistant=513"));
+        Assert.Empty(Children("ShopHand_hand_woman/ZuanJie_Woman"));
+        Assert.Empty(Children("ShopHand_hand_woman/ShouLian_Woman"));
+    }
+
+    [Fact]
+    public void OkOnATipBoxClosesThePayWindowAndQuitsWhenKicked()
+    {
+        var log = Script("hall-tip-ok.txt");
+        Assert.Equal(1, Count(log, "main=200 assistant=503 "));
+        Assert.Contains("Application.Quit", log);
     }
 
     [Fact]
     public void TheMoneyRankComesFromTheServerAndAFinishedTasksRewardIsAnnounced()
     {
-        var run = PlayerRun.Script("hall-tasks-ranks.txt");
-        Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("main=200 assistant=202", run.Output);
-        Assert.Contains("奖励:2000金币 + 1张奖券", run.Output);
+        var log = Script("hall-tasks-ranks.txt");
+        Assert.Contains("main=200 assistant=202", log);
+        Assert.Contains("奖励:2000金币 + 1张奖券", log);
     }
 
     [Fact]
     public void AtTheTableTheMatchRankWindowListsTheRanksAndTheTaskButtonCountsToItsReward()
     {
-        var run = PlayerRun.Script("hall-tasks-game.txt");
-        Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("RoomConfig.gameCount:19", run.Output);
-        Assert.Contains("奖励提示", run.Output);
+        var log = Script("hall-tasks-game.txt");
+        Assert.Contains("RoomConfig.gameCount:19", log);
+        Assert.Contains("奖励提示", log);
     }
 
     [Fact]
     public void ChoosingAGameFetchesItsUpdatesShowsTheProgressAndReportsAMissingFile()
     {
-        var run = PlayerRun.Script("hall-update.txt");
-        Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("check.xml?YBMJ=", run.Output);
-        Assert.Contains("UpdateVer3", run.Output);
+        var log = Script("hall-update.txt");
+        Assert.Contains("check.xml?YBMJ=", log);
+        Assert.Contains("UpdateVer3", log);
+    }
+
+    [Fact]
+    public void AnUpdateOfSixLargePackagesInstallsAllSixInOrder()
+    {
+        // the packages (about 600 KB each, stored: they don't shrink) are made here, not kept in the repository
+        string root = RepoRoot, site = Path.Combine(root, "player", "scripts", "update-large", "files");
+        string installed = Path.Combine(root, "update", "large");
+        Directory.CreateDirectory(site);
+        var random = new System.Random(16);
+        for (int ver = 2; ver <= 7; ver++)
+            using (var zip = new ZipArchive(File.Create(Path.Combine(site, "big" + ver + ".zip")), ZipArchiveMode.Create))
+            using (var entry = zip.CreateEntry("update/large/big" + ver + ".dat", CompressionLevel.NoCompression).Open())
+            {
+                var bytes = new byte[600 * 1024];
+                random.NextBytes(bytes);
+                entry.Write(bytes, 0, bytes.Length);
+            }
+        try
+        {
+            var log = Script("hall-update-large.txt");
+            int[] saved = Enumerable.Range(2, 6).Select(v => log.IndexOf("[log] UpdateVer" + v)).ToArray();
+            Assert.Equal(saved.OrderBy(i => i), saved);
+            Assert.DoesNotContain(-1, saved);
+            Assert.All(Enumerable.Range(2, 6), v => Assert.Equal(600 * 1024, new FileInfo(Path.Combine(installed, "big" + v + ".dat")).Length));
+        }
+        finally
+        {
+            Directory.Delete(site, true);
+            if (Directory.Exists(installed)) Directory.Delete(installed, true);
+        }
     }
     #endregion
 
@@ -75,7 +123,7 @@ public class HallShopJobTests
 
     static MessageStruct.EShopPropList Prop(int id, int category, int isShow = 1, int moneyProp = 1) => new MessageStruct.EShopPropList
     {
-        propID = id, categoryID = category, isShow = isShow, isMoneyProp = moneyProp, propName = ("道具" + id).PadRight(32, '\0').ToCharArray(),
+        propID = id, categoryID = category, isShow = isShow, isMoneyProp = moneyProp, propName = Chars("道具" + id, 32),
         Intro = new char[128], price = 1000, sex = 3,
     };
 
@@ -138,7 +186,7 @@ public class HallShopJobTests
     }
 
     [Fact]
-    public void MoneyChecksARefusedPurchaseNamesTheMoneyShortAndLetsTheNextPurchaseGo()
+    public void RefusedPurchasesAndPresentsSayWhyAndLetTheNextGo()
     {
         var hall = NewHall();
         hall.ReceiveShopPropList(Pack(Prop(31, 1, moneyProp: 0)));
@@ -148,12 +196,8 @@ public class HallShopJobTests
         Assert.False(hall.Shop.IsShopClick);
         // No prop chosen in the pay window: the 神奇币 text (a coin prop would name 游戏币).
         Assert.Contains(MessageBoxTexts(), t => t.Contains("对不起，您的账户余额不足，点击此处可以获得更多神奇币"));
-    }
 
-    [Fact]
-    public void OtherRefusalsOfAPurchaseOrPresentSayWhy()
-    {
-        var hall = NewHall();
+        GlobalClass.MsgBox = new MessageDialog(100);
         hall.PresentItemResult(Pack(new MessageStruct.ShopResult { result = 4 }));
         Assert.Contains(MessageBoxTexts(), t => t == "赠送的账号不存在！");
     }
@@ -185,8 +229,8 @@ public class HallShopJobTests
         GuiRecorder.BeginPass(); rank.ShowRank(); GuiRecorder.EndPass();
         Assert.DoesNotContain(GuiRecorder.LastPass, item => item.Kind == "Button");
 
-        GlobalClass.RoomMatchRank.Add(new MessageStruct.MatchRank { nickName = "甲".PadRight(32, '\0').ToCharArray(), WinMoney = 15000 });
-        GlobalClass.RoomMatchRank.Add(new MessageStruct.MatchRank { nickName = "乙".PadRight(32, '\0').ToCharArray(), WinMoney = 900 });
+        GlobalClass.RoomMatchRank.Add(new MessageStruct.MatchRank { nickName = Chars("甲", 32), WinMoney = 15000 });
+        GlobalClass.RoomMatchRank.Add(new MessageStruct.MatchRank { nickName = Chars("乙", 32), WinMoney = 900 });
         GuiRecorder.BeginPass(); rank.ShowRank(); GuiRecorder.EndPass();
         // The rank button opens the window.
         GuiRecorder.Click("rank_button");

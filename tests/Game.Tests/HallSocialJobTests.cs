@@ -14,41 +14,38 @@ public class HallSocialJobTests
     [Fact]
     public void FriendsShowOnlineCountsDetailsAndTheServersAnswersAndAVipIsNotBlacklisted()
     {
-        var run = PlayerRun.Script("hall-friends.txt");
-        Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("main=200 assistant=402", run.Output);
-        Assert.Contains("main=200 assistant=403", run.Output);
+        var log = Script("hall-friends.txt");
+        Assert.Contains("main=200 assistant=402", log);
+        Assert.Contains("main=200 assistant=403", log);
     }
 
     [Fact]
     public void PrivateChatWithAFriendRefusesAnEmptyLineAndSendsAndReceivesLinesAndTheRoomShowsWhatItReceives()
     {
-        var run = PlayerRun.Script("hall-chat.txt");
-        Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("接收返回的道具数量，数量为：3", run.Output);
-        Assert.Contains("main=300 assistant=42", run.Output);
-        Assert.Contains("main=200 assistant=410", run.Output);
+        var log = Script("hall-chat.txt");
+        Assert.Contains("接收返回的道具数量，数量为：3", log);
+        Assert.Contains("main=300 assistant=42", log);
+        Assert.Contains("main=200 assistant=410", log);
         // a room chat line received reached the room's chat window, filtered
-        Assert.Contains("[log] 你是**", run.Output);
+        Assert.Contains("[log] 你是**", log);
     }
 
     [Fact]
     public void AnnouncementsAreListedOnceScrollMessagesTakeTurnsTheAdvertShowsAndAnInvitationIsAcceptedAndSent()
     {
-        var run = PlayerRun.Script("hall-invite-announce.txt");
-        Assert.True(run.Code == 0, run.Output);
+        var log = Script("hall-invite-announce.txt");
         // The repeated announcement 501 is kept once.
         var kept = (Dictionary<int, Announcement>)typeof(AnnouncementFrameView).GetField("contentList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
         Assert.Equal(new[] { 501, 502 }, kept.Values.Select(a => a.Id));
         Assert.Equal(new[] { "欢迎来到游戏大厅", "新玩家首充送VIP" }, AnnouncementView.ScrollMsgList.Select(m => m.Msg));
         // The advert banner was clicked with no activity page set: nothing opened.
-        Assert.DoesNotContain("Application.OpenURL", run.Output);
+        Assert.DoesNotContain("Application.OpenURL", log);
         // The accepted invitation asks for desk 0's free seat; the game's invite window lists only the player who sits
         // nowhere, and the invitation goes out as 200/418.
-        Assert.Contains("请求入桌：桌子0 座位0", run.Output);
+        Assert.Contains("请求入桌：桌子0 座位0", log);
         var game = GameObject.Find("Main").GetComponent<DDZ_Main>();
         Assert.Equal(new[] { "passer" }, game.GameInvateShow.RoomPlayersInfo.Select(u => u.Account));
-        Assert.Contains("发送游戏邀请，账号为:passer  桌子号为0", run.Output);
+        Assert.Contains("发送游戏邀请，账号为:passer  桌子号为0", log);
     }
     #endregion
 
@@ -62,8 +59,6 @@ public class HallSocialJobTests
         GlobalClass.CurrentPlayer.NotReadmsgCount = 0;
         return new GameObject("hall").AddComponent<CommonParent>();
     }
-
-    static char[] Chars(string s, int n) => s.PadRight(n, '\0').ToCharArray();
 
     static MessageStruct.FriendInfo Friend(int id, string login, int status, int group, int vip = 0) => new MessageStruct.FriendInfo
     {
@@ -188,60 +183,6 @@ public class HallSocialJobTests
         Assert.Equal("http://127.0.0.1/", list.GetAnnounce(1).Url);
         Assert.Equal(1, list.GetIndex(2));
         Assert.Equal(-1, list.GetIndex(7));
-    }
-
-    /// <summary>A room scene without its Awake (no connection, no panels): the invitation handler only.</summary>
-    public class InvitedRoom : RoomParent
-    {
-        public override void Awake() { }
-        public bool Joining => IsJoinDeskIng;
-        public bool AsksPassword => BPaswindow;
-    }
-
-    [Fact]
-    public void AnInvitationAsksOnlyForADeskWithAFreeSeatAndItsOkTakesTheDeskAsItIsThen()
-    {
-        EngineHost.Reset();
-        GlobalClass.RoomUsersList.Clear();
-        GlobalClass.RoomDeskList.Clear();
-        GlobalClass.CurrentPlayer = new UserInfo { UserID = 7 };
-        GlobalClass.CurrentRoomInfo = new RoomInfo { GameID = (int)GameID.DDZ, RoomName = "斗地主新手房" };
-        GlobalClass.CurrentHallState = CurrentState.DeskSelect;
-        GlobalClass.MsgBox = new MessageDialog(100);
-        var room = new GameObject("room").AddComponent<InvitedRoom>();
-        MessageStruct.PlayerList User(int id, string login) => new MessageStruct.PlayerList { userId = id, username = Chars(login, 32), userNick = Chars(login.ToUpper(), 32) };
-        MessageStruct.DeskInfo Desk(int id, string players, byte pwd = 0) => new MessageStruct.DeskInfo { deskId = id, deskPwd = pwd, deskPlayersInfo = Chars(players, 128) };
-        MessageStruct.InvitePlayerGameWithMe Invite(string from, int desk) => new MessageStruct.InvitePlayerGameWithMe { loginName = Chars(from, 32), deskIndex = desk };
-        room.RoomUserList(Pack(User(7, "me"), User(8, "a"), User(9, "b"), User(10, "c")));
-        // desk 0: a Doudizhu desk's three seats taken (its fourth slot is no seat); desk 1: one player; desk 2: a password desk
-        room.RoomDeskInfo(Pack(Desk(0, "0,8,3;1,9,3;2,10,3;"), Desk(1, "0,8,3;"), Desk(2, "", pwd: 1)));
-
-        room.ReceiveInvate(Pack(Invite("a", 0)));
-        room.ReceiveInvate(Pack(Invite("a", 5)));
-        Assert.Equal(0, GlobalClass.MsgBox.MessageCount);
-
-        // Asked by the inviter's nickname; the desk fills up before the OK: nothing is asked for.
-        room.ReceiveInvate(Pack(Invite("a", 1)));
-        Assert.Equal("【A】邀请您到2号桌游戏，是否接受？", Boxes().Single().Msg);
-        GlobalClass.RoomDeskList[1].UserList[1] = GlobalClass.RoomUsersList[2];
-        GlobalClass.RoomDeskList[1].UserList[2] = GlobalClass.RoomUsersList[3];
-        Boxes().Single().MsgOKCallback();
-        Assert.False(room.Joining);
-
-        // A password desk's invitation opens its password window instead of joining.
-        room.ReceiveInvate(Pack(Invite("b", 2)));
-        Boxes().Single().MsgOKCallback();
-        Assert.True(room.AsksPassword);
-        Assert.False(room.Joining);
-
-        // Once a join is under way, a further invitation asks nothing.
-        GlobalClass.RoomDeskList[1].UserList[2] = null;
-        room.ReceiveInvate(Pack(Invite("b", 1)));
-        Boxes().Single().MsgOKCallback();
-        Assert.True(room.Joining);
-        GlobalClass.MsgBox = new MessageDialog(100);
-        room.ReceiveInvate(Pack(Invite("c", 1)));
-        Assert.Equal(0, GlobalClass.MsgBox.MessageCount);
     }
 
     [Fact]

@@ -6,27 +6,30 @@ public class LoginJobTests
     [Fact]
     public void TheHallStartsOnTheLoginWindowAndLoggingInShowsThePlayersNameAndMoneyFromTheServer()
     {
-        var run = PlayerRun.Script("login.txt");
-        Assert.True(run.Code == 0, run.Output);
-        Assert.Contains("login zone=GameHall name=tester pwd=" + DataParse.Encrypt("secret"), run.Output);
-        Assert.Contains("进入大厅：测试者 金币：12345", run.Output);
+        var log = PlayerRun.Script("login.txt");
+        Assert.Contains("login zone=GameHall name=tester pwd=" + DataParse.Encrypt("secret"), log);
+        Assert.Contains("进入大厅：测试者 金币：12345", log);
     }
 
     [Fact]
     public void AnEmptyNameOrPasswordSendsNothingAndNoServerShowsTheConnectionTip()
     {
-        var run = PlayerRun.Script("login-mistakes.txt");
-        Assert.True(run.Code == 0, run.Output);
-        Assert.DoesNotContain("login zone=", run.Output);
+        var log = PlayerRun.Script("login-mistakes.txt");
+        Assert.DoesNotContain("login zone=", log);
+    }
+
+    [Fact]
+    public void ALoginTheServerRefusesCanBeTriedAgain()
+    {
+        var log = PlayerRun.Script("login-retry.txt");
+        Assert.Equal(2, PlayerRun.Count(log, "login zone=GameHall name=wanderer"));
     }
 
     [Fact]
     public void ARememberedLoginFillsTheFieldsAtTheNextStart()
     {
         string prefs = System.IO.Path.GetTempFileName();
-        var first = PlayerRun.Script("login-remember.txt", prefs);
-        Assert.True(first.Code == 0, first.Output);
-        var next = PlayerRun.Script("login-remembered.txt", prefs);
-        Assert.True(next.Code == 0, next.Output);
+        PlayerRun.Script("login-remember.txt", prefs);
+        PlayerRun.Script("login-remembered.txt", prefs);
     }
 }

@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
 
 // Runs one of the player's scripts (player/scripts/NAME) in-process, from a fresh start of the program: the engine and
 // server stand-ins are reset by the player, the program's own static state here (a heartbeat thread left running
@@ -21,8 +23,8 @@ public static class PlayerRun
         throw new InvalidOperationException("Game.sln not found above the tests' source or binaries");
     }
 
-    /// <summary>Runs the script; returns the player's exit code (0 = every `expect` held) and what the program printed.</summary>
-    public static (int Code, string Output) Script(string name, string prefsPath = null)
+    /// <summary>Runs the script; checks that every `expect` held (exit code 0) and no exception was printed, and returns what the program printed.</summary>
+    public static string Script(string name, string prefsPath = null)
     {
         string root = RepoRoot;
         Directory.SetCurrentDirectory(root);
@@ -31,7 +33,10 @@ public static class PlayerRun
             if (type.TypeInitializer != null && type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Any(f => !f.IsLiteral))
                 type.TypeInitializer.Invoke(null, null);
         int code = Program.Run(Path.Combine(root, "player", "scripts", name), prefsPath);
-        return (code, Program.ProgramOutput);
+        string log = Program.ProgramOutput;
+        Assert.True(code == 0, log);
+        Assert.DoesNotContain("Exception", log);
+        return log;
     }
 
     /// <summary>How many times the run printed TEXT (e.g. a request sent: "main=302 assistant=117 ").</summary>
@@ -44,9 +49,19 @@ public static class PlayerRun
     /// <summary>A message body as the server sends it: the structs packed by DataParse one after another.</summary>
     public static byte[] Pack<T>(params T[] items) where T : struct => items.SelectMany(i => DataParse.DataPackage(i)).ToArray();
 
-    /// <summary>The message box's queued messages (GlobalClass.MsgBox's MessageBuffer).</summary>
-    public static List<MessageBufferStruct> Boxes() =>
-        (List<MessageBufferStruct>)typeof(MessageDialog).GetField("MessageBuffer", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(GlobalClass.MsgBox);
+    /// <summary>A packet as the server sends it in the "str" format: the 20-byte head and the body, Base64.</summary>
+    public static string[] Packet<T>(T body, int main, int assistant) where T : struct
+    {
+        byte[] b = DataParse.DataPackage(body);
+        byte[] head = DataParse.DataPackage(new MessageStruct.NetMessageHead { uMessageSize = 20 + b.Length, bMainID = main, bAssistantID = assistant });
+        return new[] { "xt", "-1", Convert.ToBase64String(head.Concat(b).ToArray()) };
+    }
+
+    /// <summary>A char field of N as the server fills it: the text, NUL-padded.</summary>
+    public static char[] Chars(string s, int n) => s.PadRight(n, '\0').ToCharArray();
+
+    /// <summary>The names of the children of the object at PATH (what a scene script placed there).</summary>
+    public static string[] Children(string path) => GameObject.Find(path).transform.Cast<Transform>().Select(t => t.name).ToArray();
 
     // "1w 2s 3b E C h1" -> mahjong tiles: w wan, s suo, b bing (number first), E S W N the winds,
     // C F P the dragons (中 发 白), h1..h8 the flowers; the codes DZMJ_PeiPaiQi builds.

@@ -1,62 +1,78 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static PlayerRun;
 
 // Issue 4: from the hall into a game. One test a job (each runs a player script from the start: log in, choose a game
 // and a room, take a desk; the script's `expect` lines check what the GUI shows, the test the log), then the rules those jobs rest on: the desk data parsed into GlobalClass.RoomDeskList and
-// kept up to date by UpdateSigleDesk, the refusals of RoomDeskID.JoinDeskError, and the hall's room list.
+// kept up to date by UpdateSigleDesk, the refusals of RoomDeskID.JoinDeskError, an invitation to a desk, and the hall's room list.
 [Collection("Engine")]
 public class RoomsJobTests
 {
-    static void Ok((int Code, string Output) run, params string[] lines)
+    static void Ok(string log, params string[] lines)
     {
-        Assert.True(run.Code == 0, run.Output);
         foreach (string line in lines)
-            Assert.Contains(line, run.Output);
+            Assert.Contains(line, log);
     }
 
     [Fact]
     public void DoudizhuRoomIsReachedThroughTheHallAndADeskLeadsToDdzMain()
     {
-        Ok(PlayerRun.Script("rooms-ddz.txt"), "connect 127.0.0.1:9411", "进入房间场景：DdzRoom", "桌子列表：3 张", "跳转游戏场景");
+        Ok(Script("rooms-ddz.txt"), "connect 127.0.0.1:9411", "进入房间场景：DdzRoom", "桌子列表：3 张", "跳转游戏场景");
     }
 
     [Fact]
     public void AMahjongRoomListsItsDesksAndAFreeDeskLeadsToYbmjMain()
     {
-        Ok(PlayerRun.Script("rooms-ybmj.txt"), "进入房间场景：YbmjRoom", "请求入桌：桌子1 座位0", "加入桌子结果：50__桌子ID:1", "=======majiang ===跳转游戏场景====");
+        Ok(Script("rooms-ybmj.txt"), "进入房间场景：YbmjRoom", "请求入桌：桌子1 座位0", "加入桌子结果：50__桌子ID:1", "=======majiang ===跳转游戏场景====");
     }
 
     [Fact]
     public void TheHuaTuRoomReadsItsTwoSeatDesksAndLeadsToHuaTuMain()
     {
-        Ok(PlayerRun.Script("rooms-huatu.txt"), "进入房间场景：HuaTuRoom", "画图入桌结果：成功坐下", "=======huatu ===跳转游戏场景====");
+        Ok(Script("rooms-huatu.txt"), "进入房间场景：HuaTuRoom", "画图入桌结果：成功坐下", "=======huatu ===跳转游戏场景====");
     }
 
     [Fact]
     public void QuickJoinLetsTheServerChooseTheDesk()
     {
-        Ok(PlayerRun.Script("rooms-quickjoin.txt"), "请求入桌：桌子0 座位0 (快速加入)", "跳转游戏场景");
+        Ok(Script("rooms-quickjoin.txt"), "请求入桌：桌子0 座位0 (快速加入)", "跳转游戏场景");
     }
 
     [Fact]
     public void APasswordDeskAsksForThePasswordAndAWrongOneIsRefused()
     {
-        Ok(PlayerRun.Script("rooms-password.txt"), "加入桌子结果：54__桌子ID:0", "加入桌子结果：50__桌子ID:0", "=======majiang ===跳转游戏场景====");
+        Ok(Script("rooms-password.txt"), "加入桌子结果：54__桌子ID:0", "加入桌子结果：50__桌子ID:0", "=======majiang ===跳转游戏场景====");
     }
 
     [Fact]
     public void ARefusedSeatShowsTheServersReason()
     {
-        Ok(PlayerRun.Script("rooms-refused.txt"), "请求入桌：桌子0 座位0");
+        Ok(Script("rooms-refused.txt"), "请求入桌：桌子0 座位0");
     }
 
     [Fact]
     public void BackToTheHallClosesTheRoomConnectionAndShowsTheRoomsAgain()
     {
-        Ok(PlayerRun.Script("rooms-back.txt"), "[sent] logout", "[sent] disconnect", "房间列表：1 个房间");
+        Ok(Script("rooms-back.txt"), "[sent] logout", "[sent] disconnect", "房间列表：1 个房间");
+    }
+
+    [Fact]
+    public void TheHallAndRoomPagesShowTheLinksAndTheToolBar()
+    {
+        var log = Script("hall-header-toolbar.txt");
+        Assert.Contains("Application.OpenURL http://127.0.0.1/User/Login.aspx?uid=52&", log);
+        Assert.DoesNotContain("connect 127.0.0.1:9545", log);
+    }
+
+    [Fact]
+    public void HeartbeatsGoOutAndASilentRoomServerIsDropped()
+    {
+        var log = Script("hall-heartbeat.txt");
+        Assert.True(Count(log, "main=200 assistant=227 ") >= 3, log);
+        Assert.Contains("[sent] disconnect", log);
     }
 
     // ---- the rules ----
@@ -66,14 +82,18 @@ public class RoomsJobTests
     {
         public override void Awake() { }
         public bool Joining => IsJoinDeskIng;
-        public void StartJoin() => IsJoinDeskIng = true;
+        public bool AsksPassword => BPaswindow;
     }
 
-    static MessageStruct.PlayerList Player(int id, string nick) =>
-        new MessageStruct.PlayerList { userId = id, userNick = DataParse.InitCharArray(nick.ToCharArray(), 32, '\0'), username = DataParse.InitCharArray(nick.ToCharArray(), 32, '\0') };
+    static MessageStruct.PlayerList Player(int id, string login) =>
+        new MessageStruct.PlayerList { userId = id, userNick = Chars(login.ToUpper(), 32), username = Chars(login, 32) };
 
     static MessageStruct.DeskInfo Desk(int id, string players = "", byte pwd = 0, byte status = 0) =>
-        new MessageStruct.DeskInfo { deskId = id, deskPwd = pwd, deskStatus = status, deskPlayersInfo = DataParse.InitCharArray(players.ToCharArray(), 128, '\0') };
+        new MessageStruct.DeskInfo { deskId = id, deskPwd = pwd, deskStatus = status, deskPlayersInfo = Chars(players, 128) };
+
+    /// <summary>The message box's queued messages (GlobalClass.MsgBox's MessageBuffer).</summary>
+    static List<MessageBufferStruct> Boxes() =>
+        (List<MessageBufferStruct>)typeof(MessageDialog).GetField("MessageBuffer", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(GlobalClass.MsgBox);
 
     static T Fresh<T>() where T : Component
     {
@@ -188,5 +208,44 @@ public class RoomsJobTests
         ybmj.StartJoin();
         Assert.Equal("您的金币少于5万,无法参与游戏！", Refusal(ybmj.JoinDeskResult, (int)RoomDeskID.JoinDeskError.您的金币不足房主设置的金币限制));
         Assert.False(ybmj.Joining);
+    }
+
+    [Fact]
+    public void AnInvitationAsksOnlyForADeskWithAFreeSeatAndItsOkTakesTheDeskAsItIsThen()
+    {
+        var room = Fresh<BareRoom>();
+        GlobalClass.CurrentRoomInfo = new RoomInfo { GameID = (int)GameID.DDZ, RoomName = "斗地主新手房" };
+        GlobalClass.CurrentHallState = CurrentState.DeskSelect;
+        MessageStruct.InvitePlayerGameWithMe Invite(string from, int desk) => new MessageStruct.InvitePlayerGameWithMe { loginName = Chars(from, 32), deskIndex = desk };
+        room.RoomUserList(Pack(Player(7, "me"), Player(8, "a"), Player(9, "b"), Player(10, "c")));
+        // desk 0: a Doudizhu desk's three seats taken (its fourth slot is no seat); desk 1: one player; desk 2: a password desk
+        room.RoomDeskInfo(Pack(Desk(0, "0,8,3;1,9,3;2,10,3;"), Desk(1, "0,8,3;"), Desk(2, pwd: 1)));
+
+        room.ReceiveInvate(Pack(Invite("a", 0)));
+        room.ReceiveInvate(Pack(Invite("a", 5)));
+        Assert.Equal(0, GlobalClass.MsgBox.MessageCount);
+
+        // Asked by the inviter's nickname; the desk fills up before the OK: nothing is asked for.
+        room.ReceiveInvate(Pack(Invite("a", 1)));
+        Assert.Equal("【A】邀请您到2号桌游戏，是否接受？", Boxes().Single().Msg);
+        GlobalClass.RoomDeskList[1].UserList[1] = GlobalClass.RoomUsersList[2];
+        GlobalClass.RoomDeskList[1].UserList[2] = GlobalClass.RoomUsersList[3];
+        Boxes().Single().MsgOKCallback();
+        Assert.False(room.Joining);
+
+        // A password desk's invitation opens its password window instead of joining.
+        room.ReceiveInvate(Pack(Invite("b", 2)));
+        Boxes().Single().MsgOKCallback();
+        Assert.True(room.AsksPassword);
+        Assert.False(room.Joining);
+
+        // Once a join is under way, a further invitation asks nothing.
+        GlobalClass.RoomDeskList[1].UserList[2] = null;
+        room.ReceiveInvate(Pack(Invite("b", 1)));
+        Boxes().Single().MsgOKCallback();
+        Assert.True(room.Joining);
+        GlobalClass.MsgBox = new MessageDialog(100);
+        room.ReceiveInvate(Pack(Invite("c", 1)));
+        Assert.Equal(0, GlobalClass.MsgBox.MessageCount);
     }
 }

@@ -33,20 +33,26 @@ public class YbmjRuleTests
 
     [Theory]
     // three suits, a terminal and the dragon pair
-    [InlineData("1w 2w 3w 4s 5s 6s 7b 8b 9b 2b 3b 4b C", "C", true)]
+    [InlineData("1w 2w 3w 4s 5s 6s 7b 8b 9b 2b 3b 4b C", "", "C", true)]
     // one suit plus honours (混一色) and one suit alone (清一色) need no third suit
-    [InlineData("1w 2w 3w 4w 5w 6w 7w 8w 9w E E E C", "C", true)]
+    [InlineData("1w 2w 3w 4w 5w 6w 7w 8w 9w E E E C", "", "C", true)]
     // refused: only two suits and no honours
-    [InlineData("1w 2w 3w 4w 5w 6w 1s 2s 3s 7s 8s 9s 5w", "5w", false)]
+    [InlineData("1w 2w 3w 4w 5w 6w 1s 2s 3s 7s 8s 9s 5w", "", "5w", false)]
     // refused: no terminal and no honour
-    [InlineData("2w 3w 4w 3s 4s 5s 6b 7b 8b 2s 3s 4s 5b", "5b", false)]
+    [InlineData("2w 3w 4w 3s 4s 5s 6b 7b 8b 2s 3s 4s 5b", "", "5b", false)]
     // refused: a closed hand of runs needs its pair to be a dragon
-    [InlineData("1w 2w 3w 4s 5s 6s 7b 8b 9b 2b 3b 4b 5s", "5s", false)]
+    [InlineData("1w 2w 3w 4s 5s 6s 7b 8b 9b 2b 3b 4b 5s", "", "5s", false)]
     // seven pairs with a terminal
-    [InlineData("1w 1w 3w 3w 5s 5s 7s 7s 9b 9b 2b 2b 4b", "4b", true)]
-    public void Hu_follows_the_yanbian_rules(string hand, string last, bool hu)
+    [InlineData("1w 1w 3w 3w 5s 5s 7s 7s 9b 9b 2b 2b 4b", "", "4b", true)]
+    // a pung, concealed or claimed, stands in for the dragon pair
+    [InlineData("1w 1w 1w 2w 3w 4w 4s 5s 6s 7b 8b 9b 9s", "", "9s", true)]
+    [InlineData("2w 3w 4w 4s 5s 6s 7b 8b 9b 9s", "1w", "9s", true)]
+    // a claimed pung does not make a hand without a terminal or honour win
+    [InlineData("3w 4w 5w 4s 5s 6s 6b 7b 8b 3s", "2w", "3s", false)]
+    public void Hu_follows_the_yanbian_rules(string hand, string pung, string last, bool hu)
     {
-        Assert.Equal(hu, new HuPaiRule().IsHuPai(Tiles(hand), NoMelds, Tile(last)));
+        var melds = pung.Length == 0 ? NoMelds : Pung(pung);
+        Assert.Equal(hu, new HuPaiRule().IsHuPai(Tiles(hand), melds, Tile(last)));
     }
 
     [Fact]
@@ -106,17 +112,5 @@ public class YbmjRuleTests
         Assert.False(rule.PiaoTingHu(ready, melds, Tile("P"), 2));
         // an open hand holding a run offers no piao-ting discard
         Assert.Equal("", Text(rule.PiaoTing(Tiles("3w 4w 5w 7s 7s 7s 9b 9b 9b E P"), melds)));
-    }
-
-    [Theory]
-    // a closed hand of runs needs a dragon pair (see above); a pung, concealed or claimed, lifts that rule
-    [InlineData("1w 1w 1w 2w 3w 4w 4s 5s 6s 7b 8b 9b 9s", "", "9s", true)]
-    [InlineData("2w 3w 4w 4s 5s 6s 7b 8b 9b 9s", "1w", "9s", true)]
-    // a claimed pung does not make a hand without a terminal or honour win
-    [InlineData("3w 4w 5w 4s 5s 6s 6b 7b 8b 3s", "2w", "3s", false)]
-    public void A_pung_stands_in_for_the_dragon_pair(string hand, string pung, string last, bool hu)
-    {
-        var melds = pung.Length == 0 ? NoMelds : Pung(pung);
-        Assert.Equal(hu, new HuPaiRule().IsHuPai(Tiles(hand), melds, Tile(last)));
     }
 }
