@@ -15,7 +15,6 @@ public static class Program
     const string Usage = @"usage: player SCRIPT
 Script commands, one a line (# starts a comment):
   scene NAME                 load a scene of the scene table (scenes.txt) at once
-  scenes PATH                use another scene table
   frames N                   run N frames
   waitfor SECONDS TEXT       run frames in real time until TEXT is printed or shown (at most SECONDS); fails the run like expect
   wait SECONDS               run frames until that much game time has passed
@@ -31,10 +30,8 @@ Script commands, one a line (# starts a comment):
                              `objects PREFIX*`: the active root objects whose name starts with PREFIX
   show PATH                  print the NGUI widgets (sprite names, label texts, panels) and colliders on PATH and its children
   gui                        print the last GUI pass (and the text of active NGUI labels)
-  prefs PATH                 the PlayerPrefs file (a run starts with a fresh empty one)
   server listen HOST PORT    the game server accepts connections there
-  server login ok [NAME]     | server login fail MESSAGE
-  server rooms NAME...       | server join ROOM | server logout | server lost
+  server login ok [NAME]     | server rooms NAME... | server join ROOM
   server MAIN ASSIST [Type [JSON]]   a hall packet: the struct Type filled from a JSON object (or [ {...}, ... ] back to back)
   server json {...}          an extension response in json format
   server raw METHOD ARGS...  any public GameServer method
@@ -83,7 +80,7 @@ Script commands, one a line (# starts a comment):
         EngineHost.Scenes.Clear();
         GameServer.Reset();
         HttpFolderServerStandIn.HttpFolderServer.Stop();
-        // Each run starts with empty PlayerPrefs of its own unless the script names a file (`prefs PATH`).
+        // Each run starts with empty PlayerPrefs of its own unless the caller names a file.
         EngineHost.PlayerPrefsPath = prefsPath ?? Path.Combine(Path.GetTempPath(), "player-prefs-" + Guid.NewGuid().ToString("N") + ".txt");
         scriptDir = Path.GetDirectoryName(Path.GetFullPath(scriptPath));
         string table = FindSceneTable();
@@ -132,10 +129,6 @@ Script commands, one a line (# starts a comment):
                 return -1;
             case "scene":
                 EngineHost.LoadScene(rest);
-                return -1;
-            case "scenes":
-                EngineHost.Scenes.Clear();
-                Scenes.Load(rest);
                 return -1;
             case "frames":
                 return Frames(int.Parse(rest));
@@ -256,9 +249,6 @@ Script commands, one a line (# starts a comment):
             case "gui":
                 foreach (var l in GuiLines()) Output.Say(l);
                 return -1;
-            case "prefs":
-                EngineHost.PlayerPrefsPath = rest;
-                return -1;
             case "server":
                 Server(rest);
                 return -1;
@@ -306,8 +296,6 @@ Script commands, one a line (# starts a comment):
 
     static KeyCode ParseKey(string name)
     {
-        var aliases = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { { "Enter", "Return" }, { "Esc", "Escape" } };
-        if (aliases.TryGetValue(name, out var a)) name = a;
         if (name.Length == 1 && char.IsDigit(name[0])) name = "Alpha" + name;
         return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
     }
@@ -431,21 +419,18 @@ Script commands, one a line (# starts a comment):
             {
                 string result = Word(rest, out string more);
                 if (result == "ok") ok = GameServer.SendLogin(true, "", more.Length > 0 ? more : null);
-                else if (result == "fail") ok = GameServer.SendLogin(false, more);
-                else throw new ArgumentException("server login ok [NAME] | server login fail MESSAGE");
+                else throw new ArgumentException("server login ok [NAME]");
                 break;
             }
             case "rooms": ok = GameServer.SendRoomList(rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)); break;
             case "join": ok = GameServer.SendJoinRoom(rest); break;
-            case "logout": ok = GameServer.SendLogout(); break;
-            case "lost": ok = GameServer.SendConnectionLost(); break;
             case "json": ok = GameServer.SendExtension(rest, "json"); break;
             case "raw": Raw(rest); return;
             default:
             {
-                int main = ResolveInt(sub);
+                int main = int.Parse(sub);
                 string assistText = Word(rest, out string typeAndJson);
-                int assistant = ResolveInt(assistText);
+                int assistant = int.Parse(assistText);
                 string typeName = Word(typeAndJson, out string json);
                 Type type = typeName.Length > 0 ? Packets.StructType(typeName) : null;
                 ok = GameServer.SendPacket(Packets.Build(main, assistant, type, json));
@@ -453,20 +438,6 @@ Script commands, one a line (# starts a comment):
             }
         }
         if (!ok) Output.Say("[player] server: nothing delivered (no connected client)");
-    }
-
-    /// <summary>A number, or a constant of the Game assembly written Type.Name (enum member, const or static field).</summary>
-    static int ResolveInt(string s)
-    {
-        if (int.TryParse(s, out int n)) return n;
-        int dot = s.LastIndexOf('.');
-        if (dot > 0)
-            foreach (var t in GameTypes.Named(s.Substring(0, dot)))
-            {
-                var f = t.GetField(s.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
-                if (f != null) return Convert.ToInt32(f.GetValue(null));
-            }
-        throw new ArgumentException($"{s} is neither a number nor a constant of the Game assembly");
     }
 
     static void Raw(string rest)

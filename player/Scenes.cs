@@ -14,12 +14,11 @@ namespace Player
     {
         public string Name;
         public List<string> Scripts = new List<string>();
-        public List<string> Objects = new List<string>();
     }
 
     internal static class Scenes
     {
-        /// <summary>Reads `SceneName: Script1, Script2; objects: name1, name2` lines (# comments) into EngineHost.Scenes.</summary>
+        /// <summary>Reads `SceneName: Script1, Script2` lines (# comments) into EngineHost.Scenes.</summary>
         static string Dir;
 
         public static void Load(string path)
@@ -34,13 +33,7 @@ namespace Player
                 int colon = line.IndexOf(':');
                 if (colon <= 0) { Output.Say($"[player] {path}:{n}: not a scene line: {line}"); continue; }
                 var def = new SceneDef { Name = line.Substring(0, colon).Trim() };
-                foreach (var part in line.Substring(colon + 1).Split(';'))
-                {
-                    string p = part.Trim();
-                    var list = def.Scripts;
-                    if (p.StartsWith("objects:", StringComparison.OrdinalIgnoreCase)) { list = def.Objects; p = p.Substring(8); }
-                    list.AddRange(SplitTop(p).Where(s => s.Length > 0));
-                }
+                def.Scripts.AddRange(SplitTop(line.Substring(colon + 1)).Where(s => s.Length > 0));
                 EngineHost.Scenes[def.Name] = () => Build(def);
             }
         }
@@ -51,20 +44,11 @@ namespace Player
             return hash >= 0 ? line.Substring(0, hash) : line;
         }
 
-        /// <summary>Builds a scene: its blank art objects, then each script on its own object with its unset public
+        /// <summary>Builds a scene: its blank art objects (scenes/NAME.txt), then each script on its own object with its unset public
         /// fields filled as a scene would have them; the scripts wake (Awake/OnEnable) once all are in place.</summary>
         static void Build(SceneDef def)
         {
             var art = new Dictionary<string, GameObject>();
-            foreach (var name in def.Objects)
-            {
-                // A placeholder in the scene: an instance of a blank object, so child and component lookups on it
-                // make blank ones as the missing art would have held them.
-                var blank = (GameObject)EngineHost.Blank(typeof(GameObject), name);
-                var go = (GameObject)UnityEngine.Object.Instantiate(blank);
-                go.name = name;
-                art[name] = go;
-            }
             var placed = new List<GameObject>();
             var scripts = new List<Component>();
             settings = new Dictionary<Component, Dictionary<string, string>>();
@@ -222,17 +206,14 @@ namespace Player
     {
         static Type[] types;
 
-        public static Assembly Game { get; private set; }
-
         public static Type[] All
         {
             get
             {
                 if (types != null) return types;
-                try { Game = Assembly.Load("Game"); }
-                catch (Exception e) { Output.Say("[player] the Game assembly can't be loaded: " + e.Message); return types = new Type[0]; }
-                try { types = Game.GetTypes(); }
+                try { types = Assembly.Load("Game").GetTypes(); }
                 catch (ReflectionTypeLoadException e) { types = e.Types.Where(x => x != null).ToArray(); }
+                catch (Exception e) { Output.Say("[player] the Game assembly can't be loaded: " + e.Message); return types = new Type[0]; }
                 return types;
             }
         }

@@ -61,12 +61,6 @@ namespace SmartFoxServerStandIn
             });
         }
 
-        /// <summary>onLogout().</summary>
-        public static bool SendLogout()
-        {
-            return Deliver("logout", c => () => SFSEvent.onLogout?.Invoke());
-        }
-
         /// <summary>Replaces the client's room list with these rooms (ids 1, 2, ... in order) and sends
         /// onRoomListUpdate(Hashtable id -> Room). GetRoomByName finds them afterwards.</summary>
         public static bool SendRoomList(params string[] roomNames)
@@ -112,16 +106,6 @@ namespace SmartFoxServerStandIn
         {
             object payload = type == "json" && data is string text ? JsonMapper.ToObject(text) : data;
             return Deliver("extension", c => () => SFSEvent.onExtensionResponse?.Invoke(payload, type));
-        }
-
-        /// <summary>The server drops the connection: the client is no longer connected and gets onConnectionLost().</summary>
-        public static bool SendConnectionLost()
-        {
-            SmartFoxClient client = Target("connection lost");
-            if (client == null)
-                return false;
-            client.Drop();
-            return true;
         }
 
         // ---- used by SmartFoxClient ----

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+    public enum PlayMode { StopSameLayer = 0 }
 
     public class AnimationClip : Object
     {
@@ -22,7 +22,6 @@ namespace UnityEngine
         public string name { get; internal set; }
         public float speed { get; set; } = 1f;
         public WrapMode wrapMode { get; set; }
-        public float length => clip.length;
         /// <summary>Seconds into the clip (setting it moves the start back).</summary>
         public float time
         {
@@ -71,7 +70,6 @@ namespace UnityEngine
         }
         public void Stop() { foreach (var s in states) s.playing = false; }
         public void Stop(string name) { var s = State(name, false); if (s != null) s.playing = false; }
-        public void Rewind() { foreach (var s in states) s.startTime = Time.time; }
         public void Rewind(string name) { var s = State(name, false); if (s != null) s.startTime = Time.time; }
 
         /// <summary>The state named `name`; the default clip counts as one; on placeholder art a missing clip is made blank.</summary>

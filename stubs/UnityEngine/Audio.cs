@@ -18,6 +18,5 @@ namespace UnityEngine
         public void Play() { playing = true; startTime = Time.time; }
         public void Stop() { playing = false; }
         public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }

@@ -24,20 +24,11 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() where T : Component => owner.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component => owner.GetComponentsInChildren<T>(includeInactive);
 
-        public void SendMessage(string methodName) => owner.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => owner.SendMessage(methodName, value);
-        public void SendMessage(string methodName, SendMessageOptions options) => owner.SendMessage(methodName, options);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => owner.SendMessage(methodName, value, options);
-
         public Renderer renderer => owner.renderer;
         public AudioSource audio => owner.audio;
         public Animation animation => owner.animation;
         public Collider collider => owner.collider;
-        public Rigidbody rigidbody => owner.rigidbody;
         public Camera camera => owner.camera;
-        public ParticleEmitter particleEmitter => owner.particleEmitter;
-        public GUITexture guiTexture => owner.guiTexture;
-        public ConstantForce constantForce => owner.constantForce;
 
         internal override void DoDestroy()
         {

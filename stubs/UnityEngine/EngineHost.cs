@@ -98,7 +98,7 @@ namespace UnityEngine
         }
 
         // ------------------------------------------------------------------ scenes
-        /// <summary>Loads a scene at once: destroys every object not kept by DontDestroyOnLoad, then builds the scene.</summary>
+        /// <summary>Loads a scene at once: destroys every root object, then builds the scene.</summary>
         public static void LoadScene(string name)
         {
             if (name == null || !Scenes.TryGetValue(name, out var build))
@@ -107,7 +107,7 @@ namespace UnityEngine
                 return;
             }
             foreach (var go in objects.ToArray())
-                if (!go.destroyed && go.transform.parent == null && !go.dontDestroyOnLoad) DestroyNow(go);
+                if (!go.destroyed && go.transform.parent == null) DestroyNow(go);
             CurrentScene = name;
             Application.loadedLevelName = name;
             build?.Invoke();
@@ -127,10 +127,8 @@ namespace UnityEngine
         }
 
         // ------------------------------------------------------------------ input
-        /// <summary>Presses a key (or KeyCode.Mouse0..2) for the next frame: GetKeyDown/GetKey/GetMouseButtonDown see it once.</summary>
+        /// <summary>Presses a key (or KeyCode.Mouse0, Mouse1) for the next frame: GetKeyDown/GetKey/GetMouseButtonDown see it once.</summary>
         public static void PressKey(KeyCode key) => Input.Press(key);
-        /// <summary>Holds a key down (GetKeyDown in the next frame, GetKey until released) or releases it.</summary>
-        public static void HoldKey(KeyCode key, bool down) => Input.Hold(key, down);
 
         // ------------------------------------------------------------------ placeholders
         /// <summary>A blank placeholder of an engine type (GameObject, component, texture, material, clip...), named `name`.

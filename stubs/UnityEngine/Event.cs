@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine's Event and EventType: the event an OnGUI pass handles (Layout, or KeyDown when the host presses a key).
 namespace UnityEngine
 {
-    public enum EventType { MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8 }
+    public enum EventType { MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, Layout = 8 }
 
     public class Event
     {

@@ -40,7 +40,6 @@ namespace UnityEngine
         public static void Label(Rect position, string text) => Label(position, GUIContent.Of(text), null);
         public static void Label(Rect position, Texture image) => Label(position, GUIContent.Of(image), null);
         public static void Label(Rect position, string text, GUIStyle style) => Label(position, GUIContent.Of(text), style);
-        public static void Label(Rect position, Texture image, GUIStyle style) => Label(position, GUIContent.Of(image), style);
         internal static void Label(Rect position, GUIContent content, GUIStyle style) => GuiRecorder.Add("Label", position, content, style);
 
         public static void Box(Rect position, string text) => Box(position, GUIContent.Of(text), null);

@@ -24,7 +24,6 @@ namespace UnityEngine
         static void Label(GUIContent content, GUIStyle style, params GUILayoutOption[] options) =>
             GUI.Label(GUILayoutUtility.Place(content, style, options), content, style);
 
-        public static bool Button(string text, params GUILayoutOption[] options) => Button(GUIContent.Of(text), null, options);
         public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) => Button(GUIContent.Of(text), style, options);
         static bool Button(GUIContent content, GUIStyle style, params GUILayoutOption[] options) =>
             GUI.Button(GUILayoutUtility.Place(content, style, options), content, style);

@@ -12,7 +12,6 @@ namespace UnityEngine
         internal bool activeSelfFlag = true;
         internal bool placeholder;       // a blank standing in for missing art (EngineHost.Blank and its clones)
         internal bool isAsset;           // not part of the scene (bundle / Resources / Blank objects)
-        internal bool dontDestroyOnLoad;
         internal bool inScene;
         Transform _transform;
 
@@ -67,7 +66,6 @@ namespace UnityEngine
             return t == null ? null : GetComponent(t);
         }
         internal T[] GetComponents<T>() where T : Component => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-        internal Component[] GetComponents(Type type) => components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
         public T GetComponentInChildren<T>() where T : Component => (T)GetComponentInChildren(typeof(T));
         public Component GetComponentInChildren(Type type)
         {
@@ -78,9 +76,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() where T : Component => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component =>
             SelfAndDescendants(includeInactive).SelectMany(g => g.components).Where(c => !c.destroyed).OfType<T>().ToArray();
-        public Component[] GetComponentsInChildren(Type type) => GetComponentsInChildren(type, false);
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive) =>
-            SelfAndDescendants(includeInactive).SelectMany(g => g.components).Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
 
         internal IEnumerable<GameObject> SelfAndDescendants(bool includeInactive)
         {
@@ -94,12 +89,6 @@ namespace UnityEngine
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-        public Component AddComponent(string className)
-        {
-            Type t = FindType(className);
-            if (t == null) { Debug.LogError("AddComponent: no component class named " + className); return null; }
-            return AddComponent(t);
-        }
         public Component AddComponent(Type type)
         {
             if (type.IsAbstract) type = EngineHost.ConcreteType(type);
@@ -128,8 +117,6 @@ namespace UnityEngine
         public Rigidbody rigidbody => GetComponent<Rigidbody>();
         public Camera camera => GetComponent<Camera>();
         public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();
-        public GUITexture guiTexture => GetComponent<GUITexture>();
-        public ConstantForce constantForce => GetComponent<ConstantForce>();
 
         // ---- messages ----
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);

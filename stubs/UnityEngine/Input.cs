@@ -13,11 +13,6 @@ namespace UnityEngine
 
         /// <summary>Pressed for the next frame: GetKeyDown and GetKey are true in it, then the key is up.</summary>
         internal static void Press(KeyCode key) { held.Add(key); down.Add(key); releaseAfterFrame.Add(key); }
-        internal static void Hold(KeyCode key, bool pressed)
-        {
-            if (pressed) { if (held.Add(key)) down.Add(key); }
-            else held.Remove(key);
-        }
         internal static void EndFrame()
         {
             down.Clear();
@@ -29,12 +24,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Delete = 127, KeypadEnter = 271, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Insert, Home, End, PageUp, PageDown,
-        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
-        Mouse0 = 323, Mouse1, Mouse2,
+        Return = 13, Escape = 27, Alpha0 = 48, G = 103, I = 105, M = 109, KeypadEnter = 271, Mouse0 = 323, Mouse1,
     }
 }

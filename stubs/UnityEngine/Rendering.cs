@@ -106,7 +106,7 @@ namespace UnityEngine
         public static void Vertex3(float x, float y, float z) { }
     }
 
-    public enum QualityLevel { Fastest, Fast, Simple, Good, Beautiful, Fantastic }
+    public enum QualityLevel { Simple = 2, Good, Fantastic = 5 }
 
     public static class QualitySettings
     {
@@ -119,5 +119,5 @@ namespace UnityEngine
         public static bool supportsImageEffects => true;
     }
 
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
+    public enum HideFlags { HideAndDontSave = 13 }
 }

@@ -13,7 +13,7 @@ namespace UnityEngine
         public virtual int height { get => h; set => h = value; }
     }
 
-    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { ARGB32 = 5 }
 
     public class Texture2D : Texture
     {

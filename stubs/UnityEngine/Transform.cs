@@ -30,7 +30,6 @@ namespace UnityEngine
             _parent = p;
             p?.children.Add(this);
         }
-        internal Transform root { get { var t = this; while (t._parent != null) t = t._parent; return t; } }
 
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
