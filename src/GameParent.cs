@@ -360,30 +360,6 @@ public class GameParent : CommonParent
         }
     }
 
-    /// <summary>
-    /// 更新桌子上其它玩家的数据
-    /// </summary>
-    /// <param name="play"></param>
-    /// <param name="otherPlayer"></param>
-    protected void UpdateDeskOtherUserInfo(PlayerList play, UserInfo otherPlayer)
-    {
-        otherPlayer.UserID = play.userId;
-        // The server sends fixed-length char arrays padded with '\0', so the padding is trimmed
-        // off. The same applies to every new string(...).Trim('\0') in this file.
-        otherPlayer.NickName = new string(play.userNick).Trim('\0');
-        otherPlayer.Sex = Convert.ToBoolean(play.bBoy);
-        otherPlayer.WalletMoney = play.money;
-        // The virtual currency arrives in a scaled unit; SQChu10 converts it for display.
-        otherPlayer.ShenqiBi = Common.SQChu10(play.virtualMoney);
-        otherPlayer.JiangJuan = play.Lottery;
-        otherPlayer.IsVIP = play.vipPoint;
-        otherPlayer.EscapeCount = play.uCutCount;
-        otherPlayer.WinCount = play.uWinCount;
-        otherPlayer.LoseCount = play.uLostCount;
-        otherPlayer.MidCount = play.uMidCount;
-        otherPlayer.Experience = play.experience;
-        otherPlayer.LogoName = new string(play.logoID).Trim('\0');
-    }
     #endregion
 
 //------------------信息处理-------------------

@@ -1,4 +1,3 @@
-using System;
 using System.Runtime.InteropServices;
 using UnityEngine;
 
@@ -160,7 +159,8 @@ public partial class Hall : CommonParent
 
     /// <summary>
     /// Login accepted. The body, when there is one, is the player's own record (PlayerList): it
-    /// becomes the current player (ID, nickname, money...). Then the login window saves the login
+    /// becomes the current player (ID, nickname, money...), read as the game scenes read a desk
+    /// player's record, and its account when it has one. Then the login window saves the login
     /// and goes on into the hall.
     /// </summary>
     public override void LobbyLoginSuccess(object message)
@@ -169,35 +169,18 @@ public partial class Hall : CommonParent
         byte[] body = message as byte[];
         if (body != null && body.Length >= Marshal.SizeOf(typeof(MessageStruct.PlayerList)))
         {
-            SetCurrentPlayer(DataParse.AnalysisData<MessageStruct.PlayerList>(body));
+            MessageStruct.PlayerList play = DataParse.AnalysisData<MessageStruct.PlayerList>(body);
+            UpdateDeskOtherUserInfo(play, GlobalClass.CurrentPlayer);
+            string account = Common.CutAtNul(play.username);
+            if (account.Length > 0)
+            {
+                GlobalClass.CurrentPlayer.Account = account;
+            }
         }
         if (!isInHall)
         {
             login.LobbyLoginSuccess(message);
         }
-    }
-
-    private static void SetCurrentPlayer(MessageStruct.PlayerList play)
-    {
-        UserInfo me = GlobalClass.CurrentPlayer;
-        me.UserID = play.userId;
-        string account = Common.CutAtNul(play.username);
-        if (account.Length > 0)
-        {
-            me.Account = account;
-        }
-        me.NickName = Common.CutAtNul(play.userNick);
-        me.Sex = Convert.ToBoolean(play.bBoy);
-        me.WalletMoney = play.money;
-        me.ShenqiBi = Common.SQChu10(play.virtualMoney);
-        me.JiangJuan = play.Lottery;
-        me.IsVIP = play.vipPoint;
-        me.WinCount = play.uWinCount;
-        me.LoseCount = play.uLostCount;
-        me.MidCount = play.uMidCount;
-        me.EscapeCount = play.uCutCount;
-        me.Experience = play.experience;
-        me.LogoName = Common.CutAtNul(play.logoID);
     }
     #endregion
 }
