@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -91,17 +90,6 @@ public partial class Hall
     /// <summary>The chosen game is up to date: ask the hall server for its rooms and show the room list.</summary>
     public void ShowRoomListEX()
     {
-        // A game chosen through the update check (SelectGame) is named by its GameID name or number.
-        int id;
-        GameID named;
-        if (int.TryParse(SelectedGameID, out id))
-        {
-            selectedGameID = id;
-        }
-        else if (Enum.TryParse(SelectedGameID, out named))
-        {
-            selectedGameID = (int)named;
-        }
         GlobalClass.CurrentHallState = CurrentState.RoomSelect;
         GlobalClass.RoomList.Clear();
         MessageStruct.GameList gl = new MessageStruct.GameList();

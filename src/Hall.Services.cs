@@ -15,9 +15,6 @@ public partial class Hall
     /// <summary>The hall's shop; it sends through the hall connection, as the hall logged in on it.</summary>
     public HallShop Shop;
 
-    /// <summary>The game whose update is being checked (its ID), empty when none.</summary>
-    public string SelectedGameID = string.Empty;
-
     /// <summary>Called by InitData once logged in: the shop is made (it draws with the common resources InitData loads).</summary>
     private void InitServices()
     {
@@ -228,7 +225,6 @@ public partial class Hall
     /// </summary>
     public void SelectGame(string gameID)
     {
-        SelectedGameID = gameID;
         GameUpdateEX updater = GetComponent<GameUpdateEX>();
         if (updater == null)
         {
