@@ -204,10 +204,6 @@ public class RoomParent : CommonParent
     /// <summary>Asks the room server for a seat (300/30); the sit buttons stay hidden until the answer (JoinDeskResult).</summary>
     protected void Joindesk(MessageStruct.JoinDesk joindesk)
     {
-        if (joindesk.password == null)
-        {
-            joindesk.password = new char[5];
-        }
         IsJoinDeskIng = true;
         Common.Log("请求入桌：桌子" + joindesk.deskId + " 座位" + joindesk.station + (joindesk.quickJoin == 1 ? " (快速加入)" : string.Empty));
         SendData(joindesk, 300, 30);
