@@ -6,9 +6,8 @@ using UnityEngine;
 /// <summary>
 /// 全局状态：登录后的玩家、大厅、房间、桌子、好友与各游戏共用的数据。
 /// Static state shared by every scene script; it lives for the whole run (scene loads do not reset it).
-/// The members typed by the hall part's shop and advert classes are in GlobalClass.Shop.cs.
 /// </summary>
-public static partial class GlobalClass
+public static class GlobalClass
 {
     #region 玩家与大厅
     /// <summary>The logged-in player (account, password, money, seat...).</summary>
@@ -163,6 +162,12 @@ public static partial class GlobalClass
 
     /// <summary>The scene the shop goes back to.</summary>
     public static string ShopBackSence = "Hall";
+
+    /// <summary>The shop page shown (image, consumable, mahjong-only or own props).</summary>
+    public static HallShop.Shop ShopSelect = HallShop.Shop.xingxiang;
+
+    /// <summary>The hall's adverts.</summary>
+    public static AdvertisementList AdvertisList = new AdvertisementList();
 
     /// <summary>Shop props: all, image (xingxiang), consumable (xiaohao), mahjong-only, and the player's own.</summary>
     public static List<MessageStruct.EShopPropList> EShopPropList = new List<MessageStruct.EShopPropList>();
