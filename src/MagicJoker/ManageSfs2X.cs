@@ -1068,9 +1068,9 @@ namespace MagicJoker
         public override void OnExtensionResponse(object data, string type)
         {
             Debug.Log("=======type====" + type);
-            if (type == "str") base.OnExtensionResponse(data, type); // a json response (JsonData) is no Base64 hall packet
             if (type == "str")
             {
+                base.OnExtensionResponse(data, type); // a json response (JsonData) is no Base64 hall packet
                 return;
             }
             else
