@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Threading;
-using static MessageStruct;
 
 public partial class Main : GameParent
 {
