@@ -238,7 +238,7 @@ public static class DataParse
         }
     }
 
-    // Fixed char arrays are written and read here by hand, at the offsets Marshal laid out: Mono's
+    // Fixed char arrays (and, read, fixed strings) are written and read here by hand, at the offsets Marshal laid out: Mono's
     // marshaller copies only the low byte of each char of a Unicode char[] (and leaves the rest of
     // the field unset), and spills UTF-8 past the end of an Ansi one. Unicode arrays take two
     // bytes a char (UTF-16LE), Ansi ones one byte a char ('?' for a char above 0xFF).
@@ -308,6 +308,19 @@ public static class DataParse
                 object nested = field.GetValue(boxed);
                 ReadCharArrays(fieldType, nested, buffer, offset);
                 field.SetValue(boxed, nested);
+                continue;
+            }
+            MarshalAsAttribute marshalAs = (MarshalAsAttribute)Attribute.GetCustomAttribute(field, typeof(MarshalAsAttribute));
+            if (fieldType == typeof(string) && marshalAs != null && marshalAs.Value == UnmanagedType.ByValTStr)
+            {
+                // Marshal keeps SizeConst - 1 characters for a terminator; the server fills all SizeConst, up to a NUL.
+                int width = CharWidth(type, field);
+                int length = 0;
+                while (length < marshalAs.SizeConst && (buffer[offset + length * width] != 0 || (width == 2 && buffer[offset + length * width + 1] != 0)))
+                {
+                    length++;
+                }
+                field.SetValue(boxed, (width == 2 ? Encoding.Unicode : Encoding.Default).GetString(buffer, offset, length * width));
                 continue;
             }
             int sizeConst = ByValArraySize(field);

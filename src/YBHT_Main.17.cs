@@ -729,8 +729,7 @@ public partial class YBHT_Main : GameParent {
         YBHTCard[] Magicdata = new YBHTCard[8];
         GameObject ShouPai = GameObject.Find("CommonCard");
         List<byte> shoupaipai = new List<byte>();
-        // The 24-byte field unmarshals to at most 23 characters, which cuts the eighth card's ';': put it back.
-        string[] s1 = (RTC.tableCardString.TrimEnd(';') + ";").Split(';');
+        string[] s1 = RTC.tableCardString.Split(';');
         for (int i = 0; i < s1.Length - 1; i++) {
             shoupaipai.Add(Convert.ToByte(s1[i]));
         }

@@ -85,9 +85,7 @@ public class YbmjDataClass
     public struct SendPai	//玩家手里数据
     {
         public byte num;
-        // The server fills all 38 bytes for a 13-tile hand ("17,...,65", no closing NUL); a ByValTStr keeps one byte
-        // for the NUL, so 39 here reads the whole hand (the field is last: nothing after it moves).
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 39)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 38)]
         public string shouPai;
     }
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
