@@ -65,7 +65,7 @@ Script commands, one a line (# starts a comment):
     /// The program's heartbeat thread (CommonParent.StartHeart, started after the hall login) runs for the program's
     /// life: it ends with the run, as it would with the process.
     /// </summary>
-    public static void StopHeartbeat()
+    static void StopHeartbeat()
     {
         var thread = typeof(CommonParent).GetField("Heartthread", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) as System.Threading.Thread;
         if (thread == null) return;

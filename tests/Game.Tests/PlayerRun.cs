@@ -8,8 +8,7 @@ using UnityEngine;
 using Xunit;
 
 // Runs one of the player's scripts (player/scripts/NAME) in-process, from a fresh start of the program: the engine and
-// server stand-ins are reset by the player, the program's own static state here (a heartbeat thread left running
-// stopped first), as a new process would have it.
+// server stand-ins are reset by the player, the program's own static state here, as a new process would have it.
 // Below, the helpers more than one test file draws on (`using static PlayerRun;`).
 public static class PlayerRun
 {
@@ -28,7 +27,6 @@ public static class PlayerRun
     {
         string root = RepoRoot;
         Directory.SetCurrentDirectory(root);
-        Program.StopHeartbeat();
         foreach (var type in typeof(GlobalClass).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
             if (type.TypeInitializer != null && type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Any(f => !f.IsLiteral))
                 type.TypeInitializer.Invoke(null, null);
