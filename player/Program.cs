@@ -34,7 +34,7 @@ Script commands, one a line (# starts a comment):
   server login ok [NAME]     | server rooms NAME... | server join ROOM
   server MAIN ASSIST [Type [JSON]]   a hall packet: the struct Type filled from a JSON object (or [ {...}, ... ] back to back)
   server json {...}          an extension response in json format
-  server raw METHOD ARGS...  any public GameServer method
+  server raw BASE64          a hall packet given whole (head and body, Base64)
   expect TEXT                stop with exit code 1 unless TEXT was printed by the program or shows in the last GUI pass
   echo TEXT                  print TEXT";
 
@@ -425,7 +425,7 @@ Script commands, one a line (# starts a comment):
             case "rooms": ok = GameServer.SendRoomList(rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)); break;
             case "join": ok = GameServer.SendJoinRoom(rest); break;
             case "json": ok = GameServer.SendExtension(rest, "json"); break;
-            case "raw": Raw(rest); return;
+            case "raw": ok = GameServer.SendPacket(rest); break;
             default:
             {
                 int main = int.Parse(sub);
@@ -438,42 +438,5 @@ Script commands, one a line (# starts a comment):
             }
         }
         if (!ok) Output.Say("[player] server: nothing delivered (no connected client)");
-    }
-
-    static void Raw(string rest)
-    {
-        string name = Word(rest, out string argText);
-        string[] words = argText.Length == 0 ? new string[0] : argText.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-        var methods = typeof(GameServer).GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.Name == name).ToList();
-        if (methods.Count == 0)
-            throw new ArgumentException("GameServer has no method " + name + "; it has: " +
-                string.Join(", ", typeof(GameServer).GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => !m.IsSpecialName).Select(m => m.Name).Distinct()));
-        foreach (var m in methods)
-        {
-            var ps = m.GetParameters();
-            bool isParams = ps.Length > 0 && ps[ps.Length - 1].IsDefined(typeof(ParamArrayAttribute), false);
-            int required = ps.Count(p => !p.IsOptional && !p.IsDefined(typeof(ParamArrayAttribute), false));
-            if (words.Length < required || (!isParams && words.Length > ps.Length)) continue;
-            var call = new object[ps.Length];
-            for (int i = 0; i < ps.Length; i++)
-            {
-                if (isParams && i == ps.Length - 1)
-                {
-                    var et = ps[i].ParameterType.GetElementType();
-                    var arr = Array.CreateInstance(et, Math.Max(0, words.Length - i));
-                    for (int k = i; k < words.Length; k++) arr.SetValue(Convert.ChangeType(words[k], et), k - i);
-                    call[i] = arr;
-                }
-                else if (i < words.Length)
-                    call[i] = ps[i].ParameterType == typeof(object) ? words[i] : Convert.ChangeType(words[i], ps[i].ParameterType);
-                else call[i] = ps[i].DefaultValue;
-            }
-            object r = m.Invoke(null, call);
-            if (r != null) Output.Say($"[player] {name} -> {r}");
-            GameServer.RequestSent -= OnRequest;   // Reset drops the handlers: keep exactly one
-            GameServer.RequestSent += OnRequest;
-            return;
-        }
-        throw new ArgumentException($"GameServer.{name} takes other arguments");
     }
 }
