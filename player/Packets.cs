@@ -71,26 +71,6 @@ namespace Player
             catch (TargetInvocationException e) when (e.InnerException != null) { throw e.InnerException; }
         }
 
-        /// <summary>A new struct with every fixed-size array allocated (SizeConst) and nested structs built.</summary>
-        static object New(Type t)
-        {
-            object o = Activator.CreateInstance(t);
-            foreach (var f in Fields(t))
-            {
-                var ft = f.FieldType;
-                if (ft.IsArray)
-                {
-                    int n = SizeConst(f);
-                    var arr = Array.CreateInstance(ft.GetElementType(), n);
-                    if (IsStruct(ft.GetElementType())) for (int i = 0; i < n; i++) arr.SetValue(New(ft.GetElementType()), i);
-                    f.SetValue(o, arr);
-                }
-                else if (IsStruct(ft)) f.SetValue(o, New(ft));
-                else if (ft == typeof(string)) f.SetValue(o, "");
-            }
-            return o;
-        }
-
         static bool IsStruct(Type t) => t.IsValueType && !t.IsPrimitive && !t.IsEnum && t != typeof(decimal);
 
         static IEnumerable<FieldInfo> Fields(Type t) =>
@@ -105,7 +85,7 @@ namespace Player
         /// <summary>The struct filled from a JSON object: keys are field names (any case); missing fields stay zero.</summary>
         static object Fill(Type t, JsonData obj)
         {
-            object o = New(t);
+            object o = Activator.CreateInstance(t);
             if (obj == null) return o;
             var keys = ((IDictionary)obj).Keys.Cast<string>().ToList();
             foreach (var key in keys)
@@ -128,17 +108,15 @@ namespace Player
                 if (j.IsString)
                 {
                     string s = (string)j;
-                    if (et == typeof(char)) return Fit(s.ToCharArray(), et, size, where);
-                    if (et == typeof(byte)) return Fit(Encoding.UTF8.GetBytes(s), et, size, where);
+                    if (et == typeof(char)) return Cut(s.ToCharArray(), size, where);
+                    if (et == typeof(byte)) return Cut(Encoding.UTF8.GetBytes(s), size, where);
                     throw new ArgumentException($"{where}: a string can't fill a {et.Name}[]");
                 }
                 if (!j.IsArray) throw new ArgumentException($"{where}: needs a JSON array or string");
                 var items = Array.CreateInstance(et, j.Count);
                 for (int i = 0; i < j.Count; i++)
-                    items.SetValue(Value(et, j[i], 0, i < arr.Length ? arr.GetValue(i) : (IsStruct(et) ? New(et) : null), $"{where}[{i}]"), i);
-                var result = Fit(items, et, size, where);
-                if (IsStruct(et)) for (int i = items.Length; i < result.Length; i++) result.SetValue(New(et), i);
-                return result;
+                    items.SetValue(Value(et, j[i], 0, i < arr.Length ? arr.GetValue(i) : null, $"{where}[{i}]"), i);
+                return Cut(items, size, where);
             }
             if (IsStruct(ft))
             {
@@ -162,14 +140,11 @@ namespace Player
             throw new ArgumentException("not a scalar: " + j.ToJson());
         }
 
-        /// <summary>An array of exactly SizeConst elements (when the field has one): padded, or cut with a warning.</summary>
-        static Array Fit(Array items, Type et, int size, string where)
+        /// <summary>The array as given: DataParse.DataPackage pads it to SizeConst or cuts it, here with a warning.</summary>
+        static Array Cut(Array items, int size, string where)
         {
-            if (size <= 0 || items.Length == size) return items;
-            if (items.Length > size) Output.Say($"[player] {where}: {items.Length} elements cut to {size}");
-            var arr = Array.CreateInstance(et, size);
-            Array.Copy(items, arr, Math.Min(size, items.Length));
-            return arr;
+            if (size > 0 && items.Length > size) Output.Say($"[player] {where}: {items.Length} elements cut to {size}");
+            return items;
         }
 
         /// <summary>"main=1 assistant=2 body=36 bytes" for a Base64 hall packet, or null when it isn't one.</summary>
