@@ -12,7 +12,7 @@ using LitJson;
 
 namespace Player
 {
-    internal static class Packets
+    public static class Packets
     {
         const int HeadSize = 20;
 
@@ -40,8 +40,14 @@ namespace Player
                     for (int i = 0; i < data.Count; i++) body.AddRange(Pack(type, Fill(type, data[i])));
                 else body.AddRange(Pack(type, Fill(type, data.IsObject ? data : null)));
             }
+            return Build(main, assistant, body.ToArray());
+        }
+
+        /// <summary>A hall packet as the server sends it: the 20-byte NetMessageHead and the body, Base64.</summary>
+        public static string Build(int main, int assistant, byte[] body)
+        {
             byte[] head = DataParse.DataPackage(new MessageStruct.NetMessageHead
-                { uMessageSize = HeadSize + body.Count, bMainID = main, bAssistantID = assistant });
+                { uMessageSize = HeadSize + body.Length, bMainID = main, bAssistantID = assistant });
             return Convert.ToBase64String(head.Concat(body).ToArray());
         }
 

@@ -47,13 +47,9 @@ public static class PlayerRun
     /// <summary>A message body as the server sends it: the structs packed by DataParse one after another.</summary>
     public static byte[] Pack<T>(params T[] items) where T : struct => items.SelectMany(i => DataParse.DataPackage(i)).ToArray();
 
-    /// <summary>A packet as the server sends it in the "str" format: the 20-byte head and the body, Base64.</summary>
-    public static string[] Packet<T>(T body, int main, int assistant) where T : struct
-    {
-        byte[] b = DataParse.DataPackage(body);
-        byte[] head = DataParse.DataPackage(new MessageStruct.NetMessageHead { uMessageSize = 20 + b.Length, bMainID = main, bAssistantID = assistant });
-        return new[] { "xt", "-1", Convert.ToBase64String(head.Concat(b).ToArray()) };
-    }
+    /// <summary>A packet as the server sends it in the "str" format: the head and the body, Base64, built as the player builds them.</summary>
+    public static string[] Packet<T>(T body, int main, int assistant) where T : struct =>
+        new[] { "xt", "-1", Player.Packets.Build(main, assistant, DataParse.DataPackage(body)) };
 
     /// <summary>A char field of N as the server fills it: the text, NUL-padded.</summary>
     public static char[] Chars(string s, int n) => s.PadRight(n, '\0').ToCharArray();
