@@ -51,8 +51,8 @@ public static class PlayerRun
     public static string[] Packet<T>(T body, int main, int assistant) where T : struct =>
         new[] { "xt", "-1", Player.Packets.Build(main, assistant, DataParse.DataPackage(body)) };
 
-    /// <summary>A char field of N as the server fills it: the text, NUL-padded.</summary>
-    public static char[] Chars(string s, int n) => s.PadRight(n, '\0').ToCharArray();
+    /// <summary>A char field of N as the server fills it: the text, NUL-padded (DataParse.InitCharArray).</summary>
+    public static char[] Chars(string s, int n) => DataParse.InitCharArray(s.ToCharArray(), n, '\0');
 
     /// <summary>The names of the children of the object at PATH (what a scene script placed there).</summary>
     public static string[] Children(string path) => GameObject.Find(path).transform.Cast<Transform>().Select(t => t.name).ToArray();
