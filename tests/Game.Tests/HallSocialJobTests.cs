@@ -60,9 +60,9 @@ public class HallSocialJobTests
         return new GameObject("hall").AddComponent<CommonParent>();
     }
 
-    static MessageStruct.FriendInfo Friend(int id, string login, int status, int group, int vip = 0) => new MessageStruct.FriendInfo
+    static MessageStruct.FriendInfo Friend(int id, string login, int status, int group) => new MessageStruct.FriendInfo
     {
-        userId = id, loginName = Chars(login, 32), userNick = Chars(login.ToUpper(), 32), status = status, groupid = group, isVip = vip
+        userId = id, loginName = Chars(login, 32), userNick = Chars(login.ToUpper(), 32), status = status, groupid = group
     };
 
     [Fact]

@@ -183,10 +183,10 @@ public class RoomsJobTests
         public void StartJoin() => IsJoinDeskIng = true;
     }
 
-    static string Refusal(System.Action<byte[]> joinDeskResult, int result, int deskId = 0)
+    static string Refusal(System.Action<byte[]> joinDeskResult, int result)
     {
         GlobalClass.MsgBox = new MessageDialog(100);
-        joinDeskResult(Pack(new MessageStruct.JoinGameDeskResult { result = result, deskId = deskId }));
+        joinDeskResult(Pack(new MessageStruct.JoinGameDeskResult { result = result }));
         return Boxes().Single().Msg;
     }
 
