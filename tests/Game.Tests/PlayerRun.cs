@@ -8,8 +8,7 @@ using UnityEngine;
 using Xunit;
 
 // Runs one of the player's scripts (player/scripts/NAME) in-process, from a fresh start of the program: the engine and
-// server stand-ins are reset by the player, the program's own static state here (a heartbeat thread left running
-// stopped first), as a new process would have it.
+// server stand-ins are reset by the player, the program's own static state here, as a new process would have it.
 // Below, the helpers more than one test file draws on (`using static PlayerRun;`).
 public static class PlayerRun
 {
@@ -28,7 +27,6 @@ public static class PlayerRun
     {
         string root = RepoRoot;
         Directory.SetCurrentDirectory(root);
-        Program.StopHeartbeat();
         foreach (var type in typeof(GlobalClass).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
             if (type.TypeInitializer != null && type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Any(f => !f.IsLiteral))
                 type.TypeInitializer.Invoke(null, null);
@@ -49,16 +47,12 @@ public static class PlayerRun
     /// <summary>A message body as the server sends it: the structs packed by DataParse one after another.</summary>
     public static byte[] Pack<T>(params T[] items) where T : struct => items.SelectMany(i => DataParse.DataPackage(i)).ToArray();
 
-    /// <summary>A packet as the server sends it in the "str" format: the 20-byte head and the body, Base64.</summary>
-    public static string[] Packet<T>(T body, int main, int assistant) where T : struct
-    {
-        byte[] b = DataParse.DataPackage(body);
-        byte[] head = DataParse.DataPackage(new MessageStruct.NetMessageHead { uMessageSize = 20 + b.Length, bMainID = main, bAssistantID = assistant });
-        return new[] { "xt", "-1", Convert.ToBase64String(head.Concat(b).ToArray()) };
-    }
+    /// <summary>A packet as the server sends it in the "str" format: the head and the body, Base64, built as the player builds them.</summary>
+    public static string[] Packet<T>(T body, int main, int assistant) where T : struct =>
+        new[] { "xt", "-1", Player.Packets.Build(main, assistant, DataParse.DataPackage(body)) };
 
-    /// <summary>A char field of N as the server fills it: the text, NUL-padded.</summary>
-    public static char[] Chars(string s, int n) => s.PadRight(n, '\0').ToCharArray();
+    /// <summary>A char field of N as the server fills it: the text, NUL-padded (DataParse.InitCharArray).</summary>
+    public static char[] Chars(string s, int n) => DataParse.InitCharArray(s.ToCharArray(), n, '\0');
 
     /// <summary>The names of the children of the object at PATH (what a scene script placed there).</summary>
     public static string[] Children(string path) => GameObject.Find(path).transform.Cast<Transform>().Select(t => t.name).ToArray();
