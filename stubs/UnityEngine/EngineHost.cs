@@ -63,9 +63,10 @@ namespace UnityEngine
             {
                 foreach (var b in behaviours.ToArray())
                 {
-                    if (!Live(b) || Find(b.GetType(), "OnGUI", 0) == null) continue;
+                    var onGui = Live(b) ? Find(b.GetType(), "OnGUI", 0) : null;
+                    if (onGui == null) continue;
                     EnsureStarted(b);
-                    if (Live(b)) Call(b, "OnGUI");
+                    if (Live(b)) Run(b, onGui, null);
                 }
             }
             finally { GuiRecorder.EndPass(); }
@@ -354,9 +355,9 @@ namespace UnityEngine
                 if (i.due > Time.time + 1e-4f || i.frame >= Time.frameCount) continue;
                 invokes.Remove(i);
                 if (i.mb.destroyed) continue;
-                if (Find(i.mb.GetType(), i.method, 0) == null)
-                    Debug.LogError($"Trying to Invoke method: {i.mb.GetType().Name}.{i.method} couldn't be called.");
-                else Call(i.mb, i.method);
+                var m = Find(i.mb.GetType(), i.method, 0);
+                if (m == null) Debug.LogError($"Trying to Invoke method: {i.mb.GetType().Name}.{i.method} couldn't be called.");
+                else Run(i.mb, m, null);
             }
         }
 
@@ -369,8 +370,8 @@ namespace UnityEngine
             var key = (type, name, argc);
             if (methodCache.TryGetValue(key, out var m)) return m;
             for (Type t = type; t != null && m == null && t != typeof(MonoBehaviour); t = t.BaseType)
-                m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                     .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == argc && !x.IsGenericMethodDefinition);
+                foreach (var x in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (x.Name == name && x.GetParameters().Length == argc && !x.IsGenericMethodDefinition) { m = x; break; }
             return methodCache[key] = m;
         }
 
