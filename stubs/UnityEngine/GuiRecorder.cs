@@ -43,14 +43,11 @@ namespace UnityEngine
         static KeyCode? pendingKey;
         static int fieldCounter;
         internal static int depth;
-        internal static bool inPass;
 
         /// <summary>What the last finished pass drew, in drawing order.</summary>
         public static IReadOnlyList<GuiItem> LastPass => last;
         /// <summary>Whether the last pass carried out the click asked with Click (null: no click was asked).</summary>
         public static bool? LastClickHit { get; private set; }
-        /// <summary>Text of the click the last pass carried out or missed.</summary>
-        public static string LastClick { get; private set; }
         /// <summary>Field indexes / control names the last pass typed into.</summary>
         public static List<string> LastTypesMissed { get; } = new List<string>();
 
@@ -66,8 +63,8 @@ namespace UnityEngine
             current = new List<GuiItem>(); last = new List<GuiItem>();
             pendingClick = activeClick = null; pendingKey = null;
             pendingTypes.Clear(); activeTypes.Clear(); pendingNamedTypes.Clear(); activeNamedTypes.Clear();
-            LastClickHit = null; LastClick = null; LastTypesMissed.Clear();
-            depth = 0; inPass = false;
+            LastClickHit = null; LastTypesMissed.Clear();
+            depth = 0;
             GUI.ResetState();
             GUIUtility.ResetState();
             Event.current = new Event { type = EventType.Layout };
@@ -76,7 +73,7 @@ namespace UnityEngine
         public static void BeginPass()
         {
             current = new List<GuiItem>();
-            fieldCounter = 0; depth = 0; inPass = true;
+            fieldCounter = 0; depth = 0;
             activeClick = pendingClick; pendingClick = null;
             activeTypes.Clear(); foreach (var kv in pendingTypes) activeTypes[kv.Key] = kv.Value; pendingTypes.Clear();
             activeNamedTypes.Clear(); foreach (var kv in pendingNamedTypes) activeNamedTypes[kv.Key] = kv.Value; pendingNamedTypes.Clear();
@@ -98,10 +95,7 @@ namespace UnityEngine
         public static void EndPass()
         {
             last = current;
-            inPass = false;
-            LastClick = activeClick;
-            LastClickHit = activeClick == null ? (bool?)null : false;
-            if (activeClick != null && clickHit) LastClickHit = true;
+            LastClickHit = activeClick == null ? (bool?)null : clickHit;
             clickHit = false;
             activeClick = null;
             LastTypesMissed.Clear();
