@@ -26,14 +26,14 @@ namespace UnityEngine
         internal static readonly List<AsyncOperation> pendingOps = new List<AsyncOperation>();
 
         // ------------------------------------------------------------------ frame
-        /// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, FixedUpdate, OnGUI, destroys, level load.</summary>
         /// <summary>The thread that runs the frames. The engine's objects belong to it: called from another thread
         /// (a finalizer), Destroy and SetActive do nothing, as the engine refuses them there. Not logged: finalizers
         /// also run at exit, when the console may be gone.</summary>
         static int mainThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
 
-        internal static bool OffMainThread(string what) => System.Threading.Thread.CurrentThread.ManagedThreadId != mainThread;
+        internal static bool OffMainThread() => System.Threading.Thread.CurrentThread.ManagedThreadId != mainThread;
 
+        /// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, FixedUpdate, OnGUI, destroys, level load.</summary>
         public static void Frame()
         {
             // the frame thread's context while the frame runs (the host's own, e.g. a test runner's, between frames)

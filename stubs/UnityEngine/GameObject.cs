@@ -42,7 +42,7 @@ namespace UnityEngine
         public bool active { get => activeInHierarchy; set => SetActive(value); }
         public void SetActive(bool value)
         {
-            if (activeSelfFlag == value || EngineHost.OffMainThread("SetActive")) return;
+            if (activeSelfFlag == value || EngineHost.OffMainThread()) return;
             bool was = activeInHierarchy;
             activeSelfFlag = value;
             if (was != activeInHierarchy) EngineHost.ActivationChanged(this, !was);

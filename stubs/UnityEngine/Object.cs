@@ -39,12 +39,12 @@ namespace UnityEngine
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t)
         {
-            if (IsNull(obj) || EngineHost.OffMainThread("Destroy")) return;
+            if (IsNull(obj) || EngineHost.OffMainThread()) return;
             obj.destroyPending = true;
             EngineHost.ScheduleDestroy(obj, Time.time + t);
         }
         public static void DestroyObject(Object obj) => Destroy(obj, 0f);
-        public static void DestroyImmediate(Object obj) { if (!EngineHost.OffMainThread("DestroyImmediate")) EngineHost.DestroyNow(obj); }
+        public static void DestroyImmediate(Object obj) { if (!EngineHost.OffMainThread()) EngineHost.DestroyNow(obj); }
 
         /// <summary>Called (by EngineHost) when the object really goes away.</summary>
         internal virtual void DoDestroy() { destroyed = true; }
