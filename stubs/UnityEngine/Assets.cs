@@ -98,7 +98,7 @@ namespace UnityEngine
         static Type TypeFromBundleName(string n) =>
             n.Contains("sound") ? typeof(AudioClip) : n.Contains("image") || n.Contains("texture") ? typeof(Texture2D)
             : n.Contains("material") ? typeof(Material) : n.Contains("animation") ? typeof(AnimationClip)
-            : n.Contains("skin") ? GameObject.FindType("GUISkin") ?? AnyType("GUISkin") : typeof(GameObject);
+            : n.Contains("skin") ? typeof(GUISkin) : typeof(GameObject);
 
         static Type EngineType(string n) => typeof(Object).Assembly.GetType("UnityEngine." + n) ?? AnyType(n);
         static Type AnyType(string n) => AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("UnityEngine." + n) ?? a.GetType(n))
