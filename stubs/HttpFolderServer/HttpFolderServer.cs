@@ -13,7 +13,6 @@ namespace HttpFolderServerStandIn
     public static class HttpFolderServer
     {
         static HttpListener listener;
-        static Thread thread;
         static string root;
 
         /// <summary>Starts serving folder on http://host:port/ (host must be this machine).</summary>
@@ -27,8 +26,7 @@ namespace HttpFolderServerStandIn
             listener.Prefixes.Add("http://" + host + ":" + port + "/");
             listener.Start();
             var l = listener;
-            thread = new Thread(() => Serve(l)) { IsBackground = true, Name = "HttpFolderServer" };
-            thread.Start();
+            new Thread(() => Serve(l)) { IsBackground = true, Name = "HttpFolderServer" }.Start();
         }
 
         /// <summary>Stops the server (nothing when none runs).</summary>
