@@ -65,7 +65,9 @@ namespace SmartFoxClientAPI
             if (!connected)
                 return;
             GameServer.Record("disconnect");
-            Drop();
+            connected = false;
+            ClearState();
+            Deliver(() => SFSEvent.onConnectionLost?.Invoke());
         }
 
         public void Login(string zone, string name, string pass)
@@ -138,15 +140,15 @@ namespace SmartFoxClientAPI
             }
         }
 
-        // ---- used by GameServer ----
-
-        internal bool Send(string line)
+        private bool Send(string line)
         {
             if (!connected)
                 return false;
             GameServer.Record(line);
             return true;
         }
+
+        // ---- used by GameServer ----
 
         internal void Deliver(Action dispatch)
         {
@@ -157,14 +159,6 @@ namespace SmartFoxClientAPI
             }
             lock (sync)
                 events.Enqueue(dispatch);
-        }
-
-        /// <summary>The connection ends: state cleared, onConnectionLost dispatched.</summary>
-        internal void Drop()
-        {
-            connected = false;
-            ClearState();
-            Deliver(() => SFSEvent.onConnectionLost?.Invoke());
         }
 
         /// <summary>GameServer.Reset: closed without an event, queue emptied.</summary>
