@@ -44,7 +44,7 @@ public class iTween : MonoBehaviour
     }
 
     /// <summary>Rotates the object as the arguments say: "rotation" or "x"/"y"/"z", "islocal", "time",
-    /// "oncomplete" (a method name) with "oncompletetarget" (default: the object) and "oncompleteparams".</summary>
+    /// "oncomplete" (a method name) with "oncompletetarget" (default: the object).</summary>
     public static void RotateTo(GameObject target, Hashtable args)
     {
         Launch(target, args, "rotate");
@@ -155,18 +155,7 @@ public class iTween : MonoBehaviour
     Vector3 Target(Vector3 current)
     {
         string key = type == "move" ? "position" : (type == "rotate" ? "rotation" : "scale");
-        if (args.Contains(key))
-        {
-            object value = args[key];
-            if (value is Transform)
-            {
-                Transform t = (Transform)value;
-                if (type == "move") return isLocal ? t.localPosition : t.position;
-                if (type == "rotate") return isLocal ? t.localRotation.eulerAngles : t.eulerAngles;
-                return t.localScale;
-            }
-            return (Vector3)value;
-        }
+        if (args.Contains(key)) return (Vector3)args[key];
         float x = args.Contains("x") ? Convert.ToSingle(args["x"]) : current.x;
         float y = args.Contains("y") ? Convert.ToSingle(args["y"]) : current.y;
         float z = args.Contains("z") ? Convert.ToSingle(args["z"]) : current.z;
@@ -191,7 +180,7 @@ public class iTween : MonoBehaviour
         }
     }
 
-    // Sends "oncomplete" to "oncompletetarget" (default: this object), with "oncompleteparams" if given.
+    // Sends "oncomplete" to "oncompletetarget" (default: this object).
     void OnComplete()
     {
         if (!args.Contains("oncomplete")) return;
@@ -199,10 +188,7 @@ public class iTween : MonoBehaviour
         if (string.IsNullOrEmpty(method)) return;
         GameObject target = args.Contains("oncompletetarget") ? args["oncompletetarget"] as GameObject : null;
         if (target == null) target = gameObject;
-        if (args.Contains("oncompleteparams"))
-            target.SendMessage(method, args["oncompleteparams"], SendMessageOptions.DontRequireReceiver);
-        else
-            target.SendMessage(method, SendMessageOptions.DontRequireReceiver);
+        target.SendMessage(method, SendMessageOptions.DontRequireReceiver);
     }
 
     // iTween's default ease, easeOutExpo.
