@@ -137,11 +137,7 @@ namespace UnityEngine
         public static object Blank(Type type, string name)
         {
             if (type == typeof(GameObject) || type == typeof(Object)) return BlankObject(name);
-            if (typeof(Component).IsAssignableFrom(type))
-            {
-                var go = BlankObject(name);
-                return type == typeof(Transform) ? go.transform : go.AddComponent(type.IsAbstract ? ConcreteType(type) ?? typeof(MeshRenderer) : type);
-            }
+            if (typeof(Component).IsAssignableFrom(type)) return BlankComponent(BlankObject(name), type);
             object o = Activator.CreateInstance(type, true);
             if (o is Object uo) uo.name = name;
             return o;
@@ -152,16 +148,8 @@ namespace UnityEngine
         internal static Component BlankComponent(GameObject go, Type type)
         {
             if (type == typeof(Transform)) return go.transform;
-            if (type.IsAbstract) type = ConcreteType(type);
-            if (type == null || type.IsInterface || !typeof(Component).IsAssignableFrom(type)) return null;
+            if (type.IsAbstract || !typeof(Component).IsAssignableFrom(type)) return null;
             return go.AddComponent(type);
-        }
-
-        internal static Type ConcreteType(Type t)
-        {
-            if (t == typeof(Renderer)) return typeof(MeshRenderer);
-            if (t == typeof(Collider)) return typeof(BoxCollider);
-            return null;
         }
 
         internal static Transform BlankChild(Transform parent, string path)
