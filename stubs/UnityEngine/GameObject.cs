@@ -145,7 +145,7 @@ namespace UnityEngine
                 if (go.destroyed || go.name != first || !go.activeInHierarchy) continue;
                 if (rooted && go._transform.parent != null) continue;
                 if (rest == null) return go;
-                Transform t = go.placeholder ? go._transform.Find(rest) : go._transform.FindRaw(rest);
+                Transform t = go._transform.Find(rest);
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
             return null;
