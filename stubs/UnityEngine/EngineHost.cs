@@ -143,7 +143,7 @@ namespace UnityEngine
             return o;
         }
 
-        static GameObject BlankObject(string name) => new GameObject(name, true) { placeholder = true, isAsset = true };
+        static GameObject BlankObject(string name) => new GameObject(name, true) { placeholder = true };
 
         internal static Component BlankComponent(GameObject go, Type type)
         {
@@ -160,7 +160,7 @@ namespace UnityEngine
                 Transform next = t.FindRaw(part);
                 if (next == null)
                 {
-                    var go = new GameObject(part, true) { placeholder = true, isAsset = parent.gameObject.isAsset };
+                    var go = new GameObject(part, true) { placeholder = true };
                     go.transform.SetParentRaw(t);
                     if (parent.gameObject.inScene) Register(go);
                     next = go.transform;
@@ -190,7 +190,7 @@ namespace UnityEngine
         internal static void Register(GameObject go)
         {
             if (go.inScene) return;
-            go.inScene = true; go.isAsset = false;
+            go.inScene = true;
             objects.Add(go);
         }
         internal static void Unregister(GameObject go) => objects.Remove(go);

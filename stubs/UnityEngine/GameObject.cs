@@ -11,7 +11,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfFlag = true;
         internal bool placeholder;       // a blank standing in for missing art (EngineHost.Blank and its clones)
-        internal bool isAsset;           // not part of the scene (bundle / Resources / Blank objects)
         internal bool inScene;
         Transform _transform;
 
