@@ -60,7 +60,6 @@ namespace UnityEngine
             public float cursor;       // along the group's direction
             public float extent;       // across it
             public float fixedW = -1, fixedH = -1;
-            public Vector2 scrollPos;
             public Rect outer;         // the group's rect in its parent
             public bool window;
         }
@@ -122,7 +121,7 @@ namespace UnityEngine
         {
             var parent = Top;
             var origin = parent.horizontal ? new Vector2(parent.rect.x + parent.cursor, parent.rect.y) : new Vector2(parent.rect.x, parent.rect.y + parent.cursor);
-            var g = new Group { horizontal = horizontal, scroll = isScroll, scrollPos = scroll };
+            var g = new Group { horizontal = horizontal, scroll = isScroll };
             if (options != null)
                 foreach (var o in options)
                 {

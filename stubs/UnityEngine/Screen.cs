@@ -6,7 +6,7 @@ namespace UnityEngine
         public static int width { get; private set; } = 1024;
         public static int height { get; private set; } = 768;
         public static bool fullScreen { get; set; }
-        public static Resolution currentResolution => new Resolution { width = 1024, height = 768, refreshRate = 60 };
+        public static Resolution currentResolution => new Resolution { width = 1024, height = 768 };
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             Screen.width = width; Screen.height = height; fullScreen = fullscreen;
@@ -16,6 +16,6 @@ namespace UnityEngine
 
     public struct Resolution
     {
-        public int width, height, refreshRate;
+        public int width, height;
     }
 }
