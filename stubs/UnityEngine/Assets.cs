@@ -87,9 +87,9 @@ namespace UnityEngine
                 if (comps == null) continue;
                 foreach (var c in comps.Split(',').Select(x => x.Trim()).Where(x => x.Length > 0))
                 {
-                    Type ct = EngineType(c);
-                    if (ct != null && typeof(Component).IsAssignableFrom(ct) && child.gameObject.GetComponent(ct) == null) child.gameObject.AddComponent(ct);
-                    else if (ct == null) Debug.LogWarning("bundle prefab " + root.name + ": no component type " + c);
+                    Type ct = GameObject.FindType(c);
+                    if (ct == null) Debug.LogWarning("bundle prefab " + root.name + ": no component type " + c);
+                    else if (child.gameObject.GetComponent(ct) == null) child.gameObject.AddComponent(ct);
                 }
             }
         }
