@@ -46,9 +46,9 @@ namespace UnityEngine
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
 
-        public AnimationState this[string name] => State(name, false);
+        public AnimationState this[string name] => State(name);
         public bool isPlaying => states.Exists(s => s.IsPlaying(wrapMode));
-        public bool IsPlaying(string name) { var s = State(name, false); return s != null && s.IsPlaying(wrapMode); }
+        public bool IsPlaying(string name) { var s = State(name); return s != null && s.IsPlaying(wrapMode); }
 
         public void AddClip(AnimationClip clip, string newName)
         {
@@ -56,24 +56,24 @@ namespace UnityEngine
             states.RemoveAll(s => s.name == newName);
             states.Add(new AnimationState { clip = clip, name = newName });
         }
-        public AnimationClip GetClip(string name) => State(name, false)?.clip;
+        public AnimationClip GetClip(string name) => State(name)?.clip;
 
         public bool Play() => clip != null && Play(clip.name);
         public bool Play(string name) => Play(name, PlayMode.StopSameLayer);
         public bool Play(string name, PlayMode mode)
         {
-            AnimationState st = State(name, true);
+            AnimationState st = State(name);
             if (st == null) { Debug.LogWarning($"The animation state {name} could not be played because it couldn't be found!"); return false; }
             foreach (var s in states) s.playing = false;
             st.playing = true; st.startTime = Time.time - (st.speed == 0 ? 0 : st.pendingTime / st.speed); st.pendingTime = 0;
             return true;
         }
         public void Stop() { foreach (var s in states) s.playing = false; }
-        public void Stop(string name) { var s = State(name, false); if (s != null) s.playing = false; }
-        public void Rewind(string name) { var s = State(name, false); if (s != null) s.startTime = Time.time; }
+        public void Stop(string name) { var s = State(name); if (s != null) s.playing = false; }
+        public void Rewind(string name) { var s = State(name); if (s != null) s.startTime = Time.time; }
 
         /// <summary>The state named `name`; the default clip counts as one; on placeholder art a missing clip is made blank.</summary>
-        AnimationState State(string name, bool forPlay)
+        AnimationState State(string name)
         {
             var st = states.Find(s => s.name == name);
             if (st != null) return st;
