@@ -92,10 +92,10 @@ namespace UnityEngine
         }
 
         // ---------------------------------------------------------------- sliders
-        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) => Slider(position, value, leftValue, rightValue);
-        public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue) => Slider(position, value, topValue, bottomValue);
+        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) => Slider(position, value);
+        public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue) => Slider(position, value);
 
-        static float Slider(Rect position, float value, float a, float b)
+        static float Slider(Rect position, float value)
         {
             GuiRecorder.Add("Slider", position, GUIContent.Of(value.ToString("0.##")), null);
             return value;
