@@ -87,9 +87,9 @@ namespace UnityEngine
                 if (comps == null) continue;
                 foreach (var c in comps.Split(',').Select(x => x.Trim()).Where(x => x.Length > 0))
                 {
-                    Type ct = EngineType(c);
-                    if (ct != null && typeof(Component).IsAssignableFrom(ct) && child.gameObject.GetComponent(ct) == null) child.gameObject.AddComponent(ct);
-                    else if (ct == null) Debug.LogWarning("bundle prefab " + root.name + ": no component type " + c);
+                    Type ct = GameObject.FindType(c);
+                    if (ct == null) Debug.LogWarning("bundle prefab " + root.name + ": no component type " + c);
+                    else if (child.gameObject.GetComponent(ct) == null) child.gameObject.AddComponent(ct);
                 }
             }
         }
@@ -98,7 +98,7 @@ namespace UnityEngine
         static Type TypeFromBundleName(string n) =>
             n.Contains("sound") ? typeof(AudioClip) : n.Contains("image") || n.Contains("texture") ? typeof(Texture2D)
             : n.Contains("material") ? typeof(Material) : n.Contains("animation") ? typeof(AnimationClip)
-            : n.Contains("skin") ? GameObject.FindType("GUISkin") ?? AnyType("GUISkin") : typeof(GameObject);
+            : n.Contains("skin") ? typeof(GUISkin) : typeof(GameObject);
 
         static Type EngineType(string n) => typeof(Object).Assembly.GetType("UnityEngine." + n) ?? AnyType(n);
         static Type AnyType(string n) => AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("UnityEngine." + n) ?? a.GetType(n))

@@ -26,14 +26,14 @@ namespace UnityEngine
         internal static readonly List<AsyncOperation> pendingOps = new List<AsyncOperation>();
 
         // ------------------------------------------------------------------ frame
-        /// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, FixedUpdate, OnGUI, destroys, level load.</summary>
         /// <summary>The thread that runs the frames. The engine's objects belong to it: called from another thread
         /// (a finalizer), Destroy and SetActive do nothing, as the engine refuses them there. Not logged: finalizers
         /// also run at exit, when the console may be gone.</summary>
         static int mainThread = System.Threading.Thread.CurrentThread.ManagedThreadId;
 
-        internal static bool OffMainThread(string what) => System.Threading.Thread.CurrentThread.ManagedThreadId != mainThread;
+        internal static bool OffMainThread() => System.Threading.Thread.CurrentThread.ManagedThreadId != mainThread;
 
+        /// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, FixedUpdate, OnGUI, destroys, level load.</summary>
         public static void Frame()
         {
             // the frame thread's context while the frame runs (the host's own, e.g. a test runner's, between frames)
@@ -63,9 +63,10 @@ namespace UnityEngine
             {
                 foreach (var b in behaviours.ToArray())
                 {
-                    if (!Live(b) || Find(b.GetType(), "OnGUI", 0) == null) continue;
+                    var onGui = Live(b) ? Find(b.GetType(), "OnGUI", 0) : null;
+                    if (onGui == null) continue;
                     EnsureStarted(b);
-                    if (Live(b)) Call(b, "OnGUI");
+                    if (Live(b)) Run(b, onGui, null);
                 }
             }
             finally { GuiRecorder.EndPass(); }
@@ -136,31 +137,19 @@ namespace UnityEngine
         public static object Blank(Type type, string name)
         {
             if (type == typeof(GameObject) || type == typeof(Object)) return BlankObject(name);
-            if (typeof(Component).IsAssignableFrom(type))
-            {
-                var go = BlankObject(name);
-                return type == typeof(Transform) ? go.transform : go.AddComponent(type.IsAbstract ? ConcreteType(type) ?? typeof(MeshRenderer) : type);
-            }
+            if (typeof(Component).IsAssignableFrom(type)) return BlankComponent(BlankObject(name), type);
             object o = Activator.CreateInstance(type, true);
             if (o is Object uo) uo.name = name;
             return o;
         }
 
-        static GameObject BlankObject(string name) => new GameObject(name, true) { placeholder = true, isAsset = true };
+        static GameObject BlankObject(string name) => new GameObject(name, true) { placeholder = true };
 
         internal static Component BlankComponent(GameObject go, Type type)
         {
             if (type == typeof(Transform)) return go.transform;
-            if (type.IsAbstract) type = ConcreteType(type);
-            if (type == null || type.IsInterface || !typeof(Component).IsAssignableFrom(type)) return null;
+            if (type.IsAbstract || !typeof(Component).IsAssignableFrom(type)) return null;
             return go.AddComponent(type);
-        }
-
-        internal static Type ConcreteType(Type t)
-        {
-            if (t == typeof(Renderer)) return typeof(MeshRenderer);
-            if (t == typeof(Collider)) return typeof(BoxCollider);
-            return null;
         }
 
         internal static Transform BlankChild(Transform parent, string path)
@@ -171,7 +160,7 @@ namespace UnityEngine
                 Transform next = t.FindRaw(part);
                 if (next == null)
                 {
-                    var go = new GameObject(part, true) { placeholder = true, isAsset = parent.gameObject.isAsset };
+                    var go = new GameObject(part, true) { placeholder = true };
                     go.transform.SetParentRaw(t);
                     if (parent.gameObject.inScene) Register(go);
                     next = go.transform;
@@ -201,7 +190,7 @@ namespace UnityEngine
         internal static void Register(GameObject go)
         {
             if (go.inScene) return;
-            go.inScene = true; go.isAsset = false;
+            go.inScene = true;
             objects.Add(go);
         }
         internal static void Unregister(GameObject go) => objects.Remove(go);
@@ -354,9 +343,9 @@ namespace UnityEngine
                 if (i.due > Time.time + 1e-4f || i.frame >= Time.frameCount) continue;
                 invokes.Remove(i);
                 if (i.mb.destroyed) continue;
-                if (Find(i.mb.GetType(), i.method, 0) == null)
-                    Debug.LogError($"Trying to Invoke method: {i.mb.GetType().Name}.{i.method} couldn't be called.");
-                else Call(i.mb, i.method);
+                var m = Find(i.mb.GetType(), i.method, 0);
+                if (m == null) Debug.LogError($"Trying to Invoke method: {i.mb.GetType().Name}.{i.method} couldn't be called.");
+                else Run(i.mb, m, null);
             }
         }
 
@@ -369,8 +358,8 @@ namespace UnityEngine
             var key = (type, name, argc);
             if (methodCache.TryGetValue(key, out var m)) return m;
             for (Type t = type; t != null && m == null && t != typeof(MonoBehaviour); t = t.BaseType)
-                m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                     .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == argc && !x.IsGenericMethodDefinition);
+                foreach (var x in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (x.Name == name && x.GetParameters().Length == argc && !x.IsGenericMethodDefinition) { m = x; break; }
             return methodCache[key] = m;
         }
 

@@ -11,7 +11,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfFlag = true;
         internal bool placeholder;       // a blank standing in for missing art (EngineHost.Blank and its clones)
-        internal bool isAsset;           // not part of the scene (bundle / Resources / Blank objects)
         internal bool inScene;
         Transform _transform;
 
@@ -42,7 +41,7 @@ namespace UnityEngine
         public bool active { get => activeInHierarchy; set => SetActive(value); }
         public void SetActive(bool value)
         {
-            if (activeSelfFlag == value || EngineHost.OffMainThread("SetActive")) return;
+            if (activeSelfFlag == value || EngineHost.OffMainThread()) return;
             bool was = activeInHierarchy;
             activeSelfFlag = value;
             if (was != activeInHierarchy) EngineHost.ActivationChanged(this, !was);
@@ -91,7 +90,6 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
         {
-            if (type.IsAbstract) type = EngineHost.ConcreteType(type);
             var c = (Component)Activator.CreateInstance(type, true);
             c.Attach(this);
             components.Add(c);
@@ -146,7 +144,7 @@ namespace UnityEngine
                 if (go.destroyed || go.name != first || !go.activeInHierarchy) continue;
                 if (rooted && go._transform.parent != null) continue;
                 if (rest == null) return go;
-                Transform t = go.placeholder ? go._transform.Find(rest) : go._transform.FindRaw(rest);
+                Transform t = go._transform.Find(rest);
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
             return null;
