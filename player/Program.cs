@@ -181,7 +181,6 @@ Script commands, one a line (# starts a comment):
             case "key":
             {
                 KeyCode k = ParseKey(rest);
-                GuiRecorder.PressKey(k);
                 EngineHost.PressKey(k);
                 return Frames(1);
             }

@@ -128,8 +128,9 @@ namespace UnityEngine
         }
 
         // ------------------------------------------------------------------ input
-        /// <summary>Presses a key (or KeyCode.Mouse0, Mouse1) for the next frame: GetKeyDown/GetKey/GetMouseButtonDown see it once.</summary>
-        public static void PressKey(KeyCode key) => Input.Press(key);
+        /// <summary>Presses a key (or KeyCode.Mouse0, Mouse1) for the next frame: GetKeyDown/GetKey/GetMouseButtonDown see it once,
+        /// and the next GUI pass's key event.</summary>
+        public static void PressKey(KeyCode key) { Input.Press(key); GuiRecorder.PressKey(key); }
 
         // ------------------------------------------------------------------ placeholders
         /// <summary>A blank placeholder of an engine type (GameObject, component, texture, material, clip...), named `name`.
