@@ -12,7 +12,8 @@ using UnityEngine;
 
 public static class Program
 {
-    const string Usage = @"usage: player SCRIPT
+    const string Usage = @"usage: player SCRIPT [PREFS]
+PREFS: the PlayerPrefs file, kept from one run to the next (without it a run starts with empty PlayerPrefs of its own)
 Script commands, one a line (# starts a comment):
   scene NAME                 load a scene of the scene table (scenes.txt) at once
   frames N                   run N frames
@@ -48,7 +49,7 @@ Script commands, one a line (# starts a comment):
             Output.Say(args.Length < 1 ? Usage : "[player] no script file " + args[0]);
             return 2;
         }
-        return Run(args[0], null);
+        return Run(args[0], args.Length > 1 ? args[1] : null);
     }
 
     /// <summary>What the program printed in the last run (searched by expect).</summary>
