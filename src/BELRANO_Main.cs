@@ -50,7 +50,7 @@ public partial class YBHT_Main : GameParent
             }
             // Remove comes before Add because Dictionary.Add throws on a duplicate key.
             GGOBlist.Remove(i);
-            GGOBlist.Add(i, golist);
+            GGOBlist.Add(i, new List<GameObject>(golist));
             if (GGOBlist[i].Count > 0)
             {
                 if (GGOBlist[i].Count == 1)
