@@ -83,15 +83,17 @@ public class CardAnimation : MonoBehaviour {
 		}
 		else
 		{
-			// On release, every picked sibling is first set to the pressed card's old state, then
-			// toggled, so all end with the opposite state and the counter moves by one each.
+			// On release, every picked sibling still in the pressed card's old state is toggled,
+			// so all end with the opposite state and the counter moves only for cards that change.
 			foreach(CardAnimation ca in transform.parent.GetComponentsInChildren<CardAnimation>())
 			{
 				if(ca.isPicked)
 				{
-					ca.ioFlag = GlobalEngin.firstPickedCardState;
-					ca.IOAnim();
-					ca.SendSelectedCardInfo();
+					if(ca.ioFlag == GlobalEngin.firstPickedCardState)
+					{
+						ca.IOAnim();
+						ca.SendSelectedCardInfo();
+					}
 					ca.isPicked = false;
 					ca.transform.GetComponent<UIButtonColor>().defaultColor = new Color(1f,1f,1f,1f);
 				}
