@@ -2130,8 +2130,9 @@ public class CommonParent : MonoBehaviour
             {
                 try
                 {
-                    GlobalClass.GameTime.Abort();
+                    Thread current = GlobalClass.GameTime;
                     GlobalClass.GameTime = null;
+                    current.Abort();
                 }
                 catch (ThreadAbortException ex)
                 {
