@@ -330,6 +330,10 @@ public class Dzmj_LanPaiRule {
 						if(ZulHeLongHelp(tempList)){
 							return true;
 						}
+						tempList.Add(m);
+						tempList.Add(m1);
+						tempList.Add(m2);
+						tempList.Sort();
 					}else if(tempList[a].ToInt() == tempList[a+2].ToInt() && tempList[a+1].ToInt() == tempList[a+2].ToInt()){
 						MaJiang m = tempList[a];
 						tempList.Remove(m);
@@ -338,6 +342,10 @@ public class Dzmj_LanPaiRule {
 						if(ZulHeLongHelp(tempList)){
 							return true;
 						}
+						tempList.Add(m);
+						tempList.Add(m);
+						tempList.Add(m);
+						tempList.Sort();
 						// Skips past the pung that was just removed.
 						a = a+2;
 					}
