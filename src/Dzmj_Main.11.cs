@@ -523,7 +523,7 @@ public partial class Dzmj_Main : GameParent
 						// ratio is at least 1.6. For example, 1920x1080 gives about 1.78 and uses
 						// ZimoCamera13, while 1024x768 gives about 1.33 and falls through to
 						// ZimoCamera02.
-						ZimoCamera02.SetActiveRecursively(true);
+						ZimoCamera13.SetActiveRecursively(true);
 						cameraEffect.mat=RenderMaterial13;
 					}
 					else if(ZimoInt==3||ZimoInt==1)

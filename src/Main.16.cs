@@ -182,9 +182,7 @@ public partial class Main : GameParent
                     if (ZimoInt == 3 || ZimoInt == 1)
                     {
                         zimoCam = Instantiate(ZimoCamera13) as GameObject;
-                        // It is ZimoCamera02's prefab that is activated here, not ZimoCamera13,
-                        // the one instantiated.
-                        ZimoCamera02.SetActiveRecursively(true);
+                        ZimoCamera13.SetActiveRecursively(true);
                         cameraEffect.mat = RenderMaterial13;
                         Debug.Log("22222222222222222");
                     }
