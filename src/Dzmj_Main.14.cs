@@ -490,7 +490,8 @@ public partial class Dzmj_Main : GameParent
         float LimitPos;
         switch (direction)
         {
-
+            case DeskDircetion.当前:
+                yield break;
             case DeskDircetion.右边:
                 rightTuiPaiHand = RightHand;
                 MyRotation.eulerAngles = new Vector3(0, 270f, 0f);
@@ -605,6 +606,7 @@ public partial class Dzmj_Main : GameParent
                 DmShouPai.ForEach(item =>
                 {
                     item.transform.parent = DmSPParent.transform;
+                    item.transform.localRotation = MyRotation;
                 });
                 break;
             case DeskDircetion.左边:
@@ -612,6 +614,7 @@ public partial class Dzmj_Main : GameParent
                 LeftShouPai.ForEach(item =>
                 {
                     item.transform.parent = LeftSPParent.transform;
+                    item.transform.localRotation = MyRotation;
                 });
                 break;
         }

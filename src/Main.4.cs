@@ -470,6 +470,7 @@ public partial class Main :GameParent
                 DmShouPai.ForEach(delegate(GameObject item)
                 {
                     item.transform.parent = DmSPParent.transform;
+                    item.transform.localRotation = MyRotation;
                 });
                 break;
             case DeskDircetion.左边:
@@ -477,6 +478,7 @@ public partial class Main :GameParent
                 LeftShouPai.ForEach(delegate(GameObject item)
                 {
                     item.transform.parent = LeftSPParent.transform;
+                    item.transform.localRotation = MyRotation;
                 });        
                 break;
         }
