@@ -243,9 +243,9 @@ public partial class Dzmj_Main : GameParent
             {
                 FourShouPai(i);
             }
-            // The step flag moves on only when the last tile of the group reads x = 270 exactly.
+            // The step flag moves on only when the last tile of the group is within 1 degree of (270,180,0).
             // Until then the group is rotated again on the next call.
-            if (MyShouPai[(step * 4 - 1)].transform.rotation.eulerAngles.x == 270f)
+            if (Quaternion.Angle(MyShouPai[(step * 4 - 1)].transform.rotation, Quaternion.Euler(270, 180, 0)) < 1f)
             {
                 for (int i = (step - 1) * 4; i < ((step - 1) * 4 + 4); i++)
                 {
@@ -279,7 +279,7 @@ public partial class Dzmj_Main : GameParent
             FourShouPai(12);
             // This completion branch mirrors the end of AnimationStep: it shows the timer digits,
             // sorts the hand and clears IsEndTouzi.
-            if (MyShouPai[12].transform.rotation.eulerAngles.x == 270f)
+            if (Quaternion.Angle(MyShouPai[12].transform.rotation, Quaternion.Euler(270, 180, 0)) < 1f)
             {
                 RemoveZheZhao(12);
                 SpDhStep4 = false;
