@@ -141,7 +141,7 @@ public partial class Dzmj_Main : GameParent
 			if (Direction == 3)
 			{
 				ReducePaiqiang = DicPaiQaing[0];
-				PaiQiangIndex = 0;
+				Direction = 0;
 			}
 			else
 			{
@@ -157,7 +157,7 @@ public partial class Dzmj_Main : GameParent
 		{
 			if (ReducePaiqiang.Count > 0)
 			{
-                StartCoroutine(DestoryPaiQiang(ReducePaiqiang[ReducePaiqiang.Count - 2], ReducePaiqiang, 0.2f));
+                StartCoroutine(DestoryPaiQiang(ReducePaiqiang[Math.Max(ReducePaiqiang.Count - 2, 0)], ReducePaiqiang, 0.2f));
 			}
 		}
 		else
