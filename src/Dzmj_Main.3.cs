@@ -806,7 +806,7 @@ public partial class Dzmj_Main : GameParent
             GangPaiActionBefore(1, lanPaiNum);
             LanPaiAnimation(0);
         }
-        else if (IsTuoGuanIng && !IsCanHuPai)
+        else if (j.Count >= 3 && IsTuoGuanIng && !IsCanHuPai)
         {
             LanPaiDropAction();
         }
