@@ -91,10 +91,11 @@ public partial class Dzmj_Main : GameParent
                 List<MaJiang> chiSuite3 = new List<MaJiang>();
                 chiSuite3.Add(chiList[4]);
                 chiSuite3.Add(chiList[5]);
+                List<MaJiang> chiAttribute3 = new List<MaJiang>(chiSuite3);
                 if (DuoXuan["chi3_01"].GetComponent<MjValueAttribute>() == null)
-                    DuoXuan["chi3_01"].AddComponent<MjValueAttribute>().MjAttributeList = chiSuite3;
+                    DuoXuan["chi3_01"].AddComponent<MjValueAttribute>().MjAttributeList = chiAttribute3;
                 else
-                    DuoXuan["chi3_01"].GetComponent<MjValueAttribute>().MjAttributeList = chiSuite3;
+                    DuoXuan["chi3_01"].GetComponent<MjValueAttribute>().MjAttributeList = chiAttribute3;
                 if (DuoXuan["chi3_02"].GetComponent<MjValueAttribute>() == null)
                     DuoXuan["chi3_02"].AddComponent<MjValueAttribute>().MjAttributeList = chiAttribute2;
                 else
@@ -103,9 +104,8 @@ public partial class Dzmj_Main : GameParent
                     DuoXuan["chi3_03"].AddComponent<MjValueAttribute>().MjAttributeList = chiAttribute;
                 else
                     DuoXuan["chi3_03"].GetComponent<MjValueAttribute>().MjAttributeList = chiAttribute;
-                // The discard is added only after chiSuite3 has been handed to chi3_01. The
-                // attribute list therefore refers to the same list object that now also holds the
-                // discard.
+                // The discard is added only after the two hand tiles have been copied for chi3_01,
+                // so its attribute list holds the hand tiles alone.
                 chiSuite3.Add(LastPlayerOutMj);
                 chiSuite3.Sort();
                 float y = (80 - chiSuite[0].Suite) / 16 / 5f;
