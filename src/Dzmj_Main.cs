@@ -597,10 +597,9 @@ public partial class Dzmj_Main : GameParent
 			bool flag = false;
 			for(int i=0;i<UserEnterList.Count;i++)
 			{
-				// Each pass re-parses the incoming message, not UserEnterList[i], so this test
-				// always compares the leaving station with itself and the first queued join is
-				// removed whenever the list is not empty.
-				if(DataParse.AnalysisData<MessageStruct.UserAction>((byte[])message).station == UserAction.station)
+				// Each pass parses the queued join UserEnterList[i] and compares its station
+				// with the leaving station.
+				if(DataParse.AnalysisData<MessageStruct.UserAction>((byte[])UserEnterList[i]).station == UserAction.station)
 				{
 					flag = true;
 					UserEnterList.Remove(UserEnterList[i]);
