@@ -37,6 +37,7 @@ public class FileOperation
         catch (Exception e)
         {
             Common.Log(e.Message);
+            fileBytes = null;
         }
         return fileBytes;
     }
@@ -51,7 +52,7 @@ public class FileOperation
         String path = GetUserDirectoryPath(directory, fileName);
         try
         {
-            // FileMode.Create truncates an existing file, and the path is returned even when the
+            // FileMode.Create truncates an existing file, and an empty path is returned when the
             // write failed.
             using (FileStream stream = new FileStream(path, FileMode.Create, FileAccess.Write))
             {
@@ -62,6 +63,7 @@ public class FileOperation
         catch (Exception e)
         {
             Common.Log(e.Message);
+            path = string.Empty;
         }
         return path;
 
