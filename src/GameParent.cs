@@ -250,13 +250,13 @@ public class GameParent : CommonParent
                 {
                     MessageBufferStruct msgBuf = new MessageBufferStruct();
                     msgBuf.MsgType = MsgDialogType.Question;
-                    // ReConnectObject is assumed to exist here, because it is created in
-                    // OnConnectionLost before any reconnect starts.
-                    ReConnectObject.active = false;
+                    // ReConnectObject is created in OnConnectionLost, but a connect started
+                    // during a room change runs without it.
+                    if (ReConnectObject != null) ReConnectObject.active = false;
                     msgBuf.Msg = "连接服务器失败,是否继续尝试连接？";
                     msgBuf.MsgOKCallback = () =>
                     {
-                        ReConnectObject.active = true;
+                        if (ReConnectObject != null) ReConnectObject.active = true;
                         ReConnectTime = DateTime.Now;
                         LostConnectType = 1;
                         ConnectRoom();
@@ -546,12 +546,12 @@ public class GameParent : CommonParent
         }
         else
         {
-            // If no friend matches, nickname ends up as the last friend's login name rather than
-            // the sender's. With an empty friend list it stays empty.
+            // If no friend matches, the sender's login name is shown.
+            nickname = logname;
             for (int i = 0; i < GlobalClass.MyFriendList.Count; i++)
             {
-                nickname = new string(GlobalClass.MyFriendList[i].loginName).Trim('\0');
-                if (nickname.Equals(logname))
+                string friendLogin = new string(GlobalClass.MyFriendList[i].loginName).Trim('\0');
+                if (friendLogin.Equals(logname))
                 {
                     nickname = new string(GlobalClass.MyFriendList[i].userNick).Trim('\0');
                     break;
@@ -1131,6 +1131,7 @@ public class GameParent : CommonParent
                             msgBuf.UnderLineCounts = 20;
                             msgBuf.Msg = "您需要开通会员才可使用该功能！";
                             GlobalClass.MsgBox.AddToBuffer(msgBuf);
+                            GUI.EndGroup();
                             return;
                         }
                         BChangeDesk = true;
