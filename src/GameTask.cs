@@ -171,9 +171,9 @@ public class GameTask  {
 		}
 		string tipString = string.Empty;
 		// taskCount is always one of the three thresholds or 0 (unknown type), so this returns
-		// unless a threshold is itself 0 and the type is unknown; the broadcast below is rarely
-		// reached.
-		if (taskCount == MissionDoneCount.taskOneCount || taskCount == MissionDoneCount.taskTwoCount || taskCount == MissionDoneCount.taskThreeCount) {
+		// only for an unknown type, unless a threshold is itself 0; a valid type reaches the
+		// broadcast below.
+		if (taskCount != MissionDoneCount.taskOneCount && taskCount != MissionDoneCount.taskTwoCount && taskCount != MissionDoneCount.taskThreeCount) {
 			return;
 		}
 
