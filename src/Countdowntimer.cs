@@ -126,10 +126,12 @@ public class Countdowntimer : MonoBehaviour
         }
         else
         {
-            // While stopped this fires on every frame, not once. BeginToCount clears it.
+            // After the count ends, OnTimeStop is called once and then cleared.
             if (OnTimeStop != null)
             {
-                OnTimeStop();
+                TimeoutEvent handler = OnTimeStop;
+                OnTimeStop = null;
+                handler();
             }
             if (lefttime <= 0)
             {

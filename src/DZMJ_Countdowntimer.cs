@@ -107,10 +107,13 @@ public class DZMJ_Countdowntimer : MonoBehaviour {
         }
         else
         {
-			// Once stopped this runs every frame, so OnTimeStop is called repeatedly until it is
-			// cleared.
+			// After the count ends, OnTimeStop is called once and then cleared.
 			if(OnTimeStop != null)
-            OnTimeStop();
+			{
+				TimeoutEvent handler = OnTimeStop;
+				OnTimeStop = null;
+				handler();
+			}
             if (lefttime <= 0)
             {
             CountTime.GetComponent< SpriteText >().Text =string.Empty;

@@ -100,9 +100,13 @@ public class HTCountdowntimer : MonoBehaviour
         }
         else
         {
-            // After the count ends, OnTimeStop is called every frame until something clears it.
+            // After the count ends, OnTimeStop is called once and then cleared.
             if (OnTimeStop != null)
-                OnTimeStop();
+            {
+                TimeoutEvent handler = OnTimeStop;
+                OnTimeStop = null;
+                handler();
+            }
             if (lefttime <= 0)
             {
                 CountTime.GetComponent<SpriteText>().Text = string.Empty;
