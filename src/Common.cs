@@ -405,7 +405,7 @@ public static class Common
         return value / 10f;
     }
 
-    /// <summary>The level reached with that much experience in the game (1 at least).</summary>
+    /// <summary>The level reached with that much experience in the game (1 at least; 0 for a game without a level table).</summary>
     public static int GetExperienceLevel(int gameId, int experience)
     {
         int level;
@@ -430,7 +430,14 @@ public static class Common
 
     private static void LevelOf(int gameId, int experience, out int level, out int nextLevelExperience)
     {
-        List<ExperienceLevel> table = GlobalClass.GameLevelConfig[gameId.ToString()];
+        List<ExperienceLevel> table;
+        level = 0;
+        nextLevelExperience = 0;
+        // A game without a level table (one the hall does not know) has no level.
+        if (!GlobalClass.GameLevelConfig.TryGetValue(gameId.ToString(), out table))
+        {
+            return;
+        }
         level = table[0].Level;
         nextLevelExperience = table[table.Count - 1].Experience;
         for (int i = 0; i < table.Count; i++)

@@ -362,8 +362,8 @@ public class HallRightNavUI
                 GlobalClass.MsgBox.AddToBuffer(item2);
                 return;
             }
-            // The existence check compares untrimmed NickName values from RoomUsersList.
-            if (!GlobalClass.RoomUsersList.Exists((UserInfo item) => item.NickName.Equals(SearchName)))
+            // The search looks in OtherUsersInRoom by trimmed nickname; the first match is shown.
+            if (!GlobalClass.OtherUsersInRoom.Exists((MessageStruct.FriendInfo item) => new string(item.userNick).Trim('\0').Equals(SearchName)))
             {
                 MessageBufferStruct item3 = new MessageBufferStruct
                 {
@@ -373,9 +373,7 @@ public class HallRightNavUI
                 GlobalClass.MsgBox.AddToBuffer(item3);
                 return;
             }
-            // Single needs exactly one entry in OtherUsersInRoom whose trimmed nickname equals
-            // SearchName. Otherwise it throws.
-            SelectedFriendInfo = GlobalClass.OtherUsersInRoom.Single((MessageStruct.FriendInfo item) => new string(item.userNick).Trim('\0').Equals(SearchName));
+            SelectedFriendInfo = GlobalClass.OtherUsersInRoom.First((MessageStruct.FriendInfo item) => new string(item.userNick).Trim('\0').Equals(SearchName));
             if (!GlobalClass.LastViewFriendDetail.HasValue || !GlobalClass.LastViewFriendDetail.HasValue || GlobalClass.LastViewFriendDetail.Value.dwUserID != SelectedFriendInfo.userId)
             {
                 // The cached detail is reset before rebuilding it. The detail window draws its
@@ -534,7 +532,7 @@ public class HallRightNavUI
                         string text2 = GlobalClass.AllGamesInfo.Single((GameInfo item) => item.ID == fi.GameID.ToString()).Name;
                         GUI.Label(new Rect(885f, top, 100f, 25f), text2);
                     }
-                    catch (ExitGUIException ex)
+                    catch (InvalidOperationException ex)
                     {
                         Common.Log(ex.Message);
                     }
@@ -755,14 +753,14 @@ public class HallRightNavUI
             }
             if (ShowUsersRightMenuType == UsersRightMenuType.Friend && GUI.Button(new Rect(32f, 75f, 84f, 21f), string.Empty, "friend_FM_Del_btn"))
             {
-                // The callback reads SelectedFriendInfo when OK is pressed, not when the dialog is
-                // queued.
+                // The callback uses the user id taken when the dialog is queued.
+                int delUserId = SelectedFriendInfo.userId;
                 MessageBufferStruct item2 = new MessageBufferStruct
                 {
                     Msg = "您确定要删除【" + new string(SelectedFriendInfo.userNick).Trim('\0') + "】这个好友吗？\r\n注意：删除后无法再恢复！",
                     MsgOKCallback = delegate
                     {
-                        ActionDelFriend(SelectedFriendInfo.userId);
+                        ActionDelFriend(delUserId);
                     },
                     MsgType = MsgDialogType.Question
                 };
@@ -817,10 +815,11 @@ public class HallRightNavUI
     }
 
     /// <summary>
-    /// The confirmation's OK callback reads SelectedFriendInfo when OK is clicked.
+    /// The confirmation's OK callback uses the user id taken when the dialog is queued.
     /// </summary>
     private void ActionAddToBlackList()
     {
+        int userId = SelectedFriendInfo.userId;
         MessageBufferStruct item = new MessageBufferStruct
         {
             Msg = "您确定要将好友【" + new string(SelectedFriendInfo.userNick).Trim('\0') + "】放入黑名单吗？",
@@ -828,7 +827,7 @@ public class HallRightNavUI
             ZheZhao = 2,
             MsgOKCallback = delegate
             {
-                SendActionAddToBlackList(SelectedFriendInfo.userId);
+                SendActionAddToBlackList(userId);
             }
         };
         GlobalClass.MsgBox.AddToBuffer(item);
@@ -990,7 +989,7 @@ public class HallRightNavUI
                 {
                     text2 = GlobalClass.AllGamesInfo.Single((GameInfo item) => item.ID == friendInfo.GameID.ToString()).Name;
                 }
-                catch (ExitGUIException ex)
+                catch (InvalidOperationException ex)
                 {
                     Common.Log(ex.Message);
                 }
@@ -1172,11 +1171,11 @@ public class HallRightNavUI
 
     /// <summary>
     /// This opens the detail window for a room player by nickname. It follows the same rule as the
-    /// search: exactly one match in OtherUsersInRoom, or Single throws.
+    /// search: the first match in OtherUsersInRoom is shown.
     /// </summary>
     public void GetDetialInfo(string nickname)
     {
-        SelectedFriendInfo = GlobalClass.OtherUsersInRoom.Single((MessageStruct.FriendInfo item) => new string(item.userNick).Trim('\0').Equals(nickname));
+        SelectedFriendInfo = GlobalClass.OtherUsersInRoom.First((MessageStruct.FriendInfo item) => new string(item.userNick).Trim('\0').Equals(nickname));
         if (!GlobalClass.LastViewFriendDetail.HasValue || !GlobalClass.LastViewFriendDetail.HasValue || GlobalClass.LastViewFriendDetail.Value.dwUserID != SelectedFriendInfo.userId)
         {
             GetUserDetailInfoRoom();
