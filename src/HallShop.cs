@@ -71,10 +71,10 @@ public class HallShop
             //商城详细介绍
             GUI.Label(new Rect(19, 123, 295, 455), string.Empty, "bailan");
             GUI.Label(new Rect(30, 161, 279, 409), string.Empty, "xiangxishuom_tex");
-            // The description reads from XingxiangList using a grid slot index, which only lines
-            // up if the grid shows that list in the same order.
+            // The description reads from tempEspList using a grid slot index, the same list the
+            // grid shows in the same order.
             if (SelectGridNum != -1)
-                GUI.TextField(new Rect(44, 200, 270, 50), new String(GlobalClass.XingxiangList[SelectGridNum].Intro).Trim('\0'), "TextField");
+                GUI.TextField(new Rect(44, 200, 270, 50), new String(tempEspList[SelectGridNum].Intro).Trim('\0'), "TextField");
             if (GUI.Button(new Rect(19, 84, 172, 43), String.Empty, "store_xx02"))
             {
                 GlobalClass.ShopSelect = Shop.xingxiang;
@@ -1027,12 +1027,15 @@ public class HallShop
             {
                 GUI.Label(new Rect(157, 155, 108f, 24f), string.Empty, "labaNum");
                 BuyNum = GUI.TextField(new Rect(211F, 159F, 40, 25), BuyNum, 3, GUIStyle.none);
-                // An unparsable entry drops its last character each frame until it parses or
-                // becomes empty. An empty field leaves buynum at 1 for this frame.
+                // An unparsable or non-positive entry drops its last character each frame until it
+                // parses or becomes empty. An empty field leaves buynum at 1 for this frame.
                 if (String.IsNullOrEmpty(BuyNum))
                     BuyNum = String.Empty;
-                else if (!int.TryParse(BuyNum, out buynum) && BuyNum.Length != 0)
+                else if ((!int.TryParse(BuyNum, out buynum) || buynum < 1) && BuyNum.Length != 0)
+                {
                     BuyNum = BuyNum.Substring(0, BuyNum.Length - 1);
+                    buynum = 1;
+                }
 
                 GUI.Label(new Rect(148f, 98f, 119f, 14f), String.Empty, "zengsong_tex");
                 GUI.Label(new Rect(205F, 93F, 40, 25), temp[0].price.ToString());
@@ -1378,8 +1381,8 @@ public class HallShop
                 if (GUI.Button(new Rect(j * 321 + width, i * 128, 313, 90), string.Empty, "None"))
                 {
                     // SelectGridNum is a grid slot index (row * 2 + column), and it also indexes
-                    // XingxiangList or XiaohaoList for the description panel. That only matches
-                    // when the shown list is the unfiltered category list.
+                    // tempEspList or XiaohaoList for the description panel. XiaohaoList only matches
+                    // because the consumable list is shown unfiltered.
                     SelectGridNum = i * 2 + j;
                 }
                 if (SelectGridNum != -1)
@@ -1610,30 +1613,21 @@ public class HallShop
             //去掉重复的玩偶类 但是数量要保留（加入number标签）
             List<MessageStruct.MyPropList> TempRemoveSame = new List<MessageStruct.MyPropList>();
             int Removesame = 1;
-            // Grouping assumes equal entries sit next to each other; Contains compares struct
-            // values field by field, so a repeat that is not adjacent still merges but its count
-            // is added to the wrong group.
+            // IndexOf compares struct values field by field, and each repeat's count is added to
+            // the group it matches, wherever it sits in the list.
             for (int i = 0; i < tempshow.Count; i++)
             {
-                if (TempRemoveSame.Contains(tempshow[i]) == false)
+                int sameIndex = TempRemoveSame.IndexOf(tempshow[i]);
+                if (sameIndex == -1)
                 {
-                    if (i > 0)
-                    {
-                        // A group's count is stored when the next distinct entry starts, and the
-                        // final group is stored on the last iteration. This keeps numlist aligned
-                        // with TempRemoveSame, one count per shown item.
-                        numlist.Add(Removesame);
-                        Removesame = 1;
-                    }
+                    // A new group starts with a count of Removesame (1). This keeps numlist aligned
+                    // with TempRemoveSame, one count per shown item.
+                    numlist.Add(Removesame);
                     TempRemoveSame.Add(tempshow[i]);
                 }
                 else
                 {
-                    Removesame++;
-                }
-                if (i == tempshow.Count - 1)
-                {
-                    numlist.Add(Removesame);
+                    numlist[sameIndex]++;
                 }
             }
             tempshow = TempRemoveSame;
