@@ -69,15 +69,30 @@ public class HardCheck
     [DllImport("kernel32 ")]
     public static extern void GlobalMemoryStatus(ref MEMORY_INFO meminfo);
     [DllImport("kernel32 ")]
+    private static extern void GlobalMemoryStatus(ref MEMORY_STATUS_NATIVE meminfo);
+
+    //与本机布局一致的内存结构体（SIZE_T字段随指针宽度变化）
+    private struct MEMORY_STATUS_NATIVE
+    {
+        public uint dwLength;
+        public uint dwMemoryLoad;
+        public System.UIntPtr dwTotalPhys;
+        public System.UIntPtr dwAvailPhys;
+        public System.UIntPtr dwTotalPageFile;
+        public System.UIntPtr dwAvailPageFile;
+        public System.UIntPtr dwTotalVirtual;
+        public System.UIntPtr dwAvailVirtual;
+    }
+    [DllImport("kernel32 ")]
     public static extern void GetSystemTime(ref SYSTEMTIME_INFO stinfo);
 
-    private uint memsize;//物理内存大小（byte）
+    private ulong memsize;//物理内存大小（byte）
     private static HardCheck _hardcheck;
     public HardCheck()
     {
-        MEMORY_INFO minfo = new MEMORY_INFO();
+        MEMORY_STATUS_NATIVE minfo = new MEMORY_STATUS_NATIVE();
         GlobalMemoryStatus(ref minfo);
-        memsize = minfo.dwTotalPhys;
+        memsize = minfo.dwTotalPhys.ToUInt64();
         // This logs whole megabytes using integer division, e.g. 2147483648 bytes gives 2048M.
         Common.Log("物理内存：" + memsize / 1024 / 1024 + "M");
     }
