@@ -175,7 +175,7 @@ public struct HuaTu : IComparable<HuaTu>
     /// <returns></returns>
     public byte ToByte()
     {
-        return (byte)(Suite + Num);
+        return (byte)((Suite << 2) | Num);
     }
 
     /// <summary>
