@@ -1099,6 +1099,11 @@ public class JlhsCardListVO : IDisposable
                     maxPoint = 0;
                     count = 0;
                     break;
+                case EnumJlhsCardType.DoubleBlackTen:
+                    nextCarType = JlhsPair.GetNextHostileCardType(nextCarType);
+                    maxPoint = 0;
+                    count = 0;
+                    break;
                 default:
                     break;
             }
@@ -1151,7 +1156,7 @@ public class JlhsCardListVO : IDisposable
             }
         }
         outCardList.Sort();
-        if (JlhsDoubleDragon.IsEffectiveCardType(outCardList))
+        if (outCardList.Count == 2)
         {
             if (isContain)
             {
@@ -1400,9 +1405,8 @@ public class JlhsCardListVO : IDisposable
                     else if (this.cardList[i].cardData.Point == EnumJlhsCardPoint.Four)
                     {
                         // Fours grouped by SortWithSpecialCardType sit at the end and need not be
-                        // adjacent, so a Four is paired with later Fours by search. Every later
-                        // Four is matched in turn, and the hint ends with card i and the last one
-                        // found.
+                        // adjacent, so a Four is paired with later Fours by search. The first
+                        // later Four is matched, and the hint holds card i and that Four.
                         for (Int32 j = i + 1; j < cardList.Count; j++)
                         {
                             if (this.cardList[j].cardData.Point == EnumJlhsCardPoint.Four)
@@ -1419,6 +1423,7 @@ public class JlhsCardListVO : IDisposable
                                 this.OutCardsTishi.Add(this.cardList[i]);
                                 this.OutCardsTishi.Add(this.cardList[j]);
                                 use = true;
+                                break;
                             }
                         }
                     }
@@ -2078,11 +2083,13 @@ public class JlhsCardListVO : IDisposable
                             }
                         }
                     }
-                    if (isContainFound)
+                    if (isContainFound || !isContain)
                     {
+                        isContainFound = true;
                         break;
                     }
-                    isContainFound = true;
+                    // A full run without the required ids is dropped, and the next start is tried.
+                    doubleDragon.Clear();
                 }
                 else
                 {
