@@ -187,7 +187,7 @@ public class JlhsDoubleDragon
     {
         bool isEffective = false;
 
-        if (currectCards.Count < 6)
+        if (currectCards.Count < 6 || currectCards.Count % 2 != 0)
         {
             return false;
         }
