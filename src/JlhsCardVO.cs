@@ -140,9 +140,10 @@ public class JlhsCardVO : IDisposable , IComparable<JlhsCardVO>
         other.cardVO = this.cardVO;
         // The object handed to other takes other's previous name. The numeric name suffix is what
         // drag selection parses as a position.
+        string thisName = Name;
         other.cardVO.name = temp.name;
 
-        temp.name = Name;
+        temp.name = thisName;
         this.cardData = tempData;
         this.cardVO = temp;
     }
