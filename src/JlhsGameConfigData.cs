@@ -43,6 +43,12 @@ public class JlhsGameConfigData
                 currectExp = exp - updateLevelExpNeed[index].Experience;
                 break;
             }
+            // At or above the last threshold: the last entry's level, as Common.LevelOf gives.
+            if (i == updateLevelExpNeed.Count - 1)
+            {
+                level = updateLevelExpNeed[i].Level;
+                currectExp = exp - updateLevelExpNeed[i].Experience;
+            }
         }
 	}
 

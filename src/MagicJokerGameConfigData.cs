@@ -55,6 +55,11 @@ public class MagicJokerGameConfigData
 				currectExp = exp - updateLevelExpNeed [levelIndex].Experience;
 				break;
 			}
+			if(i == updateLevelExpNeed.Count - 1)
+			{
+				level = updateLevelExpNeed [i].Level;
+				currectExp = exp - updateLevelExpNeed [i].Experience;
+			}
 		}
     }
 

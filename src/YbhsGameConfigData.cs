@@ -64,8 +64,8 @@ public class YbhsGameConfigData
     /// Finds the first entry whose Experience is above exp and uses the entry before it. Example:
     /// with thresholds 0, 100, 300 and exp 150, level comes from index 1 and currectExp is 50. From
     /// index 9 up, level is read one entry lower, while currectExp still uses the found entry.
-    /// Below the first threshold the index is -1 and the lookup throws. If exp reaches no
-    /// threshold, both ref values stay unchanged.
+    /// Below the first threshold the index is -1 and the lookup throws. At or above the last
+    /// threshold, level is the last entry's and currectExp is measured from it.
     /// </summary>
     public void GetLevelAndExp(int exp, ref int level, ref int currectExp)
     {
@@ -78,6 +78,11 @@ public class YbhsGameConfigData
                 level = updateLevelExpNeed[targetIndex >= 9 ? targetIndex - 1 : targetIndex].Level;
                 currectExp = exp - updateLevelExpNeed[targetIndex].Experience;
                 break;
+            }
+            if (i == updateLevelExpNeed.Count - 1)
+            {
+                level = updateLevelExpNeed[i].Level;
+                currectExp = exp - updateLevelExpNeed[i].Experience;
             }
         }
     }
