@@ -541,8 +541,8 @@ public class JlhsCardData : IDisposable, IComparable<JlhsCardData>
     }
 
     /// <summary>
-    /// Never returns 0. Different points give -2 or 2. Equal points give -1 only when this variety
-    /// is lower, and 1 otherwise, including a card compared with itself. Callers should test the
+    /// Returns 0 only when point and variety are both equal. Different points give -2 or 2. Equal
+    /// points give -1 when this variety is lower, and 1 when it is higher. Callers should test the
     /// sign.
     /// </summary>
     public int CompareTo(JlhsCardData other)
@@ -559,7 +559,7 @@ public class JlhsCardData : IDisposable, IComparable<JlhsCardData>
             {
                 value = -1;
             }
-            else
+            else if (this.Variety > other.Variety)
             {
                 value = 1;
             }
