@@ -406,6 +406,10 @@ public class JlhsGameStateBidCard : IDisposable, IYbhsGameState
     {
         // A timeout hides the indicator for any seat, but it counts as a pass only on the local
         // player's own turn.
+        if (GameStateManager.CurrectPlayingStation < 0)
+        {
+            return;
+        }
         GameStateManager.main.GameView.RolesVO.RolesVO[GameStateManager.CurrectPlayingStation].StopFlushMiniInfo();
         GameStateManager.main.GameView.ScenesVO.ScenesTimer.HideTimerPoint(GameStateManager.CurrectPlayingStation);
         if (GameStateManager.CurrectPlayingStation != (int)GlobalClass.CurrentPlayer.DeskDirection)

@@ -347,6 +347,8 @@ public class YbhsGameStateBidCard : IDisposable, IYbhsGameState
 	
 	private void OnAutoStopTimerHandler()
 	{
+		if(GameStateManager.CurrectPlayingStation < 0) 
+			return;
 		GameStateManager.main.GameView.RolesVO.RolesVO[GameStateManager.CurrectPlayingStation].StopFlushMiniInfo();
 		GameStateManager.main.GameView.ScenesVO.ScenesTimer.HideTimerPoint(GameStateManager.CurrectPlayingStation);
 		
