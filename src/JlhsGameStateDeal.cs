@@ -215,6 +215,7 @@ public class JlhsGameStateDeal : IYbhsGameState, IDisposable
                 // The current state is switched before this call, so the manager runs the sort
                 // state.
                 this.GameStateManager.Execution();
+                return;
             }
 
 
@@ -269,6 +270,7 @@ public class JlhsGameStateDeal : IYbhsGameState, IDisposable
                 //进入排序状态
                 this.GameStateManager.StateCurrect = this.GameStateManager.StateSortOut;
                 this.GameStateManager.Execution();
+                return;
             }
 
             //继续执行当前状态的逻辑
@@ -312,6 +314,7 @@ public class JlhsGameStateDeal : IYbhsGameState, IDisposable
                 //进入排序状态
                 this.GameStateManager.StateCurrect = this.GameStateManager.StateSortOut;
                 this.GameStateManager.Execution();
+                return;
             }
 
             //继续执行当前状态的逻辑
@@ -356,6 +359,7 @@ public class JlhsGameStateDeal : IYbhsGameState, IDisposable
                 //进入排序状态
                 this.GameStateManager.StateCurrect = this.GameStateManager.StateSortOut;
                 this.GameStateManager.Execution();
+                return;
             }
 
             //继续执行当前状态的逻辑
