@@ -59,7 +59,7 @@ public class JlhsGameStateEndRound : IYbhsGameState, IDisposable
             for (int a = 0; a < 4; a++)
             {
                 // A seat whose remaining cards are null is skipped entirely.
-                if (GameStateManager.GameJudge.CheckOutDataList[a].RemainCardData != null)
+                if (HasRemainCardsForSeat(a))
                 {
                     JlhsCheckOutData CheckOutData = null;
 
@@ -109,6 +109,19 @@ public class JlhsGameStateEndRound : IYbhsGameState, IDisposable
     public void OnEnd()
     {
 
+    }
+
+    //按座位方向查找剩余手牌（多个匹配时以最后一个为准）
+    private bool HasRemainCardsForSeat(int seat)
+    {
+        for (int b = 3; b >= 0; b--)
+        {
+            if (GameStateManager.GameJudge.CheckOutDataList[b].SeatDirection == seat)
+            {
+                return GameStateManager.GameJudge.CheckOutDataList[b].RemainCardData != null;
+            }
+        }
+        return false;
     }
 
     //显示结算
