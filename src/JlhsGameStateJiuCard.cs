@@ -9,6 +9,7 @@ public class JlhsGameStateJiuCard : IDisposable, IYbhsGameState
     private JlhsGameStateManager GameStateManager;  //主游戏控制状态机
     private int statePlayer;                        //游戏控制状态
     private bool isDisposed;                        //释放全局变量
+    private bool isTimerPending;                    //延时回调是否等待中
 
     public JlhsGameStateJiuCard(JlhsGameStateManager GameStateManager)
     {
@@ -95,8 +96,9 @@ public class JlhsGameStateJiuCard : IDisposable, IYbhsGameState
                 GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].SortCards();
             }
         }
-        if (statePlayer == 1)
+        if (statePlayer == 1 && !isTimerPending)
         {
+            isTimerPending = true;
             GameStateManager.main.OnTimerInvokeEvent += new JlhsMain.TimerInvokeEventHandler(PlayLingCardAnimation);
             GameStateManager.main.TimerInvoke(1);
         }
@@ -110,6 +112,7 @@ public class JlhsGameStateJiuCard : IDisposable, IYbhsGameState
     {
         // The handler is removed first so it runs once per subscription.
         GameStateManager.main.OnTimerInvokeEvent -= new JlhsMain.TimerInvokeEventHandler(PlayLingCardAnimation);
+        isTimerPending = false;
         // Only the sound bubble is hidden here. The text bubble shown at the reveal stays up.
         GameStateManager.main.GameView.RolesVO.RolesVO[GameStateManager.GameJudge.JiuPaiData.SeatDirection].DisplayBubbleTipChaCard(false, JlhsRoleBubbleCircleEnum.JiuPai);  //隐藏九牌声音气泡
         if (statePlayer == 1)

@@ -13,6 +13,8 @@ public class YbhsGameStateJiuCard : System.IDisposable, IYbhsGameState
 
 	private bool isDisposed;
 
+	private bool isTimerPending;
+
 	public YbhsGameStateJiuCard(YbhsGameStateManager GameStateManager)
 	{
 		isDisposed = false;
@@ -89,9 +91,10 @@ public class YbhsGameStateJiuCard : System.IDisposable, IYbhsGameState
 				GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].MoveCardsToSide();
 			}
 		}
-		// Runs on every call while statePlayer is 1, so each such call schedules another callback.
-		if (statePlayer == 1)
+		// Runs while statePlayer is 1 and no callback is pending, so one callback is scheduled.
+		if (statePlayer == 1 && !isTimerPending)
 		{
+			isTimerPending = true;
 			GameStateManager.main.OnTimerInvokeEvent += PlayLingCardAnimation;
 			GameStateManager.main.TimerInvoke(1f);
 		}
@@ -101,6 +104,7 @@ public class YbhsGameStateJiuCard : System.IDisposable, IYbhsGameState
 	{
 		// The bubble is hidden on every callback, before the state check.
 		GameStateManager.main.OnTimerInvokeEvent -= PlayLingCardAnimation;
+		isTimerPending = false;
 		GameStateManager.main.GameView.RolesVO.RolesVO[GameStateManager.GameJudge.JiuPaiData.SeatDirection].DisplayBubbleTipChaCard(false, YbhsRoleBubbleCircleEnum.JiuPai);
 		if (statePlayer == 1)
 		{
