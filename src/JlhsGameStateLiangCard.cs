@@ -23,7 +23,7 @@ public class JlhsGameStateLiangCard : IDisposable, IYbhsGameState
     public void Execution()
     {
         // statePlayer runs -1 (build prefabs and flags) and then 0 (start the reveal). State 2
-        // returns to -1 in the same call, and the delayed HideBubble finishes the reveal.
+        // stays until InitGameData resets it, and the delayed HideBubble finishes the reveal.
         if (statePlayer == -1)
         {
             GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].DisplayFontTipWaitForLiangCardOrQiuCard(false);
@@ -91,11 +91,6 @@ public class JlhsGameStateLiangCard : IDisposable, IYbhsGameState
                 GameStateManager.main.OnTimerInvokeEvent += new JlhsMain.TimerInvokeEventHandler(HideBubble);
                 GameStateManager.main.TimerInvoke(1);
             }
-        }
-        if (statePlayer == 2)
-        {
-            // Back to -1 at once. The pending callback carries on without depending on the state.
-            statePlayer = -1;
         }
     }
     private void HideBubble(GameObject sender)

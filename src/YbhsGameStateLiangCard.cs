@@ -136,11 +136,6 @@ public class YbhsGameStateLiangCard : IDisposable, IYbhsGameState
             }
         }
 
-        if (statePlayer == 2)
-        {
-            // Back to -1, so a further Execution call would redo the setup and the reveal.
-            statePlayer = -1;
-        }
     }
 
     private void HideBubble(GameObject sender)
