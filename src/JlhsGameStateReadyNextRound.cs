@@ -70,6 +70,7 @@ public class JlhsGameStateReadyNextRound : IDisposable, IYbhsGameState
         }
         if (statePlayer == 1)
         {
+            statePlayer = 2;
             GlobalClass.FirstTiShi = 0;
             //清理逻辑数据
             GameStateManager.ClearLastTurnData();
