@@ -754,7 +754,6 @@ public class JlhsGameStateStartRound : IDisposable, IYbhsGameState {
 			} 
 		}
 		
-		GameStateManager.main.GameView.RolesVO.RolesVO[(int)GlobalClass.CurrentPlayer.DeskDirection].DrawOutCards(GameStateManager.GameJudge.CurrectChuPaiData);
 		GameStateManager.main.GameView.RolesVO.RolesVO[GameStateManager.GameJudge.CurrectChuPaiData.SeatDirection].ShowOutCards(GameStateManager.GameJudge.OutCardPositionList[GameStateManager.GameJudge.CurrectChuPaiData.SeatDirection]);
 		
 		// The seat that just played becomes LastPlayingStation, which the next new turn uses to
