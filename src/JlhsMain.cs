@@ -191,14 +191,14 @@ public class JlhsMain : GameParent
         if (GameStateManager.GameJudge.IsReceiveCollapseMessage)
         {
             // While a kick animation is running, joins are queued and replayed after five seconds
-            // instead of being drawn at once. Each deferred join schedules its own Invoke, but
-            // DelayUserJoin returns early once the list has been nulled.
+            // instead of being drawn at once. The join that starts a list schedules its replay;
+            // later joins wait in the same list.
             if (delayUserJoinMessageList == null)
             {
                 delayUserJoinMessageList = new List<object>();
+                Invoke("DelayUserJoin", 5.0f);
             }
             delayUserJoinMessageList.Add(message);
-            Invoke("DelayUserJoin", 5.0f);
             return;
         }
         // Find returns null when no desk matches deskID. The lines below then dereference
@@ -264,14 +264,15 @@ public class JlhsMain : GameParent
         {
             return;
         }
-        // A replayed join may find the collapse flag still set and queue itself again. The list is
-        // still non-null at this point, so it is appended to before the Clear below.
-        for (int i = 0; i < delayUserJoinMessageList.Count; i++)
-        {
-            UserJoin(delayUserJoinMessageList[i]);
-        }
-        delayUserJoinMessageList.Clear();
+        // A replayed join may find the collapse flag still set and queue itself again. The pending
+        // joins are taken out first, so such a join goes into a new list with its own Invoke.
+        List<object> pendingJoins = delayUserJoinMessageList;
         delayUserJoinMessageList = null;
+        for (int i = 0; i < pendingJoins.Count; i++)
+        {
+            UserJoin(pendingJoins[i]);
+        }
+        pendingJoins.Clear();
     }
     /// <summary>
     /// 增加玩家信息
@@ -1742,7 +1743,7 @@ public class JlhsMain : GameParent
 
         string content = new string(result.msg).Trim('\0');
 
-        string name = string.Empty;
+        string name = loginName;
         // The login name "admin" is shown under a fixed system administrator label. Other senders
         // are matched against the friend list by login name, and the friend's nickname is used.
         if (loginName.Equals("admin"))
@@ -1753,8 +1754,8 @@ public class JlhsMain : GameParent
         {
             for (int i = 0; i < GlobalClass.MyFriendList.Count; i++)
             {
-                name = new string(GlobalClass.MyFriendList[i].loginName).Trim('\0');
-                if (name.Equals(loginName))
+                string friendLoginName = new string(GlobalClass.MyFriendList[i].loginName).Trim('\0');
+                if (friendLoginName.Equals(loginName))
                 {
                     name = new string(GlobalClass.MyFriendList[i].userNick).Trim('\0');
                     break;
