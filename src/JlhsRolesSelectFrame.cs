@@ -71,12 +71,18 @@ public class JlhsRolesSelectFrame : IDisposable
     }
 
     /// <summary>
-    /// Resets only the two flags; the heads, frame and flash built in the constructor are kept.
+    /// Resets the two flags and shows the frame and heads again that HideFrame hid, so a later
+    /// ShowFrame reuses the screen.
     /// </summary>
     public void ReInit()
     {
         this.isDisposed = false;
         this.isSelectRole = false;
+        this.outFrame.active = true;
+        foreach (JlhsRoleHeadVO roleHead in this.roleHeads)
+        {
+            roleHead.ShowHeadPlane();
+        }
     }
 
     /// <summary>
@@ -177,11 +183,15 @@ public class JlhsRolesSelectFrame : IDisposable
         }
 
         int nameId = -1;
-        // The flag is set before the name is parsed, so only the first click is ever sent, even if
-        // it fails to parse. Only ReInit clears it.
-        this.isSelectRole = true;
         //GameObject的名字最后一个数字0-4
         int nameSize = gameObject.name.Length;
+        if (int.TryParse(gameObject.name.Substring(nameSize - 1, 1), out nameId) && this.roleHeads[nameId].IsSelected)
+        {
+            return;
+        }
+        // A taken head is ignored; otherwise the flag is set before sending, so only the first
+        // click on a free head is sent, even if it fails to parse. Only ReInit clears it.
+        this.isSelectRole = true;
         if (int.TryParse(gameObject.name.Substring(nameSize - 1, 1), out nameId))
         {
             //向服务器发送选人请求
