@@ -573,7 +573,7 @@ public class Logic
         {
             otherLevel = myCardLevelList.TwoCardList.Last();
         }
-        else if (myCardLevelList.ThreeCardList.Count > 0)
+        else if (myCardLevelList.ThreeCardList.Count > 1)
         {
             int removeLevel = mySortThreeLevelCard.Last();
             // The triple about to be played is removed from the list so it is not also picked as
@@ -823,18 +823,18 @@ public class Logic
 
         List<Card> returnThreeData = new List<Card>();
         whiteList.Reverse();
-        if (myHave > otherHave)
+        if (myHave >= otherHave)
         {
             // 判断如果出牌是否带对子
             bool cardState = false;
             // Kicker cards per triple decide the mode. For example, with 2 triples and 2 singles,
-            // (8-6)%2 == 0 makes singles the kicker, while 2 triples with 2 pairs is (10-6)%2 == 0
-            // as well.
-            if ((otherCard.Count - otherHave * 3) % otherHave == 0)
+            // 8-6 == 2 gives one kicker per triple and makes singles the kicker, while 2 triples
+            // with 2 pairs gives 10-6 == 4.
+            if ((otherCard.Count - otherHave * 3) == otherHave)
             {
                 cardState = true;
             }
-            int loopCount = whiteList.Count - otherCard.Count;
+            int loopCount = whiteList.Count - otherHave * 3;
             for (int i = 0; i <= loopCount; i++)
             {
                 int count = 0;
@@ -957,7 +957,7 @@ public class Logic
                                 if (count < otherCard.Count - otherHave * 3)
                                 {
                                     // At most two cards per spare triple are taken as a pair.
-                                    // Pair-list cards are added without raising count.
+                                    // Every card taken, from a pair or a spare triple, counts.
                                     if (myCardLevelList.ThreeCardList.Contains(card.Level))
                                     {
                                         if (twoCount < 2)
@@ -975,6 +975,7 @@ public class Logic
                                     else
                                     {
                                         returnData.Add(card);
+                                        count++;
                                         continue;
                                     }
 
