@@ -674,11 +674,12 @@ void ShowFriends(int id)
         string[] arrayFilter = GlobalClass.GameFilter.Split('|');
         for (int i = 0; i < arrayFilter.Length; ++i)
         {
-            message = message.ToString().Trim(new char[1]).Replace(arrayFilter[i],new String('*',arrayFilter[i].Length));
+            message = message.ToString().Trim(new char[1]);
+            if (arrayFilter[i].Length > 0) message = message.Replace(arrayFilter[i], new String('*',arrayFilter[i].Length));
             msg.message = message;
         }
 
-        if (tempUser.IsVIP > 0)
+        if (tempUser != null && tempUser.IsVIP > 0)
         {
             msg.IsVIP = true;
         }
@@ -709,7 +710,8 @@ void ShowFriends(int id)
         string[] arrayFilter = GlobalClass.GameFilter.Split('|');
         for (int i = 0; i < arrayFilter.Length; ++i)
         {
-            message = message.ToString().Trim(new char[1]).Replace(arrayFilter[i], new String('*', arrayFilter[i].Length));
+            message = message.ToString().Trim(new char[1]);
+            if (arrayFilter[i].Length > 0) message = message.Replace(arrayFilter[i], new String('*', arrayFilter[i].Length));
             msg.message = message;
         }
         this.messages.Add(msg);
@@ -739,7 +741,8 @@ void ShowFriends(int id)
         string[] arrayFilter = GlobalClass.GameFilter.Split('|');
         for (int i = 0; i < arrayFilter.Length; ++i)
         {
-            message = message.ToString().Trim(new char[1]).Replace(arrayFilter[i], new String('*', arrayFilter[i].Length));
+            message = message.ToString().Trim(new char[1]);
+            if (arrayFilter[i].Length > 0) message = message.Replace(arrayFilter[i], new String('*', arrayFilter[i].Length));
             msg.message = message;
         }
         this.messages.Add(msg);
