@@ -209,9 +209,11 @@ namespace MagicJoker
 
             UISprite btnOK = GameObject.Find("UIInviteWindowPanel/Btn_OK").GetComponent<UISprite>();
             btnOK.enabled = isActive;
+            GameObject.Find("UIInviteWindowPanel/Btn_OK").collider.enabled = isActive;
 
             UISprite btnCancel = GameObject.Find("UIInviteWindowPanel/Btn_Cancel").GetComponent<UISprite>();
             btnCancel.enabled = isActive;
+            GameObject.Find("UIInviteWindowPanel/Btn_Cancel").collider.enabled = isActive;
         }
         void HideInviteWindow()
         {
