@@ -800,7 +800,7 @@ public partial class Dzmj_Main : GameParent
                 Destroy(LeftShouPai[LeftShouPai.Count - 1]);
                 LeftShouPai.RemoveAt(LeftShouPai.Count - 1);
                 peng = DrawPengGang(mj, LeftLanPaiMJs, playDirection);
-                if (!LeftLanPaiMJs.ContainsKey(peng.name))
+                if (peng != null && !LeftLanPaiMJs.ContainsKey(peng.name))
                 {
                     LeftLanPaiMJs.Add(peng.name, peng);
                 }
@@ -809,7 +809,7 @@ public partial class Dzmj_Main : GameParent
                 Destroy(DmShouPai[DmShouPai.Count - 1]);
                 DmShouPai.RemoveAt(DmShouPai.Count - 1);
                 peng = DrawPengGang(mj, DmLanPaiMJs, playDirection);
-                if (!DmLanPaiMJs.ContainsKey(peng.name))
+                if (peng != null && !DmLanPaiMJs.ContainsKey(peng.name))
                 {
                     DmLanPaiMJs.Add(peng.name, peng);
                 }
@@ -818,14 +818,14 @@ public partial class Dzmj_Main : GameParent
                 Destroy(RightShouPai[RightShouPai.Count - 1]);
                 RightShouPai.RemoveAt(RightShouPai.Count - 1);
                 peng = DrawPengGang(mj, RightLanPaiMJs, playDirection);
-                if (!RightLanPaiMJs.ContainsKey(peng.name))
+                if (peng != null && !RightLanPaiMJs.ContainsKey(peng.name))
                 {
                     RightLanPaiMJs.Add(peng.name, peng);
                 }
                 break;
             case DeskDircetion.当前:
                 peng = DrawPengGang(mj, MyLanPaiMJs, playDirection);
-                if (!MyLanPaiMJs.ContainsKey(peng.name))
+                if (peng != null && !MyLanPaiMJs.ContainsKey(peng.name))
                 {
                     MyLanPaiMJs.Add(peng.name, peng);
                 }

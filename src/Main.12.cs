@@ -481,7 +481,7 @@ public partial class Main : GameParent
 
 			// DrawPengGang registers the tile in PengGangList. The seat dictionary gets it only if
 			// the name is not already present, which avoids a duplicate-key exception.
-			if(!LeftLanPaiMJs.ContainsKey(mjObj.name))
+			if(mjObj != null && !LeftLanPaiMJs.ContainsKey(mjObj.name))
 			{ 
 				
 				LeftLanPaiMJs.Add(mjObj.name,mjObj);
@@ -492,7 +492,7 @@ public partial class Main : GameParent
 			DmShouPai.RemoveAt(DmShouPai.Count-1);
 			mjObj =	DrawPengGang(mj,DmLanPaiMJs,playDirection);
 			
-			if(!DmLanPaiMJs.ContainsKey(mjObj.name))
+			if(mjObj != null && !DmLanPaiMJs.ContainsKey(mjObj.name))
 			{
 				
 				DmLanPaiMJs.Add(mjObj.name,mjObj);
@@ -505,7 +505,7 @@ public partial class Main : GameParent
 			RightShouPai.RemoveAt(RightShouPai.Count-1);
 			mjObj =	DrawPengGang(mj,RightLanPaiMJs,playDirection);
 			
-			if(!RightLanPaiMJs.ContainsKey(mjObj.name))
+			if(mjObj != null && !RightLanPaiMJs.ContainsKey(mjObj.name))
 			{
 				
 				RightLanPaiMJs.Add(mjObj.name,mjObj);
@@ -517,7 +517,7 @@ public partial class Main : GameParent
              case DeskDircetion.当前:
 			mjObj =	DrawPengGang(mj, MyLanPaiMJs, playDirection);
 
-			if (!MyLanPaiMJs.ContainsKey(mjObj.name))
+			if (mjObj != null && !MyLanPaiMJs.ContainsKey(mjObj.name))
             {
 				
 				MyLanPaiMJs.Add(mjObj.name,mjObj);
