@@ -283,9 +283,8 @@ public partial class Main : GameParent
                     {
                         zimoCam.transform.position = new Vector3((DmShouPai[DmShouPai.Count - 2].transform.position.x + 1f), zimoCam.transform.position.y, zimoCam.transform.position.z);
                     }
-                    // Clip texiao05 was added, but texiao06 is the one played here, so the prefab
-                    // must already hold texiao06 or Play does nothing.
-                    Common.FindChild(zimoCam, "RenderCamera").animation.Play("texiao06");
+                    // Clip texiao05 was added above and is the one played here.
+                    Common.FindChild(zimoCam, "RenderCamera").animation.Play("texiao05");
                     Debug.Log("=========me:" + DmShouPai[DmShouPai.Count - 2].transform.position + "----MyShouPai:" + DmShouPai[DmShouPai.Count - 2].name);
                     GameObject le2 = Instantiate(AssetsLoader.MaJiangRes.spare1["MJLieHen"] as GameObject) as GameObject;
                     le2.transform.position = new Vector3(-5.417393f, 0.0247035f, 29.19123f);
