@@ -331,9 +331,9 @@ public partial class Main : GameParent
             {
                 FourShouPai(i);
             }
-            // The step advances only when the group's last tile reports an euler x of exactly 270.
+            // The step advances once the group's last tile is within 1 degree of (270,180,0).
             // Until then, later calls keep turning the tiles.
-            if (MyShouPai[step * 4 - 1].transform.rotation.eulerAngles.x == 270)
+            if (Quaternion.Angle(MyShouPai[step * 4 - 1].transform.rotation, Quaternion.Euler(270, 180, 0)) < 1f)
             {
                 //盖牌
                 for (int i = (step - 1) * 4; i < (step - 1) * 4 + 4; i++)
@@ -368,7 +368,7 @@ public partial class Main : GameParent
             FourShouPai(12);
             // The final tile ends the sequence. It clears the flags, shows the digit displays and
             // sorts the hand, as the dealt version does.
-            if (MyShouPai[12].transform.rotation.eulerAngles.x == 270)
+            if (Quaternion.Angle(MyShouPai[12].transform.rotation, Quaternion.Euler(270, 180, 0)) < 1f)
             {
                 RemoveZheZhao(12);   // 动画播放完成 需要移除遮罩
                 SpDhStep4 = false;

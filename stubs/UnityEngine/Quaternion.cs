@@ -26,6 +26,7 @@ namespace UnityEngine
         public static bool operator ==(Quaternion a, Quaternion b) => Math.Abs(Dot(a, b)) > 0.999999f;
         public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
         static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+        public static float Angle(Quaternion a, Quaternion b) { float dot = Math.Min(Math.Abs(Dot(a, b)), 1f); return dot > 0.999999f ? 0f : (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg; }
 
         internal static Quaternion AngleAxis(float angle, Vector3 axis)
         {
