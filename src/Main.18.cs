@@ -495,7 +495,7 @@ public partial class Main : GameParent
         else if ( Direction == 3 )
         {
             ReducePaiqiang = DicPaiQaing[0];
-            PaiQiangIndex = 0;
+            Direction = 0;
         }
         else
         {
@@ -509,7 +509,7 @@ public partial class Main : GameParent
         {
             if ( ReducePaiqiang.Count > 0 )
             {
-                StartCoroutine( DestoryPaiQiang( ReducePaiqiang[ReducePaiqiang.Count - 2], ReducePaiqiang, 0.2f ) );
+                StartCoroutine( DestoryPaiQiang( ReducePaiqiang[Math.Max( ReducePaiqiang.Count - 2, 0 )], ReducePaiqiang, 0.2f ) );
             }
 
         }
