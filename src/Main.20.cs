@@ -96,7 +96,7 @@ public partial class Main : GameParent
         // tile text.
         if (spArray.Trim() == string.Empty || spArray.Length < 100)
         {
-            // requestother can be null here; spArray then becomes null and the Split below throws.
+            // requestother is never null: it starts and is reset as string.Empty.
             if (requestother != null && requestother.Length > 168)
             {
                 requestother = requestother.Substring(0, 168);
@@ -373,7 +373,7 @@ public partial class Main : GameParent
         else return;
         Common.Log("Firework========================>MyListMajiang.Count=" + MyListMajiang.Count + "________fanshu:" + FirwallType);
         // For an angang (concealed kong) no new Firewall is created. If none existed before, the
-        // transform and material steps below dereference a null Firewall.
+        // transform and material steps below are skipped.
         if (!Angang)//如果不是暗杠
         {
             Firewall = Instantiate(AssetsLoader.MaJiangRes.spare1["firework"]) as GameObject;
@@ -389,6 +389,10 @@ public partial class Main : GameParent
                 FireObject.audio.loop = true;
                 FireObject.audio.Play();
             }
+        }
+        if (Firewall == null)
+        {
+            return;
         }
 
         // Width and position follow the remaining hand size: 10, 7, 4 or 1 tiles. Other counts
