@@ -651,7 +651,7 @@ public partial class Dzmj_Main : GameParent
 		PublicChat.posY = Screen.height-268;
 		PublicChat.posY = Screen.height-268;
 		// Aspect ratio picks the offsets, e.g. 1280x720 gives 1.78 and the -5.7 shift; ratios
-		// between 1.25 and 1.3, exactly 1.5 or exactly 1.6 match no branch.
+		// between 1.25 and 1.3 match no branch (an exact 1.6, as a float, lies just above the literal).
 		float width=Screen.width*1.0f/Screen.height;
 		Vector3 newVec = Vector3.zero;
 		if(width<=1.25)
@@ -662,7 +662,7 @@ public partial class Dzmj_Main : GameParent
 		{
 			newVec = new Vector3(0f, 0, 0);
 		}
-		else if(width>1.5 && width<1.6)
+		else if(width>=1.5 && width<1.6)
 		{
 			newVec = new Vector3(-2.1f, 0, 0);
 		}
@@ -695,7 +695,7 @@ public partial class Dzmj_Main : GameParent
 	    	PlayerInfoObject["information_float1"].transform.position = new Vector3(-0.5f,10.56713f,-33);
 	    	PlayerInfoObject["information_float3"].transform.position = new Vector3(-21.5f,10.56713f,-33);
 		}
-		else if(width>1.5 && width<1.6)
+		else if(width>=1.5 && width<1.6)
 		{
 	    	PlayerInfoObject["information_float1"].transform.position = new Vector3(1.6f,10.56713f,-33);
 	    	PlayerInfoObject["information_float3"].transform.position = new Vector3(-23.6f,10.56713f,-33);

@@ -47,7 +47,7 @@ public partial class Main : GameParent
         GameObject obhongdian = GameObject.Find("hongdianjiabei(Clone)");
         GameObject obliuju = GameObject.Find("liujujiabei(Clone)");
 
-        // Ratios in (1.25, 1.3], and exactly 1.5, 1.6 or 1.7, match no branch. All vectors below
+        // Ratios in (1.25, 1.3] match no branch (an exact 1.6 or 1.7, as a float, lies just above the literal). All vectors below
         // then stay Vector3.zero and the seats are not moved.
         if (width <= 1.25)
         {
@@ -73,7 +73,7 @@ public partial class Main : GameParent
             GameObject.Find("player_33").transform.localPosition = new Vector3(-22.32f, 7.741662f, 0);
             Debug.Log("========================+4/3");
         }
-        else if (width > 1.5 && width < 1.6)
+        else if (width >= 1.5 && width < 1.6)
         {
             // In every branch roomTaskContent.x is -newVec.x, and roomTaskButton.x is about 8.84 -
             // newVec.x. For 3:2: 8.842879 + 2.1 = 10.942879. Keep them in step when changing an
@@ -166,7 +166,7 @@ public partial class Main : GameParent
 	                PlayerInfoObject["information_float1"].transform.position = new Vector3(-0.5f, 10.56713f, -33f);
 	                PlayerInfoObject["information_float3"].transform.position = new Vector3(-21.5f, 10.56713f, -33f);
         }
-        else if (width > 1.5 && width < 1.6)
+        else if (width >= 1.5 && width < 1.6)
         {
             
                 PlayerInfoObject["information_float1"].transform.position = new Vector3(1.6f, 10.56713f, -33f);
