@@ -976,6 +976,11 @@ public partial class Main : GameParent
 
     private void KoutingAnGangHelp(object message)
     {
+        if (GlobalClass.IsReconnect)
+        {
+            return;
+        }
+
         YbmjDataClass.AnGangAction item = DataParse.AnalysisData<YbmjDataClass.AnGangAction>(message as byte[]);
         int deskIndex = item.deskStation;
         int type = item.type;
