@@ -925,7 +925,7 @@ public partial class Main : GameParent
                 {
                     //抓取听牌信息
 
-                    if (StringToIntList(msg.ispiaoting)[i] != 255) //断线重连值255为没有飘听，为0表示玩家暴牌飘听
+                    if (StringToIntList(msg.ispiaoting)[i] != -1) //断线重连值255为没有飘听，为0表示玩家暴牌飘听
                     {
                         SetPlayerTing(direction, false, StringToIntList(msg.ispiaoting)[(int)i]);
                         StartCoroutine(MianPianAnimation(
