@@ -722,10 +722,11 @@ public partial class Main : GameParent
                         foreach (var item in jianGangList)
                         {
                             MaJiang mjTemp = item;
-                            // Removals add up across iterations. Each later tile is checked
-                            // against a hand that already lacks the earlier candidates.
-                            lazerShouClone.RemoveAll(i => i.Equals(mjTemp));
-                            canTingPaiAferJianGang = HuPaiRule.Default.IsTingPai(lazerShouClone, danPaiClone);
+                            // Each tile is checked against its own copy of the hand, which lacks
+                            // only that candidate.
+                            List<MaJiang> handAfterJianGang = new List<MaJiang>(lazerShouClone);
+                            handAfterJianGang.RemoveAll(i => i.Equals(mjTemp));
+                            canTingPaiAferJianGang = HuPaiRule.Default.IsTingPai(handAfterJianGang, danPaiClone);
                             if (canTingPaiAferJianGang)
                                 break;
                         }
