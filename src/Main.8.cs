@@ -111,11 +111,11 @@ public partial class Main : GameParent
                 chi1.Add(chiList[5]);
                 if (DuoXuan["chi3_01"].GetComponent<MjValueAttribute>() == null)
                 {
-                    DuoXuan["chi3_01"].AddComponent<MjValueAttribute>().MjAttributeList = chi1;
+                    DuoXuan["chi3_01"].AddComponent<MjValueAttribute>().MjAttributeList = new List<MaJiang>(chi1);
                 }
                 else
                 {
-                    DuoXuan["chi3_01"].GetComponent<MjValueAttribute>().MjAttributeList = chi1;
+                    DuoXuan["chi3_01"].GetComponent<MjValueAttribute>().MjAttributeList = new List<MaJiang>(chi1);
                 }
                 if (DuoXuan["chi3_02"].GetComponent<MjValueAttribute>() == null)
                 {
@@ -134,8 +134,7 @@ public partial class Main : GameParent
                     DuoXuan["chi3_03"].GetComponent<MjValueAttribute>().MjAttributeList = chiOneAdd;
                 }
                 // The discard is added only after chi1 has been handed to chi3_01. Because the
-                // same list object is shared, the stored option may end up holding three tiles
-                // rather than two.
+                // stored option is a copy, it keeps only the two hand tiles.
                 chi1.Add(LastPlayerOutMj);
                 chi1.Sort();
 
