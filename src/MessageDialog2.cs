@@ -33,7 +33,7 @@ public class MessageDialog2
         {
             return;
         }
-        this.MessageDialogRect = GUI.Window(winId, this.MessageDialogRect, new GUI.WindowFunction(CreateWindow), "friend_InfoBG");
+        this.MessageDialogRect = GUI.Window(winId, this.MessageDialogRect, new GUI.WindowFunction(CreateWindow), string.Empty, "friend_InfoBG");
     }
 
     private void CreateWindow(int winId)
