@@ -843,7 +843,8 @@ public class PublicGameChat
            // Each pass masks one filter word with the same number of asterisks, for example "abc"
            // becomes "***". Split always returns at least one element, so the loop runs at least
            // once and entry.message is always assigned.
-           message = message.ToString().Trim(new char[1]).Replace(filterWords[i], new string('*', filterWords[i].Length));
+           message = message.ToString().Trim(new char[1]);
+           if (filterWords[i].Length > 0) message = message.Replace(filterWords[i], new string('*', filterWords[i].Length));
            entry.message = message;
        }
         if (user != null && user.IsVIP > 0)
@@ -882,7 +883,8 @@ public class PublicGameChat
         string[] filterWords = GlobalClass.GameFilter.Split('|');
         for (int i = 0; i < filterWords.Length; i++)
         {
-            message = message.ToString().Trim(new char[1]).Replace(filterWords[i], new string('*', filterWords[i].Length));
+            message = message.ToString().Trim(new char[1]);
+            if (filterWords[i].Length > 0) message = message.Replace(filterWords[i], new string('*', filterWords[i].Length));
             entry.message = message;
         }
         messages.Add(entry);
@@ -912,7 +914,8 @@ public class PublicGameChat
         string[] filterWords = GlobalClass.GameFilter.Split('|');
         for (int i = 0; i < filterWords.Length; i++)
         {
-            message = message.ToString().Trim(new char[1]).Replace(filterWords[i], new string('*', filterWords[i].Length));
+            message = message.ToString().Trim(new char[1]);
+            if (filterWords[i].Length > 0) message = message.Replace(filterWords[i], new string('*', filterWords[i].Length));
             entry.message = message;
         }
         messages.Add(entry);

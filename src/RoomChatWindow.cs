@@ -264,7 +264,11 @@ public class RoomChatWindow
             // Each filter word is replaced by asterisks of equal length, so the message length is
             // kept. Example: a 2-char filter word becomes "**". The filters are applied in order,
             // so a later filter sees the text already starred by earlier ones.
-            message = message.ToString().Trim('\0').Replace(filters[i], new string('*', filters[i].Length));
+            message = message.ToString().Trim('\0');
+            if (filters[i].Length > 0)
+            {
+                message = message.Replace(filters[i], new string('*', filters[i].Length));
+            }
             // newMessage.message is only set inside the loop; with no filter entries it would keep
             // the empty string from the constructor.
             newMessage.message = message;
@@ -311,7 +315,11 @@ public class RoomChatWindow
 
         for (int i = 0; i < filters.Length; i++)
         {
-            message = message.ToString().Trim('\0').Replace(filters[i], new string('*', filters[i].Length));
+            message = message.ToString().Trim('\0');
+            if (filters[i].Length > 0)
+            {
+                message = message.Replace(filters[i], new string('*', filters[i].Length));
+            }
             newMessage.message = message;
         }
 
