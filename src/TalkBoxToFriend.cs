@@ -159,10 +159,10 @@ public class TalkBoxToFriend
                     try
                     {
                         // Single throws when no game or more than one game matches the ID. Those
-                        // exceptions are not ExitGUIException, so this catch does not handle them.
+                        // exceptions are logged here and the game name stays empty.
                         gameName = GlobalClass.AllGamesInfo.Single(item => item.ID == SelectedFriendInfo.GameID.ToString()).Name;
                     }
-                    catch (ExitGUIException ex)
+                    catch (System.InvalidOperationException ex)
                     {
                         Common.Log(ex.Message);
                     }
@@ -203,9 +203,9 @@ public class TalkBoxToFriend
             GUI.contentColor = Color.white;
             GUI.Label(new Rect(19, 317, 297, 25), string.Empty, "private_chat_box");
             TalkContent = GUI.TextField(new Rect(23, 317, 263, 25), TalkContent, "private_chat_none");
-            // Sending fires on the button or on any key event carrying Return. Both key down and
-            // key up count as key events.
-            if (GUI.Button(new Rect(293, 321, 16, 16), string.Empty, "chat_enter") || (Event.current.isKey && Event.current.keyCode == KeyCode.Return))
+            // Sending fires on the button or on a key down event carrying Return. Key up is
+            // ignored.
+            if (GUI.Button(new Rect(293, 321, 16, 16), string.Empty, "chat_enter") || (Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.Return))
             {
                 if (TalkContent.Length > 0)
                 {
@@ -338,7 +338,8 @@ public class TalkBoxToFriend
             // its length. The trimmed, filtered text is written back into message every pass, so
             // later entries apply to what earlier ones produced. If GameFilter splits to nothing,
             // message is left at the empty string set by the constructor.
-            message = message.ToString().Trim(new char[] { '\0' }).Replace(Filterstr[i], new string('*', Filterstr[i].Length));
+            message = message.ToString().Trim(new char[] { '\0' });
+            if (Filterstr[i].Length > 0) message = message.Replace(Filterstr[i], new string('*', Filterstr[i].Length));
             chatmessage.message = message;
         }
 
