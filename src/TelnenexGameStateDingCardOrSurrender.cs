@@ -19,6 +19,7 @@ using TelnenexResourceInAssetsBundle = YbhsResourceInAssetsBundle;
                 private int dingPaiSeat;
 				
 				private bool isDisposed;
+				private bool timerStarted;
 
 			public TelnenexGameStateDingCardOrSurrender(TelnenexGameStateManager GameStateManager)
 			{
@@ -37,6 +38,7 @@ using TelnenexResourceInAssetsBundle = YbhsResourceInAssetsBundle;
 			public void InitGameData()
 			{
 				this.statePlayer = -1;
+				this.timerStarted = false;
                         this.dingPaiSeat = -1;               
 			}
 
@@ -99,8 +101,9 @@ using TelnenexResourceInAssetsBundle = YbhsResourceInAssetsBundle;
 				if (statePlayer == 0)
 				{
 					// Start the countdown only once. Later calls in state 0 must not restart it.
-					if(!this.GameStateManager.main.GameView.ScenesVO.ScenesTimer.TimerComponent.IsStart)
+					if(!this.timerStarted)
 					{	
+						this.timerStarted = true;
 						this.GameStateManager.main.GameView.ScenesVO.ScenesTimer.TimerComponent.StartTiming();
 						this.GameStateManager.main.GameView.ScenesVO.ScenesTimer.DisplayTimer();
 					}
@@ -221,6 +224,7 @@ using TelnenexResourceInAssetsBundle = YbhsResourceInAssetsBundle;
 			private void OnClickFangQiButtonHandler()
 			{
 				RemoveAllButton();
+				this.RemoveTimerEvent();
 				this.GameStateManager.main.OnRequestCancel();
 			}
 
