@@ -29,7 +29,7 @@ public class WebCameraManager : MonoBehaviour
         m_Texture = new Texture2D((int)imagePosition.width, (int)imagePosition.height, TextureFormat.ARGB32, false);
         m_Pixels = m_Texture.GetPixels(0);
         // The pixel array is pinned so the native plugin can write into it by address. It must
-        // stay pinned until OnDisable frees it.
+        // stay pinned until OnDestroy frees it.
         m_PixelsHandle = GCHandle.Alloc(m_Pixels, GCHandleType.Pinned);
         if (renderer)
         {
@@ -97,7 +97,7 @@ public class WebCameraManager : MonoBehaviour
         }
     }
 
-    void OnDisable()
+    void OnDestroy()
     {
         Common.Log("webCamera is Disable!");
         // Unpins the buffer before dropping references. After this, Update must not run with
