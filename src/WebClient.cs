@@ -45,9 +45,8 @@ public class WebClient
 
     public string GetResponse(string url, Dictionary<string, string> param)
     {
-        // Headers.Add on the shared client appends a value on every call, so repeated calls can
-        // pile up Content-Type entries.
-        webClient.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
+        // Headers.Set on the shared client replaces any Content-Type left by an earlier call.
+        webClient.Headers.Set("Content-Type", "application/x-www-form-urlencoded");
         var result = string.Empty;
         try
         {
@@ -60,13 +59,13 @@ public class WebClient
             {
                 if (paramBuilder.Length == 0)
                 {
-                    // Keys and values go in unescaped, so '&' or '=' inside them changes the form
-                    // fields.
-                    paramBuilder.Append(key + "=" + param[key]);
+                    // Keys go in unescaped, so '&' or '=' inside them changes the form fields;
+                    // values are URL-encoded.
+                    paramBuilder.Append(key + "=" + WebUtility.UrlEncode(param[key]));
                 }
                 else
                 {
-                    paramBuilder.Append("&" + key + "=" + param[key]);
+                    paramBuilder.Append("&" + key + "=" + WebUtility.UrlEncode(param[key]));
                 }
             }
             // On failure the error is logged and the result stays empty, so callers cannot tell a
@@ -83,7 +82,7 @@ public class WebClient
     public void UploadImageWithByte(string url, string userId, string filePath,
                                     string paramName, ref string errMsg)
     {
-        webClient.Headers.Add("Content-Type", "image/png");
+        webClient.Headers.Set("Content-Type", "image/png");
         try
         {
             if (!File.Exists(filePath))
@@ -121,7 +120,7 @@ public class WebClient
     public void UploadFile(string url, string userId, byte[] fileBytes,
                            string paramName, ref string errMsg)
     {
-        webClient.Headers.Add("Content-Type", "image/png");
+        webClient.Headers.Set("Content-Type", "image/png");
         try
         {
             // Layout is userId, one '_' byte, then the file bytes; for example "42" plus 10 file
@@ -166,7 +165,7 @@ public class WebClient
 
     public string UploadFile(string url, Dictionary<string, string> param, byte[] bytes)
     {
-        webClient.Headers.Add("Content-Type", "image/png");
+        webClient.Headers.Set("Content-Type", "image/png");
         var result = string.Empty;
         try
         {
@@ -203,7 +202,7 @@ public class WebClient
 
     public void UploadFileAsync(string url, Dictionary<string, string> param, string filePath)
     {
-        webClient.Headers.Add("Content-Type", "image/png");
+        webClient.Headers.Set("Content-Type", "image/png");
         try
         {
             if (param.Count <= 0)
