@@ -674,10 +674,11 @@ public class YBHS_Chat
 		});
 		for (int i = 0; i < array.Length; i++)
 		{
-			message = message.ToString().Trim(new char[1]).Replace(array[i], new string('*', array[i].Length));
+			message = message.ToString().Trim(new char[1]);
+			if (array[i].Length > 0) message = message.Replace(array[i], new string('*', array[i].Length));
 			chatMessage.message = message;
 		}
-		if (user.IsVIP > 0)
+		if (user != null && user.IsVIP > 0)
 		{
 			chatMessage.IsVIP = true;
 		}
@@ -711,7 +712,8 @@ public class YBHS_Chat
 		});
 		for (int i = 0; i < array.Length; i++)
 		{
-			message = message.ToString().Trim(new char[1]).Replace(array[i], new string('*', array[i].Length));
+			message = message.ToString().Trim(new char[1]);
+			if (array[i].Length > 0) message = message.Replace(array[i], new string('*', array[i].Length));
 			chatMessage.message = message;
 		}
 		this.messages.Add(chatMessage);
@@ -743,7 +745,8 @@ public class YBHS_Chat
 		});
 		for (int i = 0; i < array.Length; i++)
 		{
-			message = message.ToString().Trim(new char[1]).Replace(array[i], new string('*', array[i].Length));
+			message = message.ToString().Trim(new char[1]);
+			if (array[i].Length > 0) message = message.Replace(array[i], new string('*', array[i].Length));
 			chatMessage.message = message;
 		}
 		this.messages.Add(chatMessage);
