@@ -162,9 +162,9 @@ public class YBHTDataClass
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public struct GameStation
     {  //游戏站点
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+        [MarshalAs(UnmanagedType.U1)]
         public byte gameState;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+        [MarshalAs(UnmanagedType.U1)]
         public byte currentStation;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
         public byte[] zhuang;
