@@ -800,13 +800,14 @@ public class YBHT_Chat
         string[] strArr = GlobalClass.GameFilter.Split('|');
         for (int i = 0; i < strArr.Length; i++)
         {
-            message = message.ToString().Trim(new char[] { '\0' }).Replace(strArr[i], new string('*', strArr[i].Length));
+            message = message.ToString().Trim(new char[] { '\0' });
+            if (strArr[i].Length > 0) message = message.Replace(strArr[i], new string('*', strArr[i].Length));
             chatMessage.message = message;
         }
 
         // The VIP flag only changes the name colour in the list; VIP and normal names use
         // different styles.
-        if (user.IsVIP > 0)
+        if (user != null && user.IsVIP > 0)
         {
             chatMessage.IsVIP = true;
         }
@@ -843,7 +844,8 @@ public class YBHT_Chat
         string[] strArr = GlobalClass.GameFilter.Split('|');
         for (int i = 0; i < strArr.Length; i++)
         {
-            message = message.ToString().Trim(new char[] { '\0' }).Replace(strArr[i], new string('*', strArr[i].Length));
+            message = message.ToString().Trim(new char[] { '\0' });
+            if (strArr[i].Length > 0) message = message.Replace(strArr[i], new string('*', strArr[i].Length));
             chatMessage.message = message;
         }
         messages.Add(chatMessage);
@@ -878,7 +880,8 @@ public class YBHT_Chat
         string[] strArr = GlobalClass.GameFilter.Split('|');
         for (int i = 0; i < strArr.Length; i++)
         {
-            message = message.ToString().Trim(new char[] { '\0' }).Replace(strArr[i], new string('*', strArr[i].Length));
+            message = message.ToString().Trim(new char[] { '\0' });
+            if (strArr[i].Length > 0) message = message.Replace(strArr[i], new string('*', strArr[i].Length));
             chatMessage.message = message;
         }
 
