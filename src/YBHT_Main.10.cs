@@ -364,7 +364,7 @@ public partial class YBHT_Main:GameParent
 
 			// Slot obd2 is made visible between the destroys. It is the slot one above the shared
 			// tween target.
-			obd2.renderer.enabled = true;
+			if(obd2 != null) obd2.renderer.enabled = true;
 
 			NGUITools.Destroy(qiangpiob3);
 			NGUITools.Destroy(qiangpiob4);
