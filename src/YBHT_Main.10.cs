@@ -80,7 +80,7 @@ public partial class YBHT_Main:GameParent
 					DM_pi_count.GetComponentInChildren<UILabel>().text = (Convert.ToInt32(s) - 1).ToString();
 					// The highlight count is lowered by one and then clamped so it never goes
 					// below zero.
-					if(gendiguangpoint_DM >0)gendiguangpoint_DM --;
+					if(gendiguangpoint_DM >0 && Convert.ToInt32(s) - 10 + 1 > 0)gendiguangpoint_DM --;
 					if(gendiguangpoint_DM <0)gendiguangpoint_DM =0;
 					refreshcountAni(DM_pi_count);
 				}

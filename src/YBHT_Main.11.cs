@@ -145,7 +145,7 @@ public partial class YBHT_Main : GameParent
                 MY_pi_count.GetComponentInChildren<UILabel>().text = (System.Convert.ToInt32(counttext) - 1).ToString();
                 // The total is lowered only while it is positive, and any result below zero is
                 // then clamped to zero.
-                if (gendiguangpoint_my > 0)
+                if (gendiguangpoint_my > 0 && System.Convert.ToInt32(counttext) - 10 + 1 > 0)
                 {
                     gendiguangpoint_my -= 1;
                 }
