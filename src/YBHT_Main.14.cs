@@ -610,13 +610,16 @@ public partial class YBHT_Main : GameParent
 		}
 		// This runs for both outcomes, after the chosen layout is filled.
 		NGUITools.Destroy(ZongTong);
-		// The half-second wait separates this effect from anything played in the win branch. The
-		// code below runs for winner and loser alike.
+		// Only the loser goes on: after a half-second wait the "lose" effect is played.
+		if ((byte)GlobalClass.CurrentPlayer.DeskIndex == ST.playerIndex)
+		{
+			yield break;
+		}
 		yield return new WaitForSeconds(0.5f);
 		if (isOpenSound == 0)
 		{
-			// The "lose" effect is assigned whenever isOpenSound is 0, independent of which branch
-			// ran above.
+			// The "lose" effect is assigned whenever isOpenSound is 0; only the loss outcome
+			// reaches this point.
 			Sound_Texiao.GetComponent<UIPlaySound>().audioClip = AssetsLoader.HTRes.sound["lose"] as AudioClip;
 		}
 		if (isOpenSound == 1)
