@@ -102,7 +102,7 @@ public partial class YBHT_Main : GameParent
                 }
                 else if (GgpList[p].Length == 9)
                 {
-                    if (!GgpList[p].Contains("92") || !GgpList[p].Contains("93"))
+                    if (!GgpList[p].Contains("92") && !GgpList[p].Contains("93"))
                     {
                         Debug.Log("===GgpList[p].Split(',')[0]===="+ GgpList[p].Split(',')[0] + "====GetYBHTKind==" + GetYBHTKind(Convert.ToByte(GgpList[p].Split(',')[0])));
                         Debug.Log("===GgpList[p].Split(',')[1]===="+ GgpList[p].Split(',')[1] + "====GetYBHTKind==" + GetYBHTKind(Convert.ToByte(GgpList[p].Split(',')[1])));
