@@ -40,10 +40,11 @@ public partial class YBHT_Main : GameParent
 
 
         UnityEngine.Debug.Log("====第一手撞墙===第一手撞墙===第一手撞墙==第一手撞墙==");
-        // Both labels are dereferenced with no null check, unlike the branches above, so a message
-        // that arrives before both players exist throws here.
-        my_coin.GetComponent<UILabel>().text = GlobalClass.CurrentPlayer.WalletMoney.ToString("N0");
-        DM_coin.GetComponent<UILabel>().text = OnePlayer.WalletMoney.ToString("N0");
+        // Each label is updated only when its player has been set, like the branches above.
+        if (GlobalClass.CurrentPlayer != null)
+            my_coin.GetComponent<UILabel>().text = GlobalClass.CurrentPlayer.WalletMoney.ToString("N0");
+        if (OnePlayer != null)
+            DM_coin.GetComponent<UILabel>().text = OnePlayer.WalletMoney.ToString("N0");
     }
 
     public override void KickUserResult(object message)
