@@ -175,7 +175,7 @@ public partial class YBHT_Main : GameParent
                         UnityEngine.Debug.Log("===GgpList[p].Split(',')[1]====" + egs.GgpList[dd].Split(',')[1] + "====GetYBHTKind==" + egs.GetYBHTKind(Convert.ToByte(egs.GgpList[dd].Split(',')[1])));
                         // When the first two cards on the pile are both of kind 皮, the second
                         // card's level is sent as the third value.
-                        if (egs.GetYBHTKind(Convert.ToByte(egs.GgpList[dd].Split(',')[0])) == YBHTKind.皮 && egs.GetYBHTKind(Convert.ToByte(egs.GgpList[dd].Split(',')[1])) == YBHTKind.皮)
+                        if (egs.GetYBHTKind(Convert.ToByte(egs.GgpList[dd].Split(',')[0])) == YBHTKind.皮 && egs.GetYBHTKind(Convert.ToByte(egs.GgpList[dd].Split(',')[1])) == YBHTKind.皮 && !egs.GgpList[dd].Contains("92") && !egs.GgpList[dd].Contains("93"))
                         {
                              
                             
