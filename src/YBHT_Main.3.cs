@@ -523,13 +523,13 @@ public partial class YBHT_Main : GameParent
 			}
 			else if (GgpList[pile].Length == 9 && (!GgpList[pile].Contains("92") || !GgpList[pile].Contains("93")))
 			{
-				// This uses the same two-皮 rule as the triple path. A plain card always leads to
-				// the first-chi prompt when the pile's third card is not a double 皮 pair.
+				// This uses the same two-皮 rule as the triple path. A plain card leads to the
+				// first-chi prompt when the pile holds no 92 or 93 and is not a double 皮 pair.
 				if (GetYBHTKind(Convert.ToByte(GgpList[pile].Split(',')[0])) == YBHTKind.皮 && GetYBHTKind(Convert.ToByte(GgpList[pile].Split(',')[1])) == YBHTKind.皮)
 				{
 					SendMyOutCard(card, Convert.ToByte(pileText), Convert.ToByte(GgpList[pile].Split(',')[1]));
 				}
-				else if (!GgpList[pile].Contains("92") || !GgpList[pile].Contains("93"))
+				else if (!GgpList[pile].Contains("92") && !GgpList[pile].Contains("93"))
 				{
 					StartCoroutine(delayshowfirstchiselect(card, pileText, pile, false));
 					isfirstchi = true;
