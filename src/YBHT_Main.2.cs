@@ -311,7 +311,7 @@ public partial class YBHT_Main : GameParent
                     NGUITools.SetActive(MyShouPaiTip, true);
                     NGUITools.SetActive(Myspui_san, true);
                     NGUITools.SetActive(Dmspui_san, false);
-                    StartCoroutine(delaytimecount(0));
+                    StartCoroutine("delaytimecount", 0);
                     // The dealer's hand hints show 1.2 seconds after the turn timer starts.
                     yield return new WaitForSeconds(1.2f);
                     ShouPaiTiShi(true);
@@ -321,7 +321,7 @@ public partial class YBHT_Main : GameParent
                     NGUITools.SetActive(xianshou_DM, true);
                     NGUITools.SetActive(Myspui_san, false);
                     NGUITools.SetActive(Dmspui_san, true);
-                    StartCoroutine(delaytimecount(1));
+                    StartCoroutine("delaytimecount", 1);
                 }
             }
             SendRefreshTableCard_Second();

@@ -20,7 +20,7 @@ public partial class YBHT_Main : GameParent
 		state.child = MyShouPai.GetComponentsInChildren<Transform>();
 		state.ob = AniSpToGgp(state.go);
 		EnableTimer();
-		StopCoroutine("delaytimecountnextplay");
+		if (nextplayTimer != null) StopCoroutine(nextplayTimer);
 		StopCoroutine("delaytimecount");
 		state.positionOB = new List<GameObject>();
 		// The loop starts at 1 because GetComponentsInChildren also returns MyShouPai's own

@@ -22,7 +22,7 @@ public partial class YBHT_Main : GameParent
 		EnableTimer ();
 		// The timer is reset before anything is played so the timeout cannot fire again during the
 		// play animation.
-		StopCoroutine (delaytimecount (0));
+		StopCoroutine ("delaytimecount");
 		//查找手牌中和选中牌相同的牌，放入到集合中
 		List<GameObject> ShouPiList = new List<GameObject> ();
 		// Index 0 of GetComponentsInChildren is MyShouPai itself, so the scan starts at 1.

@@ -796,14 +796,14 @@ public partial class YBHT_Main : GameParent
 
             NGUITools.SetActive(Myspui_san, true);
             NGUITools.SetActive(Dmspui_san, false);
-            StartCoroutine(delaytimecount(0));//时间
+            StartCoroutine("delaytimecount", 0);//时间
           
         }
         else
         {
             NGUITools.SetActive(Myspui_san, false);
             NGUITools.SetActive(Dmspui_san, true);
-            StartCoroutine(delaytimecount(1));//时间
+            StartCoroutine("delaytimecount", 1);//时间
         }
 
         //闲手边滑过去

@@ -316,10 +316,10 @@ public partial class YBHT_Main : GameParent
             && DAP.discardStatusd != 3)
         {
             this.EnableTimer();
-            // These calls use the string form, so they only stop coroutines that were started by
-            // name.
+            // delaytimecount is started by name and delaytimecountnextplay is kept in nextplayTimer,
+            // so both pending countdowns are stopped here.
             StopCoroutine("delaytimecount");
-            StopCoroutine("delaytimecountnextplay");
+            if (nextplayTimer != null) StopCoroutine(nextplayTimer);
 
             GameObject newcard = (GameObject)Instantiate(AssetsLoader.HTRes.prefab["Dmoutcard"] as GameObject);
             newcard.transform.parent = CommonCard.transform;
@@ -432,7 +432,7 @@ public partial class YBHT_Main : GameParent
         {
             discardStatusd = DAP.discardStatusd;
             this.EnableTimer();
-            StopCoroutine("delaytimecountnextplay");
+            if (nextplayTimer != null) StopCoroutine(nextplayTimer);
         }
 
         //托管之后由客户端代替打牌
@@ -466,8 +466,7 @@ public partial class YBHT_Main : GameParent
             }
         }
         this.EnableTimer();
-        StopCoroutine(delaytimecount(0));
-        StopCoroutine(delaytimecount(1));
+        StopCoroutine("delaytimecount");
     }
     IEnumerator delaychaoshichupai(byte cardIndex)
     {
@@ -484,8 +483,7 @@ public partial class YBHT_Main : GameParent
             }
         }
         this.EnableTimer();
-        StopCoroutine(delaytimecount(0));
-        StopCoroutine(delaytimecount(1));
+        StopCoroutine("delaytimecount");
     }
     /// <summary>
     /// +>方 法 名：

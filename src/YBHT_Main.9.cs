@@ -303,7 +303,7 @@ public partial class YBHT_Main : GameParent
 
             NGUITools.SetActive(MyShouPaiTip, true);
             ShouPaiTiShi(true);
-            StartCoroutine(delaytimecountnextplay(0, 2.5f));
+            StartCoroutine(nextplayTimer = delaytimecountnextplay(0, 2.5f));
         }
         else
         {
@@ -321,7 +321,7 @@ public partial class YBHT_Main : GameParent
             NGUITools.SetActive(Myspui_san, false);
             NGUITools.SetActive(Dmspui_san, true);
 
-            StartCoroutine(delaytimecountnextplay(1, 2.5f));
+            StartCoroutine(nextplayTimer = delaytimecountnextplay(1, 2.5f));
         }
 
         if (isOpenSound == 0)

@@ -295,6 +295,7 @@ public partial class YBHT_Main : GameParent
 
     //是否吃过牌
     bool isfirstchi = false;
+    System.Collections.IEnumerator nextplayTimer;          // the pending delaytimecountnextplay, so it can be stopped
 
     public GameObject Sound_daojishi;
 
