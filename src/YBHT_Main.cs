@@ -651,14 +651,14 @@ public partial class YBHT_Main : GameParent
                     }
                 }
 
-                // A clip that is still playing is not restarted. The clip is cleared right
-                // afterwards, so a clip that was already playing keeps playing while the next join
-                // starts from null.
+                // A clip that is still playing is not restarted; in that case the clip is cleared
+                // instead.
                 if (!Sound.GetComponent<AudioSource>().isPlaying)
                 {
                     Sound.GetComponent<AudioSource>().Play();
                 }
-                Sound.GetComponent<AudioSource>().clip = null;
+                else
+                    Sound.GetComponent<AudioSource>().clip = null;
                 // isOpenSound 0 means effects are on and 1 means they are off; off is done by
                 // playing a null clip rather than skipping Play.
                 if (isOpenSound == 0)
