@@ -80,7 +80,10 @@ public class YBMJRoom : RoomParent
 			{
 				return item.DeskID == join.deskId;
 			});
-			Debug.Log ("=================-----------========" + clientdesk.moneylimi+ "clientdesk.DeskID:::" + clientdesk.DeskID);
+			if (clientdesk != null)
+			{
+				Debug.Log ("=================-----------========" + clientdesk.moneylimi+ "clientdesk.DeskID:::" + clientdesk.DeskID);
+			}
 			
 			// Clearing the joining flag lets the player request another seat after a refusal.
 			IsJoinDeskIng = false;
@@ -94,7 +97,7 @@ public class YBMJRoom : RoomParent
 			{
 						mbs.Msg = "此桌已有相同IP玩家，请选择其他游戏桌！";
 			}
-            else if (join.result == 68)
+            else if (join.result == 68 && clientdesk != null)
             {
                 // moneylimi is divided by 10000 with integer division, so 15000 is shown as 1 (万),
                 // dropping the remainder.

@@ -81,7 +81,7 @@ public class YbhsRoom : RoomParent
             MBSresult.MsgType = MsgDialogType.Infomation;
             if (resultMessage.result == (int)RoomDeskID.JoinDeskError.黑名单)
                 MBSresult.Msg = "对不起，本桌有玩家将您加入了黑名单，请选择其它桌就座。";
-            else if (resultMessage.result == (int)RoomDeskID.JoinDeskError.您的金币不足房主设置的金币限制)
+            else if (resultMessage.result == (int)RoomDeskID.JoinDeskError.您的金币不足房主设置的金币限制 && deskInfo != null)
                 MBSresult.Msg = "您的金币少于" + deskInfo.moneylimi + "金币,无法参与游戏！";
             else if (resultMessage.result == (int)RoomDeskID.JoinDeskError.IP相同)
                 MBSresult.Msg = "此桌已有相同IP玩家，请选择其他游戏桌！";
