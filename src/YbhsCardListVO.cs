@@ -901,6 +901,9 @@ public class YbhsCardListVO : IDisposable
                 case EnumYbhsCardType.DoubleBlackTen:
                     cardType = YbhsDoubleBlackTen.GetNextHostileCardType(cardType); cardMaxPoint = 0; cardOutCard = 0; 
                     break;
+                case EnumYbhsCardType.ChaCard:
+                    cardType = -1;
+                    break;
             }
         }
         // The search recurses while the next type lies in 0 to 11. A result of -1 means there is
