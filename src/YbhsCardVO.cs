@@ -25,6 +25,7 @@ public class YbhsCardVO : IDisposable, IComparable<YbhsCardVO>
     public GameObject cardVO;
     public GameObject hightLight;
     private MouseEvent mouseEvent;
+    private int mouseEventCount;
     private bool isSelected;
     private Color defaultColor;
     private bool haveMoveUp;
@@ -188,6 +189,15 @@ public class YbhsCardVO : IDisposable, IComparable<YbhsCardVO>
         YbhsCardData tmpData = new YbhsCardData(other.cardData.Id);
         GameObject gameobj = other.cardVO;
         string tmpName = Name;
+        int thisCount = this.mouseEventCount;
+        int otherCount = other.mouseEventCount;
+        while (this.mouseEventCount > 0) this.RemoveMouseEvent();
+        while (other.mouseEventCount > 0) other.RemoveMouseEvent();
+        MouseEvent tmpEvent = other.mouseEvent;
+        other.mouseEvent = this.mouseEvent;
+        this.mouseEvent = tmpEvent;
+        for (int i = 0; i < thisCount; i++) this.AddMouseEvent();
+        for (int i = 0; i < otherCount; i++) other.AddMouseEvent();
 
         other.cardData = this.cardData;
         other.cardVO = this.cardVO;
@@ -209,6 +219,7 @@ public class YbhsCardVO : IDisposable, IComparable<YbhsCardVO>
         mouseEvent.MouseUp += new MouseEvent.EventHandler(OnMouseUpHandler);
         mouseEvent.MouseEnter += new MouseEvent.EventHandler(OnMouseEnterHandler);
         mouseEvent.MouseExit += new MouseEvent.EventHandler(OnMouseExitHandler);
+        mouseEventCount++;
     }
 
     /// <summary>
@@ -221,6 +232,7 @@ public class YbhsCardVO : IDisposable, IComparable<YbhsCardVO>
         mouseEvent.MouseUp -= new MouseEvent.EventHandler(OnMouseUpHandler);
         mouseEvent.MouseEnter -= new MouseEvent.EventHandler(OnMouseEnterHandler);
         mouseEvent.MouseExit -= new MouseEvent.EventHandler(OnMouseExitHandler);
+        if (mouseEventCount > 0) mouseEventCount--;
     }
 
     /// <summary>
