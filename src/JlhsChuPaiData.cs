@@ -29,7 +29,8 @@ public class JlhsChuPaiData : IDisposable
     {
         outCardDataList.Clear();
 
-        chuPaiData = chuPaiData.Trim().Remove(chuPaiData.LastIndexOf(','), 1);
+        chuPaiData = chuPaiData.Trim();
+        chuPaiData = chuPaiData.Remove(chuPaiData.LastIndexOf(','), 1);
 
         string[] outPaiData = chuPaiData.Trim().Split('|');
         seatDirection = (int)JlhsGameConfigData.GetPlayerDirection(int.Parse(outPaiData[0].Trim()));

@@ -23,7 +23,8 @@ public class YbhsChuPaiData : IDisposable
 		// The input must contain a comma; the last one is removed here. With no comma, LastIndexOf
 		// gives -1 and Remove throws. Example: "151|302,312,102,103," becomes seat 151 with four
 		// cards.
-		chuPaiData = chuPaiData.Trim().Remove(chuPaiData.LastIndexOf(','),1);
+		chuPaiData = chuPaiData.Trim();
+		chuPaiData = chuPaiData.Remove(chuPaiData.LastIndexOf(','),1);
 		//"151|302,312,102,103"  or   "332" or " 已出过12,302,312,102,103
 		// 已出:由 结算的 服务器 返回了 已出的牌"已出过12,202,312,102,103"
 		string[] outItemData = chuPaiData.Trim().Split('|');
