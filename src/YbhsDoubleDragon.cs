@@ -20,7 +20,7 @@ public class YbhsDoubleDragon {
     public static bool IsEffectiveCardType(List<YbhsCardVO> currectCards)
     {
         bool Effective = false;
-        if (currectCards.Count < 6)
+        if (currectCards.Count < 6 || currectCards.Count % 2 != 0)
             return false;
 
         for (int i = 0; i < currectCards.Count - 1; i += 2)
