@@ -139,7 +139,7 @@ public class YbhsGameStateDeal : IDisposable, IYbhsGameState
 			}
 			
 			// Runs the manager again; before 14 this replays the clip for the next round.
-			GameStateManager.Execution();
+			if(lastCardCount < 14) GameStateManager.Execution();
 		}	
 	}
 	
@@ -178,7 +178,7 @@ public class YbhsGameStateDeal : IDisposable, IYbhsGameState
 				GameStateManager.Execution();
 			}
 			
-			GameStateManager.Execution();
+			if(lastCardCount < 14) GameStateManager.Execution();
 		}
 	}
 	
@@ -210,7 +210,7 @@ public class YbhsGameStateDeal : IDisposable, IYbhsGameState
 				GameStateManager.Execution();
 			}
 			
-			GameStateManager.Execution();
+			if(lastCardCount < 14) GameStateManager.Execution();
 		}
 	}
 	
@@ -242,7 +242,7 @@ public class YbhsGameStateDeal : IDisposable, IYbhsGameState
 				GameStateManager.Execution();
 			}
 			
-			GameStateManager.Execution();
+			if(lastCardCount < 14) GameStateManager.Execution();
 		}
 	}
 	
