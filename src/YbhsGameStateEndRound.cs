@@ -44,22 +44,21 @@ public class YbhsGameStateEndRound : System.IDisposable, IYbhsGameState
 			GameStateManager.main.GameView.ScenesVO.CheckOutFrame.InitCheckOutFrameVO();
 			GameStateManager.main.GameView.ScenesVO.CheckOutFrame.InitCheckOutFrameValue(GameStateManager.GameJudge.CheckOutDataList);
 			GameStateManager.main.gameStatus = GameStatus.Ending;
-			// i is a seat direction. The RemainCardData check reads list position i, but the data
-			// drawn is the entry whose SeatDirection equals i.
+			// i is a seat direction. The RemainCardData check and the data drawn both use the
+			// entry whose SeatDirection equals i.
 			for (int i = 0; i < 4; i++)
 			{
-				if (GameStateManager.GameJudge.CheckOutDataList[i].RemainCardData != null)
+				YbhsCheckOutData ybhsCheckOutData = null;
+				// If several entries match, the last one wins. If none match, the seat is skipped.
+				for (int j = 0; j < 4; j++)
 				{
-					YbhsCheckOutData ybhsCheckOutData = null;
-					// If several entries match, the last one wins. If none match, null is passed
-					// to DrawRemainCards.
-					for (int j = 0; j < 4; j++)
+					if (GameStateManager.GameJudge.CheckOutDataList[j].SeatDirection == i)
 					{
-						if (GameStateManager.GameJudge.CheckOutDataList[j].SeatDirection == i)
-						{
-							ybhsCheckOutData = GameStateManager.GameJudge.CheckOutDataList[j];
-						}
+						ybhsCheckOutData = GameStateManager.GameJudge.CheckOutDataList[j];
 					}
+				}
+				if (ybhsCheckOutData != null && ybhsCheckOutData.RemainCardData != null)
+				{
 					GameStateManager.main.GameView.RolesVO.RolesVO[i].ClearOutCardList();
 					GameStateManager.main.GameView.RolesVO.RolesVO[i].HideOutCard();
 					// Direction 0 is cleared, but its remaining cards are not drawn here.
