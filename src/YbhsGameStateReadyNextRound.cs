@@ -112,6 +112,7 @@ public class YbhsGameStateReadyNextRound : IDisposable, IYbhsGameState
 
         if (statePlayer == 1)
         {
+            statePlayer = 2;
             GameStateManager.ClearLastTurnData();
 
             GameStateManager.main.GameView.RolesVO.RolesVO[(int) GlobalClass.CurrentPlayer.DeskDirection]
