@@ -48,9 +48,9 @@ public class JlhsGameStateSelectRole : IDisposable, IYbhsGameState
                 GameStateManager.main.GameView.ScenesVO.ScenesTimer.TimerComponent.StartTiming();
             }
         }
-        // The two exits are checked independently. If the player is both ready and gaming, the
-        // manager runs StateWaitStart first and then ends on StateShuffling.
-        if (GlobalClass.CurrentPlayer.IsReady)
+        // Only one exit runs: a player in a running game goes to StateShuffling, a ready one to
+        // StateWaitStart.
+        if (GlobalClass.CurrentPlayer.IsReady && !GlobalClass.CurrentPlayer.IsGaming)
         {
             GameStateManager.main.GameView.ScenesVO.ScenesRolesSelectFrame.HideFrame();             //已经选择了,则隐藏选择角色的机制
             GameStateManager.main.GameView.ScenesVO.ScenesTimer.HideTimer();
@@ -60,7 +60,7 @@ public class JlhsGameStateSelectRole : IDisposable, IYbhsGameState
             OnEnd();
             GameStateManager.Execution();
         }
-        if (GlobalClass.CurrentPlayer.IsGaming)
+        else if (GlobalClass.CurrentPlayer.IsGaming)
         {
             GameStateManager.main.GameView.ScenesVO.ScenesTimer.HideTimer();
             RemoveTimerEvent();

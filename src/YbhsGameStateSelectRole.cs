@@ -55,7 +55,7 @@ public class YbhsGameStateSelectRole : IDisposable, IYbhsGameState
         }
 
         //可以直接准备
-        if (GlobalClass.CurrentPlayer.IsReady)
+        if (GlobalClass.CurrentPlayer.IsReady && !GlobalClass.CurrentPlayer.IsGaming)
         {
             //做清除工作
             GameStateManager.main.GameView.ScenesVO.ScenesRolesSelectFrame.HideFrame();
@@ -71,7 +71,7 @@ public class YbhsGameStateSelectRole : IDisposable, IYbhsGameState
         }
 
         //不能直接准备
-        if (GlobalClass.CurrentPlayer.IsGaming)
+        else if (GlobalClass.CurrentPlayer.IsGaming)
         {
             // Same exit steps as the ready branch, but the target is StateShuffling.
             GameStateManager.main.GameView.ScenesVO.ScenesTimer.HideTimer();
