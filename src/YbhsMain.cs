@@ -185,16 +185,16 @@ public class YbhsMain : GameParent
         UserAction ua = (UserAction)DataParse.AnalysisData<UserAction>((byte[])message);
         PublicYBHS_Chat.SelectFriendName = string.Empty;
         // While a kick/collapse sequence is animating, joins are held back and replayed five
-        // seconds later through DelayUserJoin. Every deferred message schedules another Invoke,
-        // but DelayUserJoin empties the list on its first run, so later calls return early.
+        // seconds later through DelayUserJoin. The message that starts a list schedules its
+        // replay; later messages wait in the same list.
         if (this.GameStateManager.GameJudge.IsReceiveCollapseMessage)
         {
             if (delayUserJoinMessageList == null)
             {
                 delayUserJoinMessageList = new List<object>();
+                Invoke("DelayUserJoin", 5f);
             }
             delayUserJoinMessageList.Add(message);
-            Invoke("DelayUserJoin", 5f);
             return;
         }
         // The desk is looked up by the ID in the message. If no desk matches, activeDesk is null
@@ -273,15 +273,15 @@ public class YbhsMain : GameParent
         {
             return;
         }
-        // The list is iterated by index because UserJoin may add to it again while a collapse is
-        // still flagged; the list is cleared and nulled only after every stored message has been
-        // replayed once.
-        for (int i = 0; i < delayUserJoinMessageList.Count; i++)
-        {
-            UserJoin(delayUserJoinMessageList[i]);
-        }
-        delayUserJoinMessageList.Clear();
+        // The stored messages are taken out of the field before they are replayed, because
+        // UserJoin may queue them again into a new list while a collapse is still flagged.
+        List<object> pendingJoins = delayUserJoinMessageList;
         delayUserJoinMessageList = null;
+        for (int i = 0; i < pendingJoins.Count; i++)
+        {
+            UserJoin(pendingJoins[i]);
+        }
+        pendingJoins.Clear();
     }
     /// <summary>
     /// Maps a player's physical seat index to a screen direction and stores other players in the
@@ -1838,12 +1838,12 @@ public class YbhsMain : GameParent
         else
         {
             // The sender's login name is matched against the friend list to show their nickname.
-            // If there is no match, nickName ends up as the last friend's login name, or empty
-            // when the list is empty.
+            // If there is no match, the sender's login name is shown.
+            nickName = post;
             for (int i = 0; i < GlobalClass.MyFriendList.Count; i++)
             {
-                nickName = new string(GlobalClass.MyFriendList[i].loginName).Trim('\0');
-                if (nickName.Equals(post))
+                string friendLogin = new string(GlobalClass.MyFriendList[i].loginName).Trim('\0');
+                if (friendLogin.Equals(post))
                 {
                     nickName = new string(GlobalClass.MyFriendList[i].userNick).Trim('\0');
                     break;
