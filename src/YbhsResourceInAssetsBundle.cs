@@ -16,6 +16,16 @@ public class YbhsResourceInAssetsBundle : IResLoader
     public static ResIndexers Guiskins;
     public static ResIndexers Sounds;
     public static ResIndexers Spare1;
+    private static List<AssetBundle> LoadedBundles = new List<AssetBundle>();
+
+    private static AssetBundle Keep(AssetBundle bundle)
+    {
+        if (bundle != null)
+        {
+            LoadedBundles.Add(bundle);
+        }
+        return bundle;
+    }
 
     public YbhsResourceInAssetsBundle() { }
 
@@ -43,7 +53,7 @@ public class YbhsResourceInAssetsBundle : IResLoader
         {
             yield return data.progress;
         }
-        Sounds = new ResIndexers(data.assetBundle);
+        Sounds = new ResIndexers(Keep(data.assetBundle));
         AllResourcesDone++;
         //预设Prefabs
         data = new WWW(ResourcesPath + "Prefabs.u3d");
@@ -51,7 +61,7 @@ public class YbhsResourceInAssetsBundle : IResLoader
         {
             yield return data.progress;
         }
-        Prefabs = new ResIndexers(data.assetBundle);
+        Prefabs = new ResIndexers(Keep(data.assetBundle));
         AllResourcesDone++;
         //全局规定公用的贴图
         data = new WWW(ResourcesPath + "Images.u3d");
@@ -59,7 +69,7 @@ public class YbhsResourceInAssetsBundle : IResLoader
         {
             yield return data.progress;
         }
-        Images = new ResIndexers(data.assetBundle);
+        Images = new ResIndexers(Keep(data.assetBundle));
         AllResourcesDone++;
         // Images counts as four steps and GUIskin as two, so 1+1+4+2+1 adds up to the 9 used in
         // LoadingProgress.
@@ -73,7 +83,7 @@ public class YbhsResourceInAssetsBundle : IResLoader
         {
             yield return data.progress;
         }
-        Guiskins = new ResIndexers(data.assetBundle);
+        Guiskins = new ResIndexers(Keep(data.assetBundle));
         AllResourcesDone++;
         AllResourcesDone++;
         data = new WWW(ResourcesPath + "Spare1.u3d");
@@ -81,7 +91,7 @@ public class YbhsResourceInAssetsBundle : IResLoader
         {
             yield return data.progress;
         }
-        Spare1 = new ResIndexers(data.assetBundle);
+        Spare1 = new ResIndexers(Keep(data.assetBundle));
         AllResourcesDone++;
         // Set only after all five bundles are indexed.
         GlobalClass.LoadYanBianHongShiRes = true;
@@ -103,5 +113,14 @@ public class YbhsResourceInAssetsBundle : IResLoader
         Guiskins = null;
         Sounds = null;
         Spare1 = null;
+        foreach (AssetBundle bundle in LoadedBundles)
+        {
+            if (bundle != null)
+            {
+                bundle.Unload(false);
+            }
+        }
+        LoadedBundles.Clear();
+        AllResourcesDone = 0;
     }
 }

@@ -106,6 +106,16 @@ namespace UnityEngine
 
         public bool Contains(string name) => name != null && assets.ContainsKey(name);
 
+        /// <summary>Unity's Unload: the bundle gives no more assets; with true, the assets it has given are destroyed too.</summary>
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            if (unloadAllLoadedObjects)
+                foreach (var o in loaded.Values.OfType<Object>()) Destroy(o);
+            loaded.Clear();
+            assets.Clear();
+            children.Clear();
+        }
+
         public Object Load(string name) => Load(name, null);
         public Object Load(string name, Type type)
         {
