@@ -129,7 +129,7 @@ public class JlhsRoleInfoVO : IDisposable
 	}
 	public void ShowRoleInfo()
 	{
-		// The diamond badge follows IsVIP here and in HideRoleInfo alike.
+		// The diamond badge follows IsVIP here; HideRoleInfo hides it with the rest.
 		roleBlueDiamondPlane.active = GlobalClass.CurrentPlayer.IsVIP > 0 ? true : false;
 		roleHeadPlane.active = true;
 		roleNickNamePlane.active = true;
@@ -144,7 +144,7 @@ public class JlhsRoleInfoVO : IDisposable
 	}
 	public void HideRoleInfo()
 	{
-		roleBlueDiamondPlane.active = GlobalClass.CurrentPlayer.IsVIP > 0 ? true : false;
+		roleBlueDiamondPlane.active = false;
 		roleHeadPlane.active = false;
 		roleNickNamePlane.active = false;
 		roleMoneyPlane.active = false;

@@ -166,7 +166,7 @@ public class YbhsRoleInfoVO:IDisposable
                 roleBlueDiamondPlane.animation.clip = ani;
                 roleBlueDiamondPlane.animation.Play("button_animation_new");
 
-                UVScroller_DecalTex uvScr = roleBlueDiamondPlane.AddComponent<UVScroller_DecalTex>();
+                UVScroller_DecalTex uvScr = roleBlueDiamondPlane.GetComponent<UVScroller_DecalTex>() != null ? roleBlueDiamondPlane.GetComponent<UVScroller_DecalTex>() : roleBlueDiamondPlane.AddComponent<UVScroller_DecalTex>();
                 uvScr.scrollSpeed = 0.01f;
                 uvScr.OldSpeed = 0.01f;
 
@@ -184,7 +184,7 @@ public class YbhsRoleInfoVO:IDisposable
                 roleBlueDiamondPlane.animation.clip = ani;
                 roleBlueDiamondPlane.animation.Play("button_animation_new");
 
-                UVScroller_DecalTex uvScr = roleBlueDiamondPlane.AddComponent<UVScroller_DecalTex>();
+                UVScroller_DecalTex uvScr = roleBlueDiamondPlane.GetComponent<UVScroller_DecalTex>() != null ? roleBlueDiamondPlane.GetComponent<UVScroller_DecalTex>() : roleBlueDiamondPlane.AddComponent<UVScroller_DecalTex>();
                 uvScr.scrollSpeed = 0.01f;
                 uvScr.OldSpeed = 0.01f;
             }
@@ -290,7 +290,7 @@ public class YbhsRoleInfoVO:IDisposable
     /// </summary>
     public void HideRoleInfo()
     {
-        roleBlueDiamondPlane.active = GlobalClass.CurrentPlayer.IsVIP > 0 ? true : false;
+        roleBlueDiamondPlane.active = false;
         roleHeadPlane.active = false;
         roleNickNamePlane.active = false;
         roleMoneyPlane.active = false;
