@@ -181,8 +181,13 @@ public class YbhsRolesSelectFrame : IDisposable
         }
 
         int index = -1;
-        // The latch is set before the name is parsed. A name without a trailing digit still blocks
-        // later clicks and sends nothing.
+        if (int.TryParse(gameObject.name.Substring(gameObject.name.Length - 1, 1), out index) && this.roleHeads[index].IsSelected)
+        {
+            return;
+        }
+
+        // A taken head is ignored; otherwise the latch is set before sending. A name without a
+        // trailing digit still blocks later clicks and sends nothing.
         isSelectRole = true;
 
         if (int.TryParse(gameObject.name.Substring(gameObject.name.Length - 1, 1), out index))
