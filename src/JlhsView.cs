@@ -67,12 +67,11 @@ public class JlhsView : IDisposable
         {
             if (Diposing)
             {
+                // Both views are null if Init never ran; they are released only on an explicit Dispose.
+                if (this.RolesVO != null) this.RolesVO.Dispose();
+                if (this.ScenesVO != null) this.ScenesVO.Dispose();
             }
             this.main = null;
-            // RolesVO and ScenesVO are disposed without a null check, so Init must have run before
-            // Dispose.
-            this.RolesVO.Dispose();
-            this.ScenesVO.Dispose();
         }
         this.isDisposed = true;
     }

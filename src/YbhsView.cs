@@ -80,13 +80,12 @@ public class YbhsView : IDisposable
         {
             if (Diposing)
             {
+                // Both views are null if Init never ran; they are released only on an explicit Dispose.
+                if (this.RolesVO != null) this.RolesVO.Dispose();
+                if (this.ScenesVO != null) this.ScenesVO.Dispose();
             }
 
             this.main = null;
-            // Throws if Init never ran, since both views are still null. This also runs from the
-            // finalizer, because the disposing flag is ignored.
-            this.RolesVO.Dispose();
-            this.ScenesVO.Dispose();
         }
         isDisposed = true;
     }
