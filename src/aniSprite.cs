@@ -21,9 +21,8 @@ public class aniSprite : MonoBehaviour
 
     void Update()
     {
-        // When looping, i must go above aniCount before it resets, but the frame step below stops
-        // at aniCount.
-        if (bLoop && i > aniCount)
+        // When looping, i resets once the frame step below reaches aniCount.
+        if (bLoop && i >= aniCount)
         {
             i = 0;
         }
