@@ -116,4 +116,28 @@ public class DdzRuleTests
         Assert.Equal(DdzRule.CardPatterns.Bomb, DdzRule.GetPatterns(hint));
         DDZ_Main.iCount = 0;
     }
+
+    [Fact]
+    public void Hint_for_three_with_one_and_planes_is_a_play_that_beats_or_nothing()
+    {
+        var logic = new Logic();
+        List<Card> Hint(string mine, string last, System.Func<List<Card>, List<Card>, CardLevelsList, List<Card>> tips)
+        {
+            List<Card> hand = Cards(mine);
+            hand.Sort();
+            return tips(hand, Cards(last), logic.GetMyCardsLevels(hand));
+        }
+        DdzRule.CardPatterns pattern;
+
+        // a lone triple has no kicker: nothing to suggest
+        Assert.Empty(Hint("9 9 9", "5 5 5 3", logic.Tips_Three_one));
+        // as many higher triples as the plane has, with single wings
+        List<Card> plane = Hint("6 6 6 7 7 7 3 4", "4 4 4 5 5 5 8 9", logic.Tips_Plane);
+        Assert.Equal(8, plane.Count);
+        Assert.True(DdzRule.IsReady(plane, Cards("4 4 4 5 5 5 8 9"), out pattern));
+        // pair wings are answered with pairs, not with the spare single
+        plane = Hint("3 6 6 6 7 7 7 8 8 8 Q Q Q 9 9 J J", "4 4 4 5 5 5 3 3 10 10", logic.Tips_Plane);
+        Assert.Equal(10, plane.Count);
+        Assert.True(DdzRule.IsReady(plane, Cards("4 4 4 5 5 5 3 3 10 10"), out pattern));
+    }
 }

@@ -53,6 +53,7 @@ public class DzmjRuleTests
     [InlineData("2w 3w 4w 6s 7s 8s E E E C C 5b 6b", "7b", true)]
     [InlineData("1w 1w 3w 3w 5s 5s 7s 7s 9b 9b E E C", "C", true)]       // seven pairs
     [InlineData("1w 9w 1b 9b 1s 9s E S W N C F P", "P", true)]           // thirteen orphans
+    [InlineData("1w 2w 3w 4w 4w 7w 2b 5b 8b 3s 6s 9s E", "E", true)]    // combined dragon 147w 258b 369s, 234w, EE
     [InlineData("1w 2w 3w 4w 5w 6w 7w 8w 9w 1b 1b 1b 5s", "6s", false)]   // no pair
     [InlineData("2w 3w 4w 6s 7s 8s E E E C C 5b 6b", "9b", false)]        // 5b 6b 9b is no run
     [InlineData("1w 2w 3w 4w 5w 6w 7w 8w 9w E S 1b 1b", "W", false)]     // winds make no run

@@ -42,6 +42,7 @@ public class JlhsRuleTests
     [InlineData(new[] { 113, 214, 315 }, EnumJlhsCardType.NoCardType)]
     [InlineData(new[] { 103, 203, 105, 205, 106, 206 }, EnumJlhsCardType.NoCardType)]
     [InlineData(new[] { 107, 106, 105 }, EnumJlhsCardType.NoCardType)]
+    [InlineData(new[] { 103, 203, 104, 204, 105, 205, 106 }, EnumJlhsCardType.NoCardType)]   // three pairs in a row and one card more
     public void The_judge_recognises_each_card_type(int[] ids, EnumJlhsCardType expected)
     {
         Assert.Equal(expected, new JlhsGameJudge().AnalyzeCardStyleWithOutCardWill(Cards(ids)));
@@ -111,5 +112,42 @@ public class JlhsRuleTests
         judge.RecordJiuCardResult("0|107,207,307,\0".ToCharArray());
         Assert.Equal("107,207,307", judge.JiuPaiData.Cards);
         Assert.Equal(3, judge.JiuPaiData.CardCount);
+    }
+
+    [Fact]
+    public void The_hint_finds_the_play_that_beats_or_reports_none()
+    {
+        JlhsCardListVO Hand(params int[] ids)
+        {
+            var hand = new JlhsCardListVO();
+            foreach (var card in Cards(ids)) hand.AddCard(card);
+            hand.GetCountOfOutCardsTishi();
+            return hand;
+        }
+        int[] Hint(JlhsCardListVO hand) { return hand.OutCardsTishi.Select(c => c.cardData.Id).ToArray(); }
+
+        // the two black tens answer as the double black ten
+        Assert.True(Hand(103, 105, 210, 410, 113).MoveUpMiniCardVO(EnumJlhsCardType.DoubleBlackTen, 0, 2, false, false, ""));
+        // a run of pairs that must hold the 208: runs without it are passed over
+        var pairs = Hand(105, 205, 106, 206, 107, 207, 108, 208);
+        Assert.True(pairs.MoveUpMiniCardVO(EnumJlhsCardType.DoubleDragon, 4, 6, true, true, "208,"));
+        Assert.Equal(new[] { 106, 206, 107, 207, 108, 208 }, Hint(pairs).OrderBy(id => id % 100).ThenBy(id => id));
+        // fours set apart by the 4-4-A grouping: the first Four is paired with the next one
+        var fours = Hand(104, 204, 304, 109, 114);
+        fours.SortWithSpecialCardType();
+        Assert.True(fours.TiShiMiniCardVO(EnumJlhsCardType.Pair, 3, 2, true, false, ""));
+        Assert.Equal(new[] { 304, 104 }, Hint(fours));
+        // no pair, cannon or bomb to answer the double black ten
+        Assert.False(Hand(103, 105, 107, 109, 111, 113).TiShiMiniCardVO(EnumJlhsCardType.DoubleBlackTen, 10, 2, false, false, ""));
+    }
+
+    [Fact]
+    public void Experience_past_the_last_threshold_is_the_top_level()
+    {
+        // Config/GameLevelConfig.json: level 10 from 45000 on
+        int level = -1, exp = -1;
+        new JlhsGameConfigData().GetLevelAndExp(50000, ref level, ref exp);
+        Assert.Equal(10, level);
+        Assert.Equal(5000, exp);
     }
 }

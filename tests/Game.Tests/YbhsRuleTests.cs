@@ -46,6 +46,8 @@ public class YbhsRuleTests
         // A run may not hold a Two, and unmatched cards make no type at all.
         Assert.Equal(EnumYbhsCardType.NoCardType, judge.AnalyzeCardStyleWithOutCardWill(Cards(113, 214, 315)));
         Assert.Equal(EnumYbhsCardType.NoCardType, judge.AnalyzeCardStyleWithOutCardWill(Cards(105, 209)));
+        // Three pairs in a row and one card more is no run of pairs.
+        Assert.Equal(EnumYbhsCardType.NoCardType, judge.AnalyzeCardStyleWithOutCardWill(Cards(103, 203, 104, 204, 105, 205, 106)));
     }
 
     [Fact]
@@ -120,6 +122,8 @@ public class YbhsRuleTests
         chuPai.InitChuPaiDataList("2|108,308,");
         Assert.Equal("108,308", chuPai.OutCardData);
         Assert.Equal(new[] { 108, 308 }, chuPai.OutCardDataList.Select(d => d.Id));
+        chuPai.InitChuPaiDataList(" 2|108,308,");
+        Assert.Equal("108,308", chuPai.OutCardData);
         string redTens = string.Empty;
         chuPai.InitChuPaiDataList("1|310,110,");
         Assert.Equal(2, chuPai.GetCountRenTen(ref redTens));
