@@ -54,6 +54,8 @@ public class HallShopJobTests
         var log = Script("hall-tasks-game.txt");
         Assert.Contains("RoomConfig.gameCount:19", log);
         Assert.Contains("奖励提示", log);
+        // the finished task is broadcast to the hall once
+        Assert.Equal(1, Sent(log, 200, 600));
     }
 
     [Fact]

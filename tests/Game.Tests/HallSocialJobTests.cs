@@ -47,6 +47,23 @@ public class HallSocialJobTests
         Assert.Equal(new[] { "passer" }, game.GameInvateShow.RoomPlayersInfo.Select(u => u.Account));
         Assert.Contains("发送游戏邀请，账号为:passer  桌子号为0", log);
     }
+
+    [Fact]
+    public void AFriendInAGameTheHallDoesNotKnowIsListedAndTalkedToAndAnEmptyFilterWordStarsNothing()
+    {
+        Script("hall-friend-elsewhere.txt");
+        // his line reaches the open talk box with a filter list ending in '|' (an empty word)
+        var hall = GameObject.Find("Hall").GetComponent<Hall>();
+        string filter = GlobalClass.GameFilter;
+        GlobalClass.GameFilter = "傻逼|";
+        try
+        {
+            hall.ReceiveChatMessage(Pack(new MessageStruct.ChatMessageResult { loginname = Chars("lisi", 32), msg = Chars("你个傻逼", 256) }));
+        }
+        finally { GlobalClass.GameFilter = filter; }
+        GuiRecorder.BeginPass(); hall.PrivateDialogBox.Show(); GuiRecorder.EndPass();
+        Assert.Contains(GuiRecorder.LastPass, item => item.Text == "你个**");
+    }
     #endregion
 
     #region rules

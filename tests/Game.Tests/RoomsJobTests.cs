@@ -183,10 +183,15 @@ public class RoomsJobTests
         public void StartJoin() => IsJoinDeskIng = true;
     }
 
-    static string Refusal(System.Action<byte[]> joinDeskResult, int result)
+    public class BareYbhsRoom : YbhsRoom
+    {
+        public override void Awake() { }
+    }
+
+    static string Refusal(System.Action<byte[]> joinDeskResult, int result, int deskId = 0)
     {
         GlobalClass.MsgBox = new MessageDialog(100);
-        joinDeskResult(Pack(new MessageStruct.JoinGameDeskResult { result = result }));
+        joinDeskResult(Pack(new MessageStruct.JoinGameDeskResult { result = result, deskId = deskId }));
         return Boxes().Single().Msg;
     }
 
@@ -208,6 +213,13 @@ public class RoomsJobTests
         ybmj.StartJoin();
         Assert.Equal("您的金币少于5万,无法参与游戏！", Refusal(ybmj.JoinDeskResult, (int)RoomDeskID.JoinDeskError.您的金币不足房主设置的金币限制));
         Assert.False(ybmj.Joining);
+        // a refusal for a desk not in the room's list (desk 5) still says why and lets the player try again;
+        // the money limit, unknown there, gives way to the error's name
+        ybmj.StartJoin();
+        Assert.Equal("对不起，本桌有玩家将您加入了黑名单，请选择其它桌就座。", Refusal(ybmj.JoinDeskResult, (int)RoomDeskID.JoinDeskError.黑名单, 5));
+        Assert.False(ybmj.Joining);
+        Assert.Equal("您的金币不足房主设置的金币限制", Refusal(ybmj.JoinDeskResult, (int)RoomDeskID.JoinDeskError.您的金币不足房主设置的金币限制, 5));
+        Assert.Equal("您的金币不足房主设置的金币限制", Refusal(Fresh<BareYbhsRoom>().JoinDeskResult, (int)RoomDeskID.JoinDeskError.您的金币不足房主设置的金币限制, 5));
     }
 
     [Fact]
