@@ -65,6 +65,13 @@ public class DzmjJobTests
     }
 
     [Fact]
+    public void SeatChangesDuringTheSettlementApplyWhenItCloses()
+    {
+        // the script's checks: south shown at seat 3, north's name gone from seat 2
+        PlayerRun.Script("dzmj-settle-seats.txt");
+    }
+
+    [Fact]
     public void QuickChatListsThePhrasesOfTheSettingsAndSendsOne()
     {
         PlayerRun.Script("dzmj-quickchat.txt");

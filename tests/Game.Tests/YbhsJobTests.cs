@@ -27,6 +27,14 @@ public class YbhsJobTests
     }
 
     [Fact]
+    public void ChatFromAStrangerShownAndAPassBeforeTheTimeoutIsSentOnce()
+    {
+        var log = Script("ybhs-stranger-pass.txt");
+        // the bid's pass and the ding phase's pass; the countdown running out after it sends no third
+        Assert.Equal(2, Sent(log, 302, 125));
+    }
+
+    [Fact]
     public void JiuSentWithACannonAndTheLiangSideSurrenders()
     {
         var log = Script("ybhs-jiu-surrender.txt");

@@ -36,6 +36,13 @@ public class YbhtJobTests
     }
 
     [Fact]
+    public void CoinsShownWhileSeatedAloneAndARobWithNoFreePiSlot()
+    {
+        // the script's own checks: my coins shown before the rival came; the rob's animation runs without error
+        PlayerRun.Script("ybht-alone-rob.txt");
+    }
+
+    [Fact]
     public void GoStopSettlementNextRoundAndLeave()
     {
         var log = PlayerRun.Script("ybht-settle.txt");
