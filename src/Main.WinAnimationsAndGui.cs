@@ -734,11 +734,11 @@ public partial class Main : GameParent
         {
             if (GlobalClass.CurrentRoomInfo.Yiquan)
             {
-                afy = GUI.Window(2, afy, ExitWindow, "", "MatchExit");
+                LeaveRect = GUI.Window(2, LeaveRect, ExitWindow, "", "MatchExit");
             }
             else
             {
-                afy = GUI.Window(2, afy, ExitWindow, "", "MatchExit");
+                LeaveRect = GUI.Window(2, LeaveRect, ExitWindow, "", "MatchExit");
             }
         }
 
@@ -757,7 +757,7 @@ public partial class Main : GameParent
 
 
     //退出确认框 (the same 428x175 window as Dzmj_Main's LeaveRect; ExitWindow's buttons sit at y 106)
-    private Rect afy = new Rect(Screen.width / 2 - 214, Screen.height / 2 - 87, 428, 175);
+    private Rect LeaveRect = new Rect(Screen.width / 2 - 214, Screen.height / 2 - 87, 428, 175);
 
     void ExitWindow(int ID)
     {

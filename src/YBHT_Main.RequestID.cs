@@ -1,5 +1,5 @@
 /// <summary>
-/// The IDs YBHT_Main.17.cs sends its game requests with: the main ID and the assistant IDs. The
+/// The IDs YBHT_Main.SendsAndHelpers.cs sends its game requests with: the main ID and the assistant IDs. The
 /// other senders of this script write the same numbers as literals (SendData(302, 3016),
 /// SendData(msg, 302, 3003)), and the assistant IDs are the values of YBHUMessageID.RequestID.
 /// </summary>

@@ -8,12 +8,12 @@ public partial class YBHT_Main : GameParent
 {
 	private void SelectShouPai(GameObject go)
 	{
-		// Holds the per-tap state so the confirmation buttons and the countdown callback (egt,
-		// egu, egv) can still reach the tapped card, its pile target and the triple list after
+		// Holds the per-tap state so the confirmation buttons and the countdown callback (OnHuangTimeout,
+		// OnHuangYes, OnHuangNo) can still reach the tapped card, its pile target and the triple list after
 		// this method returns.
-		qv state = new qv();
+		ShouPaiTap state = new ShouPaiTap();
 		state.go = go;
-		state.egs = this;
+		state.game = this;
 		state.ob = null;
 		state.boomlist = new List<YBHTCard>();
 		Debug.Log(string.Concat(new object[4] { "=====selectmyshoupai.name====", state.go.name, "=====ZhuangIndex====", ZhuangIndex }));
@@ -376,7 +376,7 @@ public partial class YBHT_Main : GameParent
 			{
 				// The prompt and its countdown start only when the prompt is hidden and
 				// discardStatusd is not 1, so repeated taps do not restart the timer. When the 5
-				// second countdown ends, state.egt runs.
+				// second countdown ends, state.OnHuangTimeout runs.
 				if (!Huang.activeInHierarchy && 1 != discardStatusd)
 				{
 					NGUITools.SetActive(Huang, true);
@@ -384,7 +384,7 @@ public partial class YBHT_Main : GameParent
 					TimeCount.GetComponent<HTCountdowntimer>().index = 0;
 					TimeCount.GetComponent<HTCountdowntimer>().BeginToCount();
 					TimeCount.GetComponent<HTCountdowntimer>().WaitTime = 5f;
-					TimeCount.GetComponent<HTCountdowntimer>().OnTimeStop = new HTCountdowntimer.TimeoutEvent(state.egt);
+					TimeCount.GetComponent<HTCountdowntimer>().OnTimeStop = new HTCountdowntimer.TimeoutEvent(state.OnHuangTimeout);
 				}
 				// isOpenSound 0 plays the clip and 1 mutes it by clearing the clip. Play() is
 				// still called in both cases.
@@ -407,8 +407,8 @@ public partial class YBHT_Main : GameParent
 					YBHTCardStructure.DrawBigCard(FindChild(Huang, "huangcard1"), FindChild(Huang, "huangcard1").GetComponent<CardDataValue>().Data, false);
 					YBHTCardStructure.DrawBigCard(FindChild(Huang, "huangcard2"), FindChild(Huang, "huangcard2").GetComponent<CardDataValue>().Data, false);
 					YBHTCardStructure.DrawBigCard(FindChild(Huang, "huangcard3"), FindChild(Huang, "huangcard3").GetComponent<CardDataValue>().Data, false);
-					UIEventListener.Get(FindChild(Huang, "yes_btn")).onClick = state.egu;
-					UIEventListener.Get(FindChild(Huang, "no_btn")).onClick = state.egv;
+					UIEventListener.Get(FindChild(Huang, "yes_btn")).onClick = state.OnHuangYes;
+					UIEventListener.Get(FindChild(Huang, "no_btn")).onClick = state.OnHuangNo;
 				}
 			}
 			// When a pile target exists, the hint row is hidden even though the prompt branch kept
