@@ -596,8 +596,6 @@ public partial class DDZ_Main : GameParent {
         {
             case DeskDircetion.当前:
                 b = GlobalClass.CurrentPlayer.Sex;
-                // The coroutine returned here is never started, so this call by itself does not
-                // change the button.
                 SetButtonEnable(Buttons["Button_jiaofen"], false);
                 switch (result.flag)
                 {

@@ -448,8 +448,7 @@ public partial class Dzmj_Main : GameParent
                     //重新判断牌的位置
                     MyRotation.eulerAngles = new Vector3(0, 90, 180);
                     Vector3 pos = new Vector3(-26.5f, 0.8f, -17);
-                    // mj is one shared object, so PengEd ends with the value set on the last loop
-                    // pass and does not stay per tile.
+                    // MaJiang is a struct, so each tile stores its own copy: PengEd is true on the sideways tile alone.
                     mj.PengEd = false;
                     if (i == outPlayer)
                     {

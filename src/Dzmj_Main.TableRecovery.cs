@@ -506,9 +506,7 @@ public partial class Dzmj_Main : GameParent {
                     // changes whatever seat is drawn.
                     MyRotation.eulerAngles = new Vector3(0, 90, 180);
                     mjPosition = new Vector3(-26.5F, 0.8f, -(20f + 2.2f));
-                    // One MaJiang instance is shared by every tile of the set and stored on each
-                    // object, so PengEd ends up holding the value of the last tile drawn, not a
-                    // per-tile value.
+                    // MaJiang is a struct, so each tile stores its own copy: PengEd is true on the sideways tile alone.
                     mj.PengEd = false;
                     if (i == pengWeiZhi)
                     {

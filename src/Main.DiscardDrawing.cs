@@ -42,9 +42,7 @@ public partial class Main : GameParent
                 {
                     MyRotation.eulerAngles = new Vector3(0, 90, 180);
                     vec = new Vector3(-26.13f, 0.8f, -22.20f);
-                    // The same mj instance is passed to every tile, so PengEd is reset each pass.
-                    // After the loop it holds the value from the last pass: true only if showIndex
-                    // is the last index.
+                    // MaJiang is a struct, so each tile stores its own copy: PengEd is true on the sideways tile alone.
                     mj.PengEd = false;
                     // The sideways tile sits 0.3 further out and takes 2.38 of row length instead
                     // of 2. The extra 0.38 is added after its position is set, so only the tiles
