@@ -1408,12 +1408,12 @@ public class CommonParent : MonoBehaviour
         // The unread counter rises only for the first pending message from a given sender.
         if (i == 0) GlobalClass.CurrentPlayer.NotReadmsgCount++;
         GlobalClass.ChatMessageResultList.Add(ChatResult);
-        string SelectName = (string)string.Empty;
+        string SelectName = string.Empty;
         if (PrivateDialogBox != null && PrivateDialogBox.SelectedFriendInfo.loginName != null)
         {
             SelectName = new string(PrivateDialogBox.SelectedFriendInfo.loginName).Trim('\0');
         }
-        string loginname = (string)string.Empty;
+        string loginname = string.Empty;
         if (PrivateDialogBox != null && ChatResult.loginname != null)
         {
             loginname = new string(ChatResult.loginname).Trim('\0');
@@ -1422,7 +1422,7 @@ public class CommonParent : MonoBehaviour
         // the pending list, and the counter is decremented again.
         if (PrivateDialogBox != null && SelectName.Equals(loginname))
         {
-            string friendName = (string)string.Empty;
+            string friendName = string.Empty;
             MessageStruct.FriendInfo fi = new MessageStruct.FriendInfo();
             fi = GlobalClass.MyFriendList.Find(item => new string(item.loginName).Trim('\0').Equals(loginname));
             friendName = new string(fi.userNick).Trim('\0');

@@ -611,12 +611,12 @@ public class SmartFox
             // Packet layout is a 20-byte header followed by the body, and uMessageSize holds the
             // total. For example, a 100-byte body gives a 120-byte packet with size 120.
             var data2 = DataParse.DataPackage(t);
-            const int size = (int) 20;
+            const int size = 20;
             int len = size + data2.Length;
             var data = new byte[len];
             var data1 = DataParse.DataPackage(new MessageStruct.NetMessageHead()
             {
-                uMessageSize = 20 + data2.Length,
+                uMessageSize = size + data2.Length,
                 bMainID = mainId,
                 bAssistantID = assistantID
             });
@@ -628,7 +628,7 @@ public class SmartFox
                 }
                 else
                 {
-                    data[i] = data2[i - 20];
+                    data[i] = data2[i - size];
                 }
             }
 
@@ -644,7 +644,7 @@ public class SmartFox
         // Same layout as the other overload, except the body is serialized with an explicit length
         // passed to DataPackage.
         var data2 = DataParse.DataPackage(t, len);
-        const int size = (int)20;
+        const int size = 20;
         int len1 = size + data2.Length;
         var data = new byte[len1];
         var data1 = DataParse.DataPackage(new MessageStruct.NetMessageHead()

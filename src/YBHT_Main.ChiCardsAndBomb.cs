@@ -425,7 +425,7 @@ public partial class YBHT_Main : GameParent {
 	/// </summary>
 	public void REFRESH_TABLE_CARD(object message)
 	{
-		YBHTDataClass.REFRESH_TABLE_CARD data=DataParse.AnalysisData<YBHTDataClass.REFRESH_TABLE_CARD>((byte[])message as byte[]);
+		YBHTDataClass.REFRESH_TABLE_CARD data=DataParse.AnalysisData<YBHTDataClass.REFRESH_TABLE_CARD>((byte[])message);
 		Debug.Log("=======REFRESH_TABLE_CARD======"+data.tableCardListString);
 		// The payload is read as a fixed-size text field, so trailing '\0' padding is trimmed
 		// first and whitespace second, then split on '|'. For "3|17|22\0\0" the result is
@@ -454,7 +454,7 @@ public partial class YBHT_Main : GameParent {
 	/// </summary>
 	public void SHOW_BOMB(object message)
 	{
-		YBHTDataClass.SHOW_BOMB data=DataParse.AnalysisData<YBHTDataClass.SHOW_BOMB>((byte[])message as byte[]);
+		YBHTDataClass.SHOW_BOMB data=DataParse.AnalysisData<YBHTDataClass.SHOW_BOMB>((byte[])message);
 		Debug.Log("=SB.cardindex1="+data.cardindex1+"==SB.cardindex2="+data.cardindex2+"==SB.cardindex3=="+data.cardindex3+"=SB.location=="+data.location+"==boomchaoshi="+data.boomchaoshi);
 		EnableTimer();
 		if(data.boomchaoshi==0)
@@ -571,7 +571,7 @@ public partial class YBHT_Main : GameParent {
 	/// </summary>
 	public void LUCKY(object message)
 	{
-		YBHTDataClass.LUCKY data=DataParse.AnalysisData<YBHTDataClass.LUCKY>((byte[])message as byte[]);
+		YBHTDataClass.LUCKY data=DataParse.AnalysisData<YBHTDataClass.LUCKY>((byte[])message);
 		Debug.Log("==LY.cardInde="+data.cardIndex+"=LY.robbedCardIndex=="+data.robbedCardIndex+"==LY.handCardIndex="+data.handCardIndex+"==LY.robPlayerIndex="+data.robPlayerIndex+"=LY.robbedPlayerIndex=="+data.robbedPlayerIndex+"==chaoshispecel=="+data.chaoshispecel);
 		EnableTimer();
 		if(data.chaoshispecel==0)

@@ -24,7 +24,7 @@ public partial class YBHT_Main : GameParent
         EnableTimer();
         // WaitTime is assigned after BeginToCount, so the 7.0 seconds only applies if the timer
         // reads WaitTime after it has started.
-        TimeCount.GetComponent<HTCountdowntimer>().index = (int)(0);
+        TimeCount.GetComponent<HTCountdowntimer>().index = 0;
         TimeCount.GetComponent<HTCountdowntimer>().BeginToCount();
         TimeCount.GetComponent<HTCountdowntimer>().WaitTime = 7.0f;
 	    // When the countdown ends without a button press, the prompt is removed and the hand cards

@@ -214,7 +214,7 @@ public partial class YBHT_Main : GameParent {
     /// the announcer voice and the effect sound.
     /// </summary>
     public void LIUJU(object message) {
-        YBHTDataClass.LIUJU liuju = (YBHTDataClass.LIUJU)DataParse.AnalysisData<YBHTDataClass.LIUJU>((byte[])message);
+        YBHTDataClass.LIUJU liuju = DataParse.AnalysisData<YBHTDataClass.LIUJU>((byte[])message);
         Debug.Log("=流局=zhuangqiangplayeronce1="+liuju.zhuangqiangplayeronce1+"=zhuangqiangplayeronce2="+liuju.zhuangqiangplayeronce2+"=zhuangqiangplayertwice1="+liuju.zhuangqiangplayertwice1+"=zhuangqiangplayertwice2="+liuju.zhuangqiangplayertwice2+"=zhuangqiangpoint="+liuju.zhuangqiangpoint);
         LiuJu = (GameObject)Instantiate(AssetsLoader.HTRes.prefab["LiuJu"] as GameObject);
         LiuJu.name = "LiuJu";
@@ -254,7 +254,7 @@ public partial class YBHT_Main : GameParent {
     /// NextClear.
     /// </summary>
     public void SURPRISE_MUSIC(object message) {
-         YBHTDataClass.SURPRISE_MUSIC SM= (YBHTDataClass.SURPRISE_MUSIC)DataParse.AnalysisData<YBHTDataClass.SURPRISE_MUSIC>((byte[])message);
+         YBHTDataClass.SURPRISE_MUSIC SM= DataParse.AnalysisData<YBHTDataClass.SURPRISE_MUSIC>((byte[])message);
          Debug.Log("==撞墙 撞墙====SM.playerIndex=" + SM.playerIndex + "====SM.zhuangqiangmark====" + SM.zhuangqiangmark);
          // The desk index is narrowed to a byte so it compares with the byte-sized index in the
          // message. A match means the bonus is this client's; otherwise it is credited to the
@@ -351,7 +351,7 @@ public partial class YBHT_Main : GameParent {
     /// and plays a win voice for the local player or a lose voice otherwise.
     /// </summary>
     public void THIRD_SURPRISE(object message) {
-        YBHTDataClass.THIRD_SURPRISE th = (YBHTDataClass.THIRD_SURPRISE)DataParse.AnalysisData<YBHTDataClass.THIRD_SURPRISE>((byte[])message);
+        YBHTDataClass.THIRD_SURPRISE th = DataParse.AnalysisData<YBHTDataClass.THIRD_SURPRISE>((byte[])message);
         Debug.Log("==三次撞墙====playindex=" + th.playindex);
         ZhuangQiang = (GameObject)Instantiate(AssetsLoader.HTRes.prefab["ZhuangQiang"] as GameObject);
         ZhuangQiang.name = "ZhuangQiang";

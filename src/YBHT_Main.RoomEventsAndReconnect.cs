@@ -212,7 +212,7 @@ public partial class YBHT_Main : GameParent
     public override void UserProp(object message)
     {
         UnityEngine.Debug.Log("用户道具");
-        UserPropInfo msg = (UserPropInfo)DataParse.AnalysisData<UserPropInfo>((byte[])message); ;
+        UserPropInfo msg = DataParse.AnalysisData<UserPropInfo>((byte[])message); ;
         char[] CharArr = new char[1] { '\0' };
         string propInfoNoNull = new string(msg.propInfo).Trim(CharArr);
         if (propInfoNoNull.Length > 0)

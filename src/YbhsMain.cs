@@ -182,7 +182,7 @@ public class YbhsMain : GameParent
     /// </summary>
     public void UserJoninHelp(object message)
 	{
-        UserAction ua = (UserAction)DataParse.AnalysisData<UserAction>((byte[])message);
+        UserAction ua = DataParse.AnalysisData<UserAction>((byte[])message);
         PublicYBHS_Chat.SelectFriendName = string.Empty;
         // While a kick/collapse sequence is animating, joins are held back and replayed five
         // seconds later through DelayUserJoin. The message that starts a list schedules its
@@ -379,7 +379,7 @@ public class YbhsMain : GameParent
             // The roles payload has the form "station,roleId;station,roleId;". The trailing ';' is
             // removed before splitting, so a payload with no ';' at all makes LastIndexOf return
             // -1 and Remove throw.
-            StationRoleID stationRoleID = (StationRoleID)DataParse.AnalysisData<StationRoleID>((byte[])message);
+            StationRoleID stationRoleID = DataParse.AnalysisData<StationRoleID>((byte[])message);
             string stationRoleIDList = new string(stationRoleID.result);
             //第几个位置,角色ID;
             stationRoleIDList = stationRoleIDList.Remove(stationRoleIDList.LastIndexOf(';'), 1).Trim();
@@ -833,7 +833,7 @@ public class YbhsMain : GameParent
     /// </summary>
     public void OnResponseDeal(object message)
     {
-        SendCard sendCard = (SendCard)DataParse.AnalysisData<SendCard>((byte[])message);
+        SendCard sendCard = DataParse.AnalysisData<SendCard>((byte[])message);
         GameStateManager.GameJudge.Forehander = sendCard.forehander;
 
         gameStatus = GameStatus.Gameing;
@@ -856,7 +856,7 @@ public class YbhsMain : GameParent
     /// </summary>
     public void OnResponseTurnNextPhase(object message)
     {
-        PhaseGoto phaseGoto = (PhaseGoto)DataParse.AnalysisData<PhaseGoto>((byte[])message);
+        PhaseGoto phaseGoto = DataParse.AnalysisData<PhaseGoto>((byte[])message);
         Debug.Log("[1]亮牌，揪牌  [2]顶牌，投降 [3]出牌：" + phaseGoto.phaseID + "_____当前阶段：" + GameStateManager.StateCurrect);
         if ((object)GameStateManager.StateCurrect != (object)GameStateManager.StateShuffling)
         {
@@ -898,7 +898,7 @@ public class YbhsMain : GameParent
     /// </summary>
     public void OnResponseStartJiaoCard(object message)
     {
-        BidCardResponseData bidCardResponse = (BidCardResponseData)DataParse.AnalysisData<BidCardResponseData>((byte[])message);
+        BidCardResponseData bidCardResponse = DataParse.AnalysisData<BidCardResponseData>((byte[])message);
         if ((object)GameStateManager.StateCurrect == (object)GameStateManager.StateBidCard)
         {
             if (GameView.ScenesVO.ScenesTimer.TimerComponent.IsStart)
@@ -927,7 +927,7 @@ public class YbhsMain : GameParent
     #region 亮牌响应507
     public void OnResponseGetLiangCardResult(object message)
     {
-        LiangCardResult liangCardResult = (LiangCardResult)DataParse.AnalysisData<LiangCardResult>((byte[])message);
+        LiangCardResult liangCardResult = DataParse.AnalysisData<LiangCardResult>((byte[])message);
         if ((object)GameStateManager.StateCurrect == (object)GameStateManager.StateBidCard)
         {
             GameStateManager.GameJudge.RecordLiangCardResult(liangCardResult.liangCardResult);
@@ -959,7 +959,7 @@ public class YbhsMain : GameParent
     #region 揪牌响应508
     public void OnResponseGetQiuCardResult(object message)
     {
-        QiuCardResult qiuCardResult = (QiuCardResult)DataParse.AnalysisData<QiuCardResult>((byte[])message);
+        QiuCardResult qiuCardResult = DataParse.AnalysisData<QiuCardResult>((byte[])message);
 
         if ((object)GameStateManager.StateCurrect == (object)GameStateManager.StateBidCard)
         {
@@ -1004,7 +1004,7 @@ public class YbhsMain : GameParent
     /// </summary>
     public void OnResponseGetCancelResult(object message)
     {
-        Cancel cancel = (Cancel)DataParse.AnalysisData<Cancel>((byte[])message);
+        Cancel cancel = DataParse.AnalysisData<Cancel>((byte[])message);
         GameStateManager.CountCancel++;  //计算选择放弃的玩家数量   
         int posInWorld = (int)YbhsGameConfigData.GetPlayerDirection(cancel.station);
         if (GameStateManager.GameStateFromServer == 2 && posInWorld == 0)
@@ -1031,7 +1031,7 @@ public class YbhsMain : GameParent
 
     public void OnResponseNoticeDingCardOrSurrender(object message)
     {
-        NoData tData = (NoData)DataParse.AnalysisData<NoData>((byte[])message);
+        NoData tData = DataParse.AnalysisData<NoData>((byte[])message);
     }
 
     #endregion
@@ -1046,7 +1046,7 @@ public class YbhsMain : GameParent
     #region 响应顶牌510
     public void OnResponseGetDingCardResult(object message)
     {
-        CallCard callCard = (CallCard)DataParse.AnalysisData<CallCard>((byte[])message);
+        CallCard callCard = DataParse.AnalysisData<CallCard>((byte[])message);
         if ((object)GameStateManager.StateCurrect == (object)GameStateManager.StateDingCardOrSurrender)
         {
             int pos_physics = (int)callCard.station;
@@ -1079,7 +1079,7 @@ public class YbhsMain : GameParent
     #region 响应投降512
     public void OnResponseGetSurrenderResult(object message)
     {
-        CallCard callCard = (CallCard)DataParse.AnalysisData<CallCard>((byte[])message);
+        CallCard callCard = DataParse.AnalysisData<CallCard>((byte[])message);
         if ((object)GameStateManager.StateCurrect == (object)GameStateManager.StateDingCardOrSurrender)
         {
             if (GameView.ScenesVO.ScenesTimer.TimerComponent.IsStart)
@@ -1111,7 +1111,7 @@ public class YbhsMain : GameParent
     #region 服务器通知出牌用户信息213
     public void OnResponseNextTurnPlayer(object message)
     {
-        CallCard nextTurnPlayer = (CallCard)DataParse.AnalysisData<CallCard>((byte[])message);
+        CallCard nextTurnPlayer = DataParse.AnalysisData<CallCard>((byte[])message);
 
         if ((object)GameStateManager.StateCurrect == (object)GameStateManager.StateStartRound)
         {
@@ -1145,7 +1145,7 @@ public class YbhsMain : GameParent
     /// </summary>
     public void OnResponseGetNewRound(object message)
     {
-        NoData newTurn = (NoData)DataParse.AnalysisData<NoData>((byte[])message);
+        NoData newTurn = DataParse.AnalysisData<NoData>((byte[])message);
         GameStateManager.IsNewTurn = true;
         GameStateManager.IsTheFirst = true; //重置
     }
@@ -1166,7 +1166,7 @@ public class YbhsMain : GameParent
     #region 服务器出牌结果514
     public void OnResponseGetChuCardsResult(object message)
     {
-        OutCardResult chuCardResult = (OutCardResult)DataParse.AnalysisData<OutCardResult>((byte[])message);
+        OutCardResult chuCardResult = DataParse.AnalysisData<OutCardResult>((byte[])message);
         Debug.Log("服务端发来的出牌结果：" + new string(chuCardResult.OutCardResultData).Trim('\0'));
         if (GameView.ScenesVO.ScenesTimer.TimerComponent.IsStart)
         {
@@ -1196,7 +1196,7 @@ public class YbhsMain : GameParent
     #region 服务器要找人插牌516
     public void OnResponseWaitForChaCard(object message)
     {
-        NoData tnoData = (NoData)DataParse.AnalysisData<NoData>((byte[])message);
+        NoData tnoData = DataParse.AnalysisData<NoData>((byte[])message);
         if (GameView.ScenesVO.ScenesTimer.TimerComponent.IsStart)
         {
             GameView.ScenesVO.ScenesTimer.TimerComponent.StopTiming();
@@ -1209,7 +1209,7 @@ public class YbhsMain : GameParent
     #region 服务器需要狗牌518
     public void OnResponseWaitForGouCard(object message)
     {
-        NoData tnoData = (NoData)DataParse.AnalysisData<NoData>((byte[])message);
+        NoData tnoData = DataParse.AnalysisData<NoData>((byte[])message);
         if (GameView.ScenesVO.ScenesTimer.TimerComponent.IsStart)
         {
             GameView.ScenesVO.ScenesTimer.TimerComponent.StopTiming();
@@ -1229,7 +1229,7 @@ public class YbhsMain : GameParent
     #region 响应过牌517
     public void OnResponseGetPassResult(object message)
     {
-        Cancel pass = (Cancel)DataParse.AnalysisData<Cancel>((byte[])message);
+        Cancel pass = DataParse.AnalysisData<Cancel>((byte[])message);
         if (GameView.ScenesVO.ScenesTimer.TimerComponent.IsStart)
         {
             GameView.ScenesVO.ScenesTimer.TimerComponent.StopTiming();
@@ -1249,7 +1249,7 @@ public class YbhsMain : GameParent
     /// </summary>
     public void OnResponseGetSquare(object message)
     {
-        GameSquare square = (GameSquare)DataParse.AnalysisData<GameSquare>((byte[])message);
+        GameSquare square = DataParse.AnalysisData<GameSquare>((byte[])message);
         if (GameView.ScenesVO.ScenesTimer.TimerComponent.IsStart)
         {
             GameView.ScenesVO.ScenesTimer.TimerComponent.StopTiming();
@@ -1688,7 +1688,7 @@ public class YbhsMain : GameParent
 
     public override void KickUserResult(object message)
     {
-        KickPlayerResult result = (KickPlayerResult)DataParse.AnalysisData<KickPlayerResult>((byte[])message);
+        KickPlayerResult result = DataParse.AnalysisData<KickPlayerResult>((byte[])message);
         // Result 2 is a collapse or all-in kick. Such kicks are buffered, a flying-chip animation
         // plays after one second, and the base kick handling runs only after the animation is
         // hidden two seconds later.
@@ -1740,7 +1740,7 @@ public class YbhsMain : GameParent
         int tempDIR = -1;
         for (int i = 0; i < CollapseMessages.Count; i++)
         {
-            KickPlayerResult kickResult = (KickPlayerResult)DataParse.AnalysisData<KickPlayerResult>((byte[])CollapseMessages[i]);
+            KickPlayerResult kickResult = DataParse.AnalysisData<KickPlayerResult>((byte[])CollapseMessages[i]);
             tempDIR = (int)YbhsGameConfigData.GetPlayerDirection(kickResult.station2);
             position.z = -0.68f;
             // Direction indices 0 to 3 map to fixed screen anchors: 0 lower right, 1 upper right,
@@ -1827,7 +1827,7 @@ public class YbhsMain : GameParent
         // from the admin.
         if (msgType == 2) //如果只能接受好友
             return;
-        ChatMessageResult result = (ChatMessageResult)DataParse.AnalysisData<ChatMessageResult>((byte[])message);
+        ChatMessageResult result = DataParse.AnalysisData<ChatMessageResult>((byte[])message);
         string post = new string(result.loginname).Trim('\0');
         string chatContent = new string(result.msg).Trim('\0');
         string nickName = string.Empty;
@@ -1855,7 +1855,7 @@ public class YbhsMain : GameParent
 
     public override void RoomGeneralMsg(object message)
     {
-        ChatMessageResult result = (ChatMessageResult)DataParse.AnalysisData<ChatMessageResult>((byte[])message);
+        ChatMessageResult result = DataParse.AnalysisData<ChatMessageResult>((byte[])message);
         string formatContent = new string(result.loginname).Trim('\0').ToString().Trim() + ":" + new string(result.msg).Trim('\0');
         PublicYBHS_Chat.AddPublicChatMessage(new string(result.loginname).Trim('\0').ToString().Trim(), new string(result.msg).Trim('\0'));
     }
@@ -1965,7 +1965,7 @@ public class YbhsMain : GameParent
     #region 服务器发来平局翻倍85
     public void OnResponseGetPingJu(object message)
     {
-        PingJuFanBei result = (PingJuFanBei)DataParse.AnalysisData<PingJuFanBei>((byte[])message);
+        PingJuFanBei result = DataParse.AnalysisData<PingJuFanBei>((byte[])message);
         int fanbei = result.Pjfb; //获取服务器发来的翻倍结果
         Debug.Log("服务端发来的平局翻倍" + fanbei);
         GameObject inObj = GameObject.Find("Hs_jiabei_ani(Clone)");

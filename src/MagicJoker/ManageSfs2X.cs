@@ -1741,16 +1741,16 @@ namespace MagicJoker
             PublicMJoker_Chat.Draw(); // the in-game chat window init() opens (ShowChatWindow = true); nothing else draws it
             if (ShowExitDiag)
             {
-                ExitRect = GUI.Window(2, ExitRect, ExitWindow, string.Empty as string, (GUIStyle)"NormalExit");
+                ExitRect = GUI.Window(2, ExitRect, ExitWindow, string.Empty, (GUIStyle)"NormalExit");
             }
             if (ShowSetup)
             {
                 UICommon.WindowAbs(ref SetupRect);
-                SetupRect = GUI.Window(5, SetupRect, MJoker_Setup, string.Empty as string, (GUIStyle)"Setupmenu");
+                SetupRect = GUI.Window(5, SetupRect, MJoker_Setup, string.Empty, (GUIStyle)"Setupmenu");
             }
             if (ShowSoundslider)
             {
-                GUI.Label(new Rect(Screen.width - 100 - 55, 30, 26, 95), string.Empty as string, (GUIStyle)"volume");
+                GUI.Label(new Rect(Screen.width - 100 - 55, 30, 26, 95), string.Empty, (GUIStyle)"volume");
                 AllSoundvolume = GUI.VerticalSlider(new Rect(Screen.width - 93 - 55, 32, 10, 91), AllSoundvolume, 0.0f, 1.0f);
                 if (GUI.changed)
                 {
@@ -1764,7 +1764,7 @@ namespace MagicJoker
 
             GameInvateShow.ShowInvateWindow();
 
-            if (GUI.Button(SuonaBtn, string.Empty as string, (GUIStyle)"DZ_Laba_BT"))
+            if (GUI.Button(SuonaBtn, string.Empty, (GUIStyle)"DZ_Laba_BT"))
             {
                 GameInvateShow.ShowAskWindow = false;
                 LaBaInvateShow.LaBaAction();
@@ -1796,12 +1796,12 @@ namespace MagicJoker
                 // 1 - 0.7 = 0.3.
                 AllSoundvolume = 1.0f - (DDZMemory.Effectvolume + DDZMemory.Bgvolume) / 2;
             }
-            if (GUI.Button(new Rect(70, 180, 71, 25), string.Empty as string, (GUIStyle)"qd"))
+            if (GUI.Button(new Rect(70, 180, 71, 25), string.Empty, (GUIStyle)"qd"))
             {
                 SaveGameSetting();
                 ShowSetup = false;
             }
-            if (GUI.Button(new Rect(148, 180, 71, 25), string.Empty as string, (GUIStyle)"qx"))
+            if (GUI.Button(new Rect(148, 180, 71, 25), string.Empty, (GUIStyle)"qx"))
             {
                 // Cancel reloads the saved values, discarding the slider moves made in this
                 // window.
@@ -1834,7 +1834,7 @@ namespace MagicJoker
         private void ExitWindow(int ID)
         {
             GUI.DragWindow(new Rect(0, 0, 428, 35));
-            if (GUI.Button(new Rect(56, 123, 71, 25), string.Empty as string, (GUIStyle)"SetSure"))
+            if (GUI.Button(new Rect(56, 123, 71, 25), string.Empty, (GUIStyle)"SetSure"))
             {
                 ForceUserLeave();
                 if (IsFullScrren)
@@ -1848,7 +1848,7 @@ namespace MagicJoker
                 ShowExitDiag = false;
             }
 
-            if (GUI.Button(new Rect(201, 123, 71, 25), string.Empty as string, (GUIStyle)"SetCancel"))
+            if (GUI.Button(new Rect(201, 123, 71, 25), string.Empty, (GUIStyle)"SetCancel"))
             {
                 ShowExitDiag = false;
             }
