@@ -451,9 +451,9 @@ public class CommonParent : MonoBehaviour
         // The same assistant number maps to a different enum, and so a different method, depending
         // on the main ID. Main IDs 200 and 100 use MessageID.AssistantID, 300 uses
         // RoomDeskID.RoomID, and every other main ID uses RoomDeskID.DeskID.
-        if (nmh1.bMainID == 200 || nmh1.bMainID == 100)
+        if (nmh1.bMainID == (int)MessageMainID.System || nmh1.bMainID == (int)MessageMainID.Login)
             methodName = ((MessageID.AssistantID)nmh1.bAssistantID).ToString();
-        else if (nmh1.bMainID == 300)
+        else if (nmh1.bMainID == (int)MessageMainID.Room)
             methodName = ((RoomDeskID.RoomID)nmh1.bAssistantID).ToString();
         else
             methodName = ((RoomDeskID.DeskID)nmh1.bAssistantID).ToString();
