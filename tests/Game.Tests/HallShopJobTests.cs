@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static PlayerRun;
 
-// Issue 5 jobs 1, 2 and 6 (hall-services A): the shop, tasks and ranks, the update check - each run from the player's
+// The shop, tasks and ranks, the update check - each run from the player's
 // start on its script - and the rules they rest on: how the hall files the shop's props and the player's props, the
 // money checks of a purchase, wearing and taking off, the task notice, and the match-rank window.
 [Collection("Engine")]

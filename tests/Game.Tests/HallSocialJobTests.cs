@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static PlayerRun;
 
-// Issue 5 jobs 3-5 (hall-services B): friends, chat, announcements - each run from the player's start on its
+// Friends, chat, announcements - each run from the player's start on its
 // script - and the rules those jobs rest on: how the hall's handlers file friends, status changes, deletions and
 // private lines, and how announcements and scroll messages are kept.
 [Collection("Engine")]

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>The 吉林红十 (JlhsMain) jobs of issue 11, each run from the hall on its player script.</summary>
+/// <summary>The 吉林红十 (JlhsMain) jobs, each run from the hall on its player script.</summary>
 [Collection("Engine")]
 public class JlhsJobTests
 {

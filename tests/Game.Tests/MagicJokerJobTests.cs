@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The MagicJoker jobs (issue 12), each run by the player from the hall's start on its script.</summary>
+/// <summary>The MagicJoker jobs, each run by the player from the hall's start on its script.</summary>
 [Collection("Engine")]
 public class MagicJokerJobTests
 {

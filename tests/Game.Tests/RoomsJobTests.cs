@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static PlayerRun;
 
-// Issue 4: from the hall into a game. One test a job (each runs a player script from the start: log in, choose a game
+// From the hall into a game. One test a job (each runs a player script from the start: log in, choose a game
 // and a room, take a desk; the script's `expect` lines check what the GUI shows, the test the log), then the rules those jobs rest on: the desk data parsed into GlobalClass.RoomDeskList and
 // kept up to date by UpdateSigleDesk, the refusals of RoomDeskID.JoinDeskError, an invitation to a desk, and the hall's room list.
 [Collection("Engine")]

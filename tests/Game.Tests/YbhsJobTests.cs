@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static PlayerRun;
 
-/// <summary>The 延边红十 (YbhsMain) jobs of issue 10, each run from the hall on its player script.</summary>
+/// <summary>The 延边红十 (YbhsMain) jobs, each run from the hall on its player script.</summary>
 [Collection("Engine")]
 public class YbhsJobTests
 {

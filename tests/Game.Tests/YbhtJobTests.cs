@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>The HuaTu (YBHT_Main) jobs of issue 9, each run from the hall on its player script.</summary>
+/// <summary>The HuaTu (YBHT_Main) jobs, each run from the hall on its player script.</summary>
 [Collection("Engine")]
 public class YbhtJobTests
 {

@@ -1,6 +1,6 @@
 using Xunit;
 
-// The YBMJ (Yanbian mahjong, Main) jobs of issue 8, each run by the player from the hall through the room to YBMJMain.
+// The YBMJ (Yanbian mahjong, Main) jobs, each run by the player from the hall through the room to YBMJMain.
 [Collection("Engine")]
 public class YbmjJobTests
 {
