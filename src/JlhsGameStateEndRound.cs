@@ -58,23 +58,23 @@ public class JlhsGameStateEndRound : IYbhsGameState, IDisposable
             //输出所有玩家剩余手牌
             for (int a = 0; a < 4; a++)
             {
-                // A seat whose remaining cards are null is skipped entirely.
-                if (HasRemainCardsForSeat(a))
+                JlhsCheckOutData CheckOutData = null;
+
+                //计算方向相同
+                for (int b = 0; b < 4; b++)
                 {
-                    JlhsCheckOutData CheckOutData = null;
-
-                    //计算方向相同
-                    for (int b = 0; b < 4; b++)
+                    // The list is not in seat order, so the entry for seat a is found by
+                    // SeatDirection. If several entries match, the last one wins. If none
+                    // match, CheckOutData stays null.
+                    if (GameStateManager.GameJudge.CheckOutDataList[b].SeatDirection == a)
                     {
-                        // The list is not in seat order, so the entry for seat a is found by
-                        // SeatDirection. If several entries match, the last one wins. If none
-                        // match, CheckOutData stays null.
-                        if (GameStateManager.GameJudge.CheckOutDataList[b].SeatDirection == a)
-                        {
-                            CheckOutData = GameStateManager.GameJudge.CheckOutDataList[b];
-                        }
+                        CheckOutData = GameStateManager.GameJudge.CheckOutDataList[b];
                     }
+                }
 
+                // A seat without an entry, or whose remaining cards are null, is skipped entirely.
+                if (CheckOutData != null && CheckOutData.RemainCardData != null)
+                {
                     //输出玩家剩余手牌的时候，清空出牌集合
                     GameStateManager.main.GameView.RolesVO.RolesVO[a].ClearOutCardList();
 
@@ -109,19 +109,6 @@ public class JlhsGameStateEndRound : IYbhsGameState, IDisposable
     public void OnEnd()
     {
 
-    }
-
-    //按座位方向查找剩余手牌（多个匹配时以最后一个为准）
-    private bool HasRemainCardsForSeat(int seat)
-    {
-        for (int b = 3; b >= 0; b--)
-        {
-            if (GameStateManager.GameJudge.CheckOutDataList[b].SeatDirection == seat)
-            {
-                return GameStateManager.GameJudge.CheckOutDataList[b].RemainCardData != null;
-            }
-        }
-        return false;
     }
 
     //显示结算
