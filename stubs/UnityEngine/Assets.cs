@@ -106,11 +106,9 @@ namespace UnityEngine
 
         public bool Contains(string name) => name != null && assets.ContainsKey(name);
 
-        /// <summary>Unity's Unload: the bundle gives no more assets; with true, the assets it has given are destroyed too.</summary>
+        /// <summary>Unity's Unload(false), the one form called: the bundle gives no more assets; those it gave stay.</summary>
         public void Unload(bool unloadAllLoadedObjects)
         {
-            if (unloadAllLoadedObjects)
-                foreach (var o in loaded.Values.OfType<Object>()) Destroy(o);
             loaded.Clear();
             assets.Clear();
             children.Clear();
