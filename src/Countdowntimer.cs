@@ -100,9 +100,10 @@ public class Countdowntimer : MonoBehaviour
                     if (timeline1 == null)
                     {
                         timeline1 = (GameObject)Instantiate(mainHand.Timeline1, timeVect, Quaternion.identity);
-                        // Clearing timeline limits the effect to one spawn per count.
-                        timeline = false;
                     }
+                    // Clearing timeline limits the effect and the sound start to once per count,
+                    // also when the effect is still there from before.
+                    timeline = false;
                     mainHand.TimeSound.audio.Play();
                     OnlyOneSecond = false;
                 }

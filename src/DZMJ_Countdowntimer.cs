@@ -80,8 +80,8 @@ public class DZMJ_Countdowntimer : MonoBehaviour {
 						if (timeline1 ==null)
 						{
 				           timeline1=(GameObject)Instantiate(mainHand.Timeline1,timeVect,Quaternion.identity);
-			               timeline=false;
 						}
+			            timeline=false;
 				    mainHand.TimeSound.audio.Play();
 					OnlyOneSecond=false;
 				}

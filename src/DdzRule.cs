@@ -540,12 +540,12 @@ public class DdzRule
     {
         List<int> levelList = new List<int>();
         var count = FindThreePatterns(cards, out levelList);
-        // In 16 cards, four consecutive triples form a chain of triples. Otherwise the hand can
-        // still be eight consecutive pairs.
+        // In 16 cards, four consecutive triples carry four single cards as a plane. Otherwise the
+        // hand can still be eight consecutive pairs.
         if (count == 4)
         {
             if (levelList[0] - 1 == levelList[1] && levelList[0] - 2 == levelList[2] && levelList[0] - 3 == levelList[3])
-                return CardPatterns.Threes;
+                return CardPatterns.Plane;
 
             return CardPatterns.None;
         }

@@ -87,11 +87,10 @@ public partial class Dzmj_Main : GameParent
         List<MaJiang> huaPaiList = new List<MaJiang> { huaPai };
         GameObject huaMj = DrawHuaPaiList(direction, huaPaiList);
         // Deactivates the new flower tile so it is hidden until HandPutOutHuaPai plays its
-        // animation. It is dereferenced before the null check below, so a null return from
-        // DrawHuaPaiList fails on this line and never reaches that check.
-        huaMj.active = false;
+        // animation. A null return from DrawHuaPaiList skips both.
         if (huaMj != null)
         {
+            huaMj.active = false;
             StartCoroutine(HandPutOutHuaPai(huaMj, direction));
         }
 

@@ -165,8 +165,8 @@ public struct HuaTu : IComparable<HuaTu>
     /// <returns></returns>
     public int ToInt()
     {
-        // This is the sum of Suite and Num, not the packed byte; 14 gives back 5.
-        return (int)(Suite + Num);
+        // The packed index, as ToByte gives it, so new HuaTu(ToInt()) is the same tile.
+        return (Suite << 2) | Num;
     }
 
     /// <summary>

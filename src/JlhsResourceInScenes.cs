@@ -225,27 +225,26 @@ public class JlhsResourceInScenes : IDisposable
         {
             if (Diposing)
             {
+                // The isDisposed guard keeps these from running twice. A second run would fail, since
+                // each helper leaves its dictionary null.
+                DisposeResButtons();
+                DisposeResCheckOutFrame();
+                DisposeResDealCard();
+                DisposeResFontAnimations();
+                DisposeResJiuCard();
+                DisposeResLastCardCounts();
+                DisposeResLiangCard();
+                DisposeResPlayerRoles();
+                DisposeResPlayerUIs();
+                DisposeResQipaoGroups();
+                DisposeResRanks();
+                DisposeResRoleSelects();
+                DisposeResSelfInformations();
+                DisposeResTimeCountGroup();
+                DisposeResTopTegs();
+                DisposeResReady();
+                DisposeResSounds();
             }
-
-            // The isDisposed guard keeps these from running twice. A second run would fail, since
-            // each helper leaves its dictionary null.
-            DisposeResButtons();
-            DisposeResCheckOutFrame();
-            DisposeResDealCard();
-            DisposeResFontAnimations();
-            DisposeResJiuCard();
-            DisposeResLastCardCounts();
-            DisposeResLiangCard();
-            DisposeResPlayerRoles();
-            DisposeResPlayerUIs();
-            DisposeResQipaoGroups();
-            DisposeResRanks();
-            DisposeResRoleSelects();
-            DisposeResSelfInformations();
-            DisposeResTimeCountGroup();
-            DisposeResTopTegs();
-            DisposeResReady();
-            DisposeResSounds();
         }
         isDisposed = true;
     }

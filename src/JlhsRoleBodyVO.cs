@@ -205,9 +205,9 @@ public class JlhsRoleBodyVO : IDisposable
     /// </summary>
     public void Clear()
     {
-        bodyPlane.active = false;
         if (bodyPlane != null)
         {
+            bodyPlane.active = false;
             bodyPlane = null;
             bodySitDown = null;
             bodyPlaying = null;

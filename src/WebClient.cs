@@ -7,18 +7,18 @@ using System.Net;
 public class WebClient
 {
     /// <summary>
-    /// Static and shared by every instance, so headers, credentials and event handlers set through
-    /// one instance affect all of them.
+    /// Each instance has its own client, so an upload still running on one does not make another
+    /// instance's request fail.
     /// </summary>
-    private static System.Net.WebClient webClient;
+    private System.Net.WebClient webClient;
 
     public delegate void OnUploadProgressChangedHandler(object sender, UploadProgressChangedEventArgs uploadEvent);
 
     public void AddEventLister(OnUploadProgressChangedHandler OnUploadProgressEventHandler,
                                OnUploadFileCompletedEventHandler OnUploadFileCompletedEventHandler)
     {
-        // Handlers are added to the shared client; removing them needs the same delegates, because
-        // equal targets and methods compare equal.
+        // Handlers are added to this instance's client; removing them needs the same delegates,
+        // because equal targets and methods compare equal.
         webClient.UploadFileCompleted += new UploadFileCompletedEventHandler(OnUploadFileCompletedEventHandler);
         webClient.UploadProgressChanged += new UploadProgressChangedEventHandler(OnUploadProgressEventHandler);
     }
@@ -34,8 +34,6 @@ public class WebClient
 
     public WebClient()
     {
-        // Created only once; later constructors reuse the existing client but reset its
-        // credentials each time.
         if (webClient == null)
         {
             webClient = new System.Net.WebClient();
@@ -45,7 +43,7 @@ public class WebClient
 
     public string GetResponse(string url, Dictionary<string, string> param)
     {
-        // Headers.Set on the shared client replaces any Content-Type left by an earlier call.
+        // Headers.Set on the client replaces any Content-Type left by an earlier call.
         webClient.Headers.Set("Content-Type", "application/x-www-form-urlencoded");
         var result = string.Empty;
         try

@@ -446,10 +446,11 @@ public class YbhsGameJudge : IDisposable
 		// Takes the seat from currectChuPaiData, so InitChuPaiDataList must already hold this
 		// play.
 		this.lastOutCardStation = currectChuPaiData.SeatDirection;
-		this.lastCardVOs = outCardWill;
 
 		//出的什么牌
+		// Classified against the play before it, so a cha or a double black ten is recorded as such.
 		this.outCardWillCardType = AnalyzeCardStyleWithOutCardWill(outCardWill);
+		this.lastCardVOs = outCardWill;
 		//专门为不出牌的时候，提示用到的
 		this.lastCardType = this.outCardWillCardType;
 		

@@ -70,6 +70,11 @@ public class YbhsGameStateWaitStart : IDisposable, IYbhsGameState
                 {
                     continue;
                 }
+                // Only the user at the station that just readied is marked.
+                if (GameStateManager.CurrectPlayingStation != (int)user.DeskDirection)
+                {
+                    continue;
+                }
                 if (user.IsReady == true)
                 {
                     GameStateManager.main.GameView.RolesVO.RolesVO[GameStateManager.CurrectPlayingStation].PlayPrefabsReady();

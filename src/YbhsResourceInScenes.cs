@@ -214,26 +214,26 @@ public class YbhsResourceInScenes : IDisposable { //专门管理所有UI中的�
         if(!isDisposed) {
             if(Diposing) {
 
+                // Each helper empties its table and then sets the field to null.
+                this.DisposeResButtons();
+                this.DisposeResCheckOutFrame();
+                this.DisposeResDealCard();
+                this.DisposeResFontAnimations();
+                this.DisposeResJiuCard();
+                this.DisposeResLastCardCounts();
+                this.DisposeResLiangCard();
+                this.DisposeResPlayerRoles();
+                this.DisposeResPlayerUIs();
+                this.DisposeResQipaoGroups();
+                this.DisposeResRanks();
+                this.DisposeResRoleSelects();
+                this.DisposeResSelfInformations();
+                this.DisposeResSteamLizis();
+                this.DisposeResTimeCountGroup();
+                this.DisposeResTopTegs();
+                this.DisposeResReady();
+                this.DisposeResSounds();
             }
-            // Each helper empties its table and then sets the field to null.
-            this.DisposeResButtons();
-            this.DisposeResCheckOutFrame();
-            this.DisposeResDealCard();
-            this.DisposeResFontAnimations();
-            this.DisposeResJiuCard();
-            this.DisposeResLastCardCounts();
-            this.DisposeResLiangCard();
-            this.DisposeResPlayerRoles();
-            this.DisposeResPlayerUIs();
-            this.DisposeResQipaoGroups();
-            this.DisposeResRanks();
-            this.DisposeResRoleSelects();
-            this.DisposeResSelfInformations();
-            this.DisposeResSteamLizis();
-            this.DisposeResTimeCountGroup();
-            this.DisposeResTopTegs();
-            this.DisposeResReady();
-            this.DisposeResSounds();
 
         }
         isDisposed = true;

@@ -67,6 +67,8 @@ public class DdzRuleTests
         Assert.False(Beats("4 5 6 7 8 9", "3 4 5 6 7"));    // straight of another length
         Assert.True(Beats("5 5 5 3", "4 4 4 K"));           // three-with-one compares the triple
         Assert.False(Beats("3 3 3 A", "4 4 4 5"));
+        // a sixteen-card plane (four triples, four singles) compares its triples, not a high kicker
+        Assert.True(Beats("4 4 4 5 5 5 6 6 6 7 7 7 3 8 9 10", "3 3 3 4 4 4 5 5 5 6 6 6 J Q K 2"));
     }
 
     [Fact]

@@ -111,11 +111,14 @@ public class YbhsRuleTests
         Assert.Equal(EnumYbhsCardType.ChaCard, judge.AnalyzeCardStyleWithOutCardWill(Cards(108, 308)));
         Assert.Equal(EnumYbhsCardType.Pair, judge.AnalyzeCardStyleWithOutCardWill(Cards(109, 309)));
 
-        // Once recorded, the cha is the last play itself, so it stands as a pair of eights to beat.
+        // Recorded, the play is classified against the single before it, so it stands as a cha.
         judge.RecordOutCardType(Cards(108, 308));
-        Assert.Equal(EnumYbhsCardType.Pair, judge.LastCardType);
+        Assert.Equal(EnumYbhsCardType.ChaCard, judge.LastCardType);
         Assert.Equal(2, judge.LastOutCardCount);
-        Assert.Equal(1, judge.CompareMaxPoint(Cards(109, 309)));
+        // Two black tens recorded on the double red ten are the double black ten, not a pair.
+        var redTensJudge = JudgeAfter(310, 110);
+        redTensJudge.RecordOutCardType(Cards(410, 210));
+        Assert.Equal(EnumYbhsCardType.DoubleBlackTen, redTensJudge.LastCardType);
 
         // The played-card record the server sends ("station|ids,") is parsed back into cards.
         var chuPai = new YbhsChuPaiData();
