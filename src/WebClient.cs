@@ -34,10 +34,7 @@ public class WebClient
 
     public WebClient()
     {
-        if (webClient == null)
-        {
-            webClient = new System.Net.WebClient();
-        }
+        webClient = new System.Net.WebClient();
         webClient.Credentials = CredentialCache.DefaultNetworkCredentials;
     }
 
